@@ -1,0 +1,94 @@
+using System;
+using System.Windows.Controls;
+using System.Windows;
+using System.Windows.Media.Imaging;
+
+using Wellazo.Exams.DataAccess;
+using Wellazo.Exams;
+
+using System.IO;
+
+namespace Wellazo.Dratetra.Exams.UI.UserControls
+{
+    /// <summary>
+    /// UCMyExcises.xaml 的交互逻辑
+    /// </summary>
+    public partial class UCMyExcises : UserControl
+    {
+        public UCMyExcises()
+        {
+            InitializeComponent();
+            // GetFullPath resolves against the current working directory, not the application base
+            // directory. The image is found only when the process runs from the folder that holds
+            // ui_images.
+            imgLogo2.Source = new BitmapImage(new Uri(Path.GetFullPath("ui_images/logo2.png")));
+        }
+
+        public Boolean ShowExpriseDate
+        {
+            set
+            {
+                // Collapsed frees the space of the expiry line.
+                this.wrapExpriseDate.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+
+        public Boolean ShowLogo
+        {
+            set
+            {
+                // Hidden keeps the logo's space in the layout, unlike the expiry line, which
+                // collapses.
+                this.imgLogo2.Visibility = value ? Visibility.Visible : Visibility.Hidden;
+            }
+        }
+
+        #region 收藏按钮点击事件
+        /// <summary>
+        /// 收藏考试按钮点击事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void BtnCollection_Click(object sender, RoutedEventArgs e)
+        {
+            if (this.OnMyCollectionClick != null)
+                this.OnMyCollectionClick(sender, e);
+        }
+        #endregion
+
+        #region 笔记按钮点击事件
+        /// <summary>
+        /// 笔记按钮点击事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void BtnNote_Click(object sender, RoutedEventArgs e)
+        {
+            if (this.OnNoteClick != null)
+                this.OnNoteClick(sender, e);
+        }
+        #endregion
+
+        #region 正测命中题按钮点击事件
+        /// <summary>
+        /// 正测命中题按钮点击事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnCharts_Click(object sender, RoutedEventArgs e)
+        {
+            if (this.OnChartClick != null)
+                this.OnChartClick(sender, e);
+        }
+        #endregion
+
+        #region 事件
+        public event EventHandler<RoutedEventArgs> OnChartClick;
+
+        public event EventHandler OnNoteClick;
+
+        public event EventHandler OnMyCollectionClick;
+
+        #endregion
+    }
+}

@@ -1,0 +1,62 @@
+namespace RalvaLin.ParseParam
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Plain settings holder; no property validates its value.
+    /// </summary>
+    internal class ScorePointGroup
+    {
+        private string fileName;
+        private string determineFile;
+        private string judgeAnswerFolder;
+        private int questType;
+        private int parseType;
+        private string passWord;
+        /// <summary>
+        /// Starts empty so a new group can be read or appended to without a null check.
+        /// </summary>
+        private List<ScorePointDefine> lstScorePointDefineLst = new List<ScorePointDefine>();
+
+        public string FileName
+        {
+            get => this.fileName;
+            set => this.fileName = value;
+        }
+        public string DetermineFile
+        {
+            get => this.determineFile;
+            set => this.determineFile = value;
+        }
+        public string JudgeAnswerFolder
+        {
+            get => this.judgeAnswerFolder;
+            set => this.judgeAnswerFolder = value;
+        }
+        public int QuestType
+        {
+            get => this.questType;
+            set => this.questType = value;
+        }
+        public int ParseType
+        {
+            get => this.parseType;
+            set => this.parseType = value;
+        }
+        public string PassWord { get => this.passWord; set => this.passWord = value; }
+
+        public List<ScorePointDefine> ScorePointDefineLst
+        {
+            get
+            {
+                return this.lstScorePointDefineLst;
+            }
+            set
+            {
+                // Stores the given reference as is, including null, so callers share this list and
+                // it is no longer guaranteed non-null.
+                this.lstScorePointDefineLst = value;
+            }
+        }
+    }
+}
