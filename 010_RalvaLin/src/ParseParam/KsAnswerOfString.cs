@@ -8,7 +8,7 @@ namespace RalvaLin.ParseParam
     /// <summary>
     /// 数值-字符串类型KsAnswer
     /// </summary>
-    class KsAnswerOfString
+    public class KsAnswerOfString
     {
         /// <summary>
         /// KsAnswer的值
@@ -82,7 +82,7 @@ namespace RalvaLin.ParseParam
         /// <summary>
         /// 评分规则
         /// </summary>
-        class MarkRule
+        public class MarkRule<TFindParams>
         {
             /// <summary>
             /// Starts at 0; the meaning of each value is decided by whichever code evaluates the
@@ -109,6 +109,11 @@ namespace RalvaLin.ParseParam
             }
 
             /// <summary>
+            /// 规则在规则树中的层级
+            /// </summary>
+            public int Level { get; set; }
+
+            /// <summary>
             /// 该规则的满分值
             /// </summary>
             private decimal fltFullScore = 0;
@@ -121,8 +126,8 @@ namespace RalvaLin.ParseParam
             /// <summary>
             /// 查找规则
             /// </summary>
-            private IFindParseParam findParams = null;
-            public IFindParseParam FindParams
+            private TFindParams findParams;
+            public TFindParams FindParams
             {
                 get { return findParams; }
                 set { findParams = value; }
@@ -146,12 +151,12 @@ namespace RalvaLin.ParseParam
             /// <summary>
             /// 下层规则的集合
             /// </summary>
-            private List<MarkRule> lstMarkRuleLst = new List<MarkRule>();
+            private List<MarkRule<TFindParams>> lstMarkRuleLst = new List<MarkRule<TFindParams>>();
             /// <summary>
             /// Child rules form a tree; the list starts empty and is never null unless it is set to
             /// null.
             /// </summary>
-            public List<MarkRule> MarkRuleLst
+            public List<MarkRule<TFindParams>> MarkRuleLst
             {
                 get { return lstMarkRuleLst; }
                 set { lstMarkRuleLst = value; }
@@ -162,7 +167,7 @@ namespace RalvaLin.ParseParam
         /// <summary>
         /// 运算因子
         /// </summary>
-        class OperatorParam
+        public class OperatorParam
         {
             private bool blnCaseSensitive = true;//大小写敏感
             public bool CaseSensitive
@@ -239,5 +244,10 @@ namespace RalvaLin.ParseParam
                 get { return strIgnorePuncWordStrings; }
                 set { strIgnorePuncWordStrings = value; }
             }
+
+            /// <summary>
+            /// 忽略所有换行
+            /// </summary>
+            public bool IgnoreAllLineBreak { get; set; }
         }
 }

@@ -1,6 +1,6 @@
 namespace RalvaLin.ParseParam
 {
-    class ScorePointDefine
+    public class ScorePointDefine<TFindParams>
     {
         /// <summary>
         /// Defaults to 1 until a caller assigns it; the field is a plain int, so any value is
@@ -45,9 +45,9 @@ namespace RalvaLin.ParseParam
         /// <summary>
         /// Each instance gets its own MarkRule, but the setter can replace it, including with null.
         /// </summary>
-        private MarkRule markRule = new MarkRule();
+        private MarkRule<TFindParams> markRule = new MarkRule<TFindParams>();
 
-        public MarkRule MarkRule
+        public MarkRule<TFindParams> MarkRule
         {
             get { return markRule; }
             set { markRule = value; }

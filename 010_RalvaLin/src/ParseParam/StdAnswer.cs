@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace RalvaLin.ParseParam
 {
-    class StdAnswer
+    public class StdAnswer
     {
         private int intAnsType = 0;
 

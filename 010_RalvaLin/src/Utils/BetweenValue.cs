@@ -5,7 +5,7 @@ namespace RalvaLin.Utils
   /// <summary>
   /// 区间值
   /// </summary>
-  class BetweenValue
+  public class BetweenValue
   {
     private double begin;
 

@@ -6,7 +6,7 @@ namespace RalvaLin.Utils
     /// Carries only a message, so failures raised while marking can be caught separately from other
     /// exceptions.
     /// </summary>
-    class PingException : Exception
+    public class PingException : Exception
     {
         public PingException(string message)
             : base(message)

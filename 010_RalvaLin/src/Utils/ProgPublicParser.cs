@@ -250,7 +250,7 @@ namespace RalvaLin.Utils
                         else
                         {
                             if (!string.IsNullOrWhiteSpace(lines.Replace("*", "")))
-                                Sb.AppendLine(lines);
+                                Sb.Append(lines).Append("\r\n");
                         }
                     }
                 }

@@ -30,10 +30,9 @@ namespace RalvaLin.Utils
                 string strLine;
                 while ((strLine = sr.ReadLine()) != null)
                 {
-                    // AppendLine normalises every line break to Environment.NewLine and adds one
-                    // after the last line even if the file had none, so the result is not
-                    // byte-identical to the file.
-                    filetext.AppendLine(strLine);
+                    // Every line break becomes "\r\n", which the parsers split on, and one is added
+                    // after the last line even if the file had none.
+                    filetext.Append(strLine).Append("\r\n");
                 }
             }
             return filetext.ToString();
@@ -58,7 +57,7 @@ namespace RalvaLin.Utils
                 string strLine;
                 while ((strLine = sr.ReadLine()) != null)
                 {
-                    filetext.AppendLine(strLine);
+                    filetext.Append(strLine).Append("\r\n");
                 }
             }
             return filetext.ToString();

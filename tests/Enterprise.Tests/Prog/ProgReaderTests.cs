@@ -1,0 +1,52 @@
+using System.IO;
+using RalvaLin.C;
+using RalvaLin.Java;
+using Xunit;
+
+namespace Enterprise.Tests.Prog
+{
+    public class ProgReaderTests
+    {
+        private const string Found = "/**********found**********/";
+
+        internal static string WriteFile(string name, string text)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "prog-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        [Fact]
+        public void CAnswerIsTheMarkedLineWithoutComments()
+        {
+            string path = WriteFile("a.c", "#include <stdio.h>\nint main()\n{\n  int a;\n/*********Found**********/\n  a = 00.500 ; // fix me\n  b = 2;\n" + Found + "\n  printf(\"%d\\n\", a);\n  return 0;\n}\n");
+            var reader = new ProgTextFindParamOfC { BeginFlag = Found, EndFlag = "", SeqOfFind = 1 };
+            Assert.Equal("a=0.5;", reader.GetKsAnswer(path).KsAnswerTxt);
+            reader.SeqOfFind = 2;
+            Assert.Equal("printf(\"%d\\n\",a);", reader.GetKsAnswer(path).KsAnswerTxt);
+        }
+
+        [Fact]
+        public void JavaAnswerIsTheMarkedLine()
+        {
+            string path = WriteFile("A.java", "public class A {\n  public static void main(String[] args) {\n" + Found + "\n    System.out.println(\"done\" ); /* note */\n  }\n}\n");
+            var reader = new ProgTextFindParamOfJava { BeginFlag = Found, EndFlag = "", SeqOfFind = 1, FileEncoding = "UTF8" };
+            Assert.Equal("System.out.println(\"done\" );", reader.GetKsAnswer(path).KsAnswerTxt);
+        }
+
+        [Fact]
+        public void JavaCompileFailsOnlyForBrokenSource()
+        {
+            var reader = new ProgCompileOutputScoringOfJava { CompilerExe = "javac", CompileOptions = "", JavaClassFileName = "Hello.class" };
+            string good = WriteFile("Hello.java", "public class Hello { public static void main(String[] a) { } }\n");
+            Assert.NotEqual("false", reader.GetKsAnswer(good).KsAnswerTxt);
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(good), "Hello.class")));
+            string bad = WriteFile("Hello.java", "public class Hello { int x = ; }\n");
+            var answer = reader.GetKsAnswer(bad);
+            Assert.Equal("false", answer.KsAnswerTxt);
+            Assert.Equal("编译失败.", answer.KsAnswerDescription);
+        }
+    }
+}
