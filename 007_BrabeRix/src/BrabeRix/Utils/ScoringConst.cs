@@ -3,7 +3,7 @@ using System.Text;
 
 namespace BrabeRix.Utils
 {
-    class ScoringConst
+    public class ScoringConst
     {
         /// <summary>
         /// 将磅单位转换为 厘米，毫米，英寸
