@@ -84,10 +84,10 @@ namespace FenlaFen
                     this.m_ShowErr = "被评分文件所在的文件夹不存在。";
                     return Convert.ToSingle(dScore);
                 }
-                // The trailing backslash is kept for code that joins the path directly.
+                // The trailing separator is kept for code that joins the path directly.
                 if (!this.m_TestPath.EndsWith(@"\"))
                 {
-                    this.m_TestPath += @"\";
+                    this.m_TestPath += Path.DirectorySeparatorChar;
                 }
 
                 #endregion
@@ -1049,7 +1049,7 @@ namespace FenlaFen
                         else if ("SlideCustom".Equals(WepType, StringComparison.OrdinalIgnoreCase))
                         {
                             if (ParseType != 1) throw new PingException("[SlideCustom]不存在OpenXML解析方式");
-                            AbstractOfficePropDefine parseParam = new PptParseParamOfSlideCustomCom();
+                            IFindParseParam parseParam = new PptParseParamOfSlideCustomCom();
                             //保存需要使用的数据
                             ((PptParseParamOfSlideCustomCom)parseParam).xeFindParams = xe1;
                             ((PptParseParamOfSlideCustomCom)parseParam).Define1 = xe1.GetAttribute("Define1");

@@ -138,22 +138,22 @@ namespace FenlaFen.Com
                         // centimetres.
                         if (pptEnum == PptShapeEnum.ShapeLeft)
                         {
-                            double rtn = shape.Left;
+                            float rtn = shape.Left;
                             ksResult.KsAnswerTxt = ScoringConst.PToCm(rtn).ToString();
                         }
                         else if (pptEnum == PptShapeEnum.ShapeTop)
                         {
-                            double rtn = shape.Top;
+                            float rtn = shape.Top;
                             ksResult.KsAnswerTxt = ScoringConst.PToCm(rtn).ToString();
                         }
                         else if (pptEnum == PptShapeEnum.ShapeHeight)
                         {
-                            double rtn = shape.Height;
+                            float rtn = shape.Height;
                             ksResult.KsAnswerTxt = ScoringConst.PToCm(rtn).ToString();
                         }
                         else if (pptEnum == PptShapeEnum.ShapeWidth)
                         {
-                            double rtn = shape.Width;
+                            float rtn = shape.Width;
                             ksResult.KsAnswerTxt = ScoringConst.PToCm(rtn).ToString();
                         }
                         else if (pptEnum == PptShapeEnum.ShapeStyle)

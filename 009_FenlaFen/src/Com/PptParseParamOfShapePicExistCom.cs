@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FenlaFen.ParseParam;
-using ScoringConst = FenlaFen.Utils.ScoringConst;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Office = Microsoft.Office.Core;
 namespace FenlaFen.Com

@@ -760,7 +760,7 @@ namespace FenlaFen.Com
                                 {
                                     // Width is converted from points to centimetres before
                                     // formatting.
-                                    ksAnswer.KsAnswerTxt = item.Shapes.Title.Width.PToCm().ToString();
+                                    ksAnswer.KsAnswerTxt = ScoringConst.PToCm(item.Shapes.Title.Width).ToString();
                                 }
                                 else
                                 {
@@ -797,19 +797,19 @@ namespace FenlaFen.Com
                                     {
                                         if (pptEnum == PptSlideMasterEffectEnum.SlideMasterCustomLayoutShapeWidthByType)
                                         {
-                                            ksAnswer.KsAnswerTxt = shp.Width.PToCm().ToString();
+                                            ksAnswer.KsAnswerTxt = ScoringConst.PToCm(shp.Width).ToString();
                                         }
                                         else if (pptEnum == PptSlideMasterEffectEnum.SlideMasterCustomLayoutShapeHeightByType)
                                         {
-                                            ksAnswer.KsAnswerTxt = shp.Height.PToCm().ToString();
+                                            ksAnswer.KsAnswerTxt = ScoringConst.PToCm(shp.Height).ToString();
                                         }
                                         else if (pptEnum == PptSlideMasterEffectEnum.SlideMasterCustomLayoutShapeLeftByType)
                                         {
-                                            ksAnswer.KsAnswerTxt = shp.Left.PToCm().ToString();
+                                            ksAnswer.KsAnswerTxt = ScoringConst.PToCm(shp.Left).ToString();
                                         }
                                         else if (pptEnum == PptSlideMasterEffectEnum.SlideMasterCustomLayoutShapeTopByType)
                                         {
-                                            ksAnswer.KsAnswerTxt = shp.Top.PToCm().ToString();
+                                            ksAnswer.KsAnswerTxt = ScoringConst.PToCm(shp.Top).ToString();
                                         }
                                         else if (pptEnum == PptSlideMasterEffectEnum.SlideMasterCustomLayoutShapeFontColor)
                                         {
@@ -883,7 +883,7 @@ namespace FenlaFen.Com
                                 {
                                     // Left or Top values are compared through their string form
                                     // with the numeric equality helper, not with ==.
-                                    ksAnswer.KsAnswerTxt = (dValue1.ToString().IsEqualOfNumberic(dValue2.ToString()) ? "true" : "false");
+                                    ksAnswer.KsAnswerTxt = (StringUtils.IsEqualOfNumberic(dValue1.ToString(), dValue2.ToString()) ? "true" : "false");
                                 }
                                 else
                                 {
@@ -910,7 +910,7 @@ namespace FenlaFen.Com
                                         {
                                             // The left edge of the first picture or picture
                                             // placeholder, in centimetres.
-                                            ksAnswer.KsAnswerTxt = shp.Left.PToCm().ToString();
+                                            ksAnswer.KsAnswerTxt = ScoringConst.PToCm(shp.Left).ToString();
                                         }
                                         return ksAnswer;
                                     }
@@ -984,7 +984,7 @@ namespace FenlaFen.Com
                                 // Centred means Left equals half the slide width minus half the
                                 // shape width. For example, a 720 pt slide and a 200 pt shape
                                 // expect Left 260.
-                                ksAnswer.KsAnswerTxt = shp.Left.ToString().IsEqualOfNumberic((width / 2d - shp.Width / 2d).ToString()) ? "true" : "false";
+                                ksAnswer.KsAnswerTxt = StringUtils.IsEqualOfNumberic(shp.Left.ToString(), (width / 2d - shp.Width / 2d).ToString()) ? "true" : "false";
                                 ksAnswer.KsAnswerDescription = "Shape左边距：" + shp.Left + "; 左边距应该：" + (width / 2d - shp.Width / 2d);
                             }
                             else if (pptEnum == PptSlideMasterEffectEnum.SlideMasterShapeTextAlignByType)
@@ -1565,11 +1565,11 @@ namespace FenlaFen.Com
                                 // Height ends its part with '|' while width and text colour end
                                 // with ';'. Only the trailing '|' is trimmed at the end. Values
                                 // are in centimetres with one decimal, e.g. 7.62 cm becomes "7.6".
-                                sRet += string.Format("高：{0}|", shape.Height.PToCm().ToString("0.0"));
+                                sRet += string.Format("高：{0}|", ScoringConst.PToCm(shape.Height).ToString("0.0"));
                             }
                             if (Define3.Contains("宽"))
                             {
-                                sRet += string.Format("宽：{0};", shape.Width.PToCm().ToString("0.0"));
+                                sRet += string.Format("宽：{0};", ScoringConst.PToCm(shape.Width).ToString("0.0"));
                             }
                             if (Define3.Contains("文本颜色"))
                             {

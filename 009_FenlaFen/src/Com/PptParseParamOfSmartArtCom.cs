@@ -9,9 +9,9 @@ namespace FenlaFen.Com
 {
     class PptParseParamOfSmartArtCom : ParseParam.AbstractPptParseParamOfSmartArt
     {
-        public override ParseParam.KsAnswerOfString GetKsAnswer(Object obj, String scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(Object obj, String scoringResourcePath)
         {
-            ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
 
             MSPowerPoint._Presentation openXmlPresentation = obj as MSPowerPoint._Presentation;
             if (openXmlPresentation == null)
@@ -359,9 +359,9 @@ namespace FenlaFen.Com
         /// <param name="pptEnum"></param>
         /// <param name="sa"></param>
         /// <returns></returns>
-        private ParseParam.KsAnswerOfString GetSmartArtNodeFontPropVals(ParseParam.PptSmartArtEnum pptEnum, Microsoft.Office.Core.SmartArt sa)
+        private KsAnswerOfString GetSmartArtNodeFontPropVals(ParseParam.PptSmartArtEnum pptEnum, Microsoft.Office.Core.SmartArt sa)
         {
-            ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
 
             // The node is found by case-insensitive substring over the top-level nodes and their
             // direct children only. The first match in document order is used.
@@ -421,9 +421,9 @@ namespace FenlaFen.Com
         /// <param name="slide"></param>
         /// <param name="i"></param>
         /// <returns></returns>
-        private ParseParam.KsAnswerOfString GetSmartArtNodeShpAttr(Microsoft.Office.Interop.PowerPoint.Slide slide, int i)
+        private KsAnswerOfString GetSmartArtNodeShpAttr(Microsoft.Office.Interop.PowerPoint.Slide slide, int i)
         {
-            ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
 
             // Define1 switches between properties of the whole SmartArt shape, when it contains
             // "SmartArt", and properties of one node.
@@ -442,19 +442,19 @@ namespace FenlaFen.Com
                     // gives about 2.54 cm, which is shown as "2.5", and 2.0 becomes "2". The
                     // Replace also acts on any ".0" inside a longer value, so 10.05 shown as
                     // "10.1" is untouched, but the text "10.0" becomes "10".
-                    ksAnswer.KsAnswerTxt += Utils.ScoringConst.PointsToCm_Mm_Inch(smartShape.Width, "厘米").ToString("0.0").Replace(".0", "") + "|";
+                    ksAnswer.KsAnswerTxt += ScoringConst.PointsToCm_Mm_Inch(smartShape.Width, "厘米").ToString("0.0").Replace(".0", "") + "|";
                 }
                 if (Define1.Contains("高"))
                 {
-                    ksAnswer.KsAnswerTxt += Utils.ScoringConst.PointsToCm_Mm_Inch(smartShape.Height, "厘米").ToString("0.0").Replace(".0", "") + "|";
+                    ksAnswer.KsAnswerTxt += ScoringConst.PointsToCm_Mm_Inch(smartShape.Height, "厘米").ToString("0.0").Replace(".0", "") + "|";
                 }
                 if (Define1.Contains("Left"))
                 {
-                    ksAnswer.KsAnswerTxt += Utils.ScoringConst.PointsToCm_Mm_Inch(smartShape.Left, "厘米").ToString("0.0").Replace(".0", "") + "|";
+                    ksAnswer.KsAnswerTxt += ScoringConst.PointsToCm_Mm_Inch(smartShape.Left, "厘米").ToString("0.0").Replace(".0", "") + "|";
                 }
                 if (Define1.Contains("Top"))
                 {
-                    ksAnswer.KsAnswerTxt += Utils.ScoringConst.PointsToCm_Mm_Inch(smartShape.Top, "厘米").ToString("0.0").Replace(".0", "") + "|";
+                    ksAnswer.KsAnswerTxt += ScoringConst.PointsToCm_Mm_Inch(smartShape.Top, "厘米").ToString("0.0").Replace(".0", "") + "|";
                 }
                 if (Define1.Contains("超链接"))
                 {
@@ -767,7 +767,7 @@ namespace FenlaFen.Com
         /// <param name="pptEnum"></param>
         /// <param name="ksResult"></param>
         /// <param name="node"></param>
-        private void FillResultOfSaNode(ParseParam.PptSmartArtEnum pptEnum, ParseParam.KsAnswerOfString ksResult, SmartArtNode node)
+        private void FillResultOfSaNode(ParseParam.PptSmartArtEnum pptEnum, KsAnswerOfString ksResult, SmartArtNode node)
         {
             switch (pptEnum)
             {
@@ -816,7 +816,7 @@ namespace FenlaFen.Com
             return null;
         }
 
-        private ParseParam.KsAnswerOfString GetSmartArtNum(Slide slide)
+        private KsAnswerOfString GetSmartArtNum(Slide slide)
         {
             int num = 0;
             foreach (Microsoft.Office.Interop.PowerPoint.Shape shape in slide.Shapes)
@@ -831,7 +831,7 @@ namespace FenlaFen.Com
                 }
             }
 
-            return new ParseParam.KsAnswerOfString() { KsAnswerTxt = num.ToString() };
+            return new KsAnswerOfString() { KsAnswerTxt = num.ToString() };
         }
 
         /// <summary>

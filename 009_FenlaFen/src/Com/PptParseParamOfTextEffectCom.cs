@@ -85,7 +85,7 @@ namespace FenlaFen.Com
                             if (
                                 (sh.Type == MsoShapeType.msoAutoShape ||
                                 (sh.Type == MsoShapeType.msoPlaceholder && sh.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)) &&
-                                FenlaFen.Utils.StringUtils.IsContainsString(sh.TextEffect.Text, this.TextCharactor))
+                                StringUtils.IsContainsString(sh.TextEffect.Text, this.TextCharactor))
                             {
                                 ksResult.KsAnswerTxt = "true";
                                 break;
@@ -100,7 +100,7 @@ namespace FenlaFen.Com
                         try
                         {
                             string shText = sh.TextEffect.Text;
-                            bool flag = FenlaFen.Utils.StringUtils.IsContainsString(shText, this.TextCharactor);
+                            bool flag = StringUtils.IsContainsString(shText, this.TextCharactor);
                             ksResult.KsAnswerTxt = flag ? "true" : "false";
                             return ksResult;
                         }

@@ -15,11 +15,11 @@ namespace FenlaFen.Com
       /// <param name="obj"></param>
       /// <param name="scoringResourcePath">评分资源目录（已弃用）</param>
       /// <returns></returns>
-      public override ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+      public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
       {
          // Returns an answer object in every case; callers read ErrInfo to tell a failure from an
          // empty answer.
-         ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+         KsAnswerOfString ksAnswer = new KsAnswerOfString();
          Microsoft.Office.Interop.PowerPoint._Presentation presentation = obj as Microsoft.Office.Interop.PowerPoint._Presentation;
          if (presentation == null)
          {

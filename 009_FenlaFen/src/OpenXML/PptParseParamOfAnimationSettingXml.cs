@@ -16,11 +16,11 @@ namespace FenlaFen.OpenXML
       /// <param name="obj"></param>
       /// <param name="scoringResourcePath">评分资源目录（已弃用）</param>
       /// <returns></returns>
-      public override ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+      public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
       {
          // Reads the slide file directly from disk rather than through the running application;
          // obj must be the file path.
-         ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+         KsAnswerOfString ksAnswer = new KsAnswerOfString();
          string path = obj as string;
          if (string.IsNullOrEmpty(path))
          {

@@ -20,11 +20,11 @@ namespace FenlaFen.OpenXML
       /// <param name="obj"></param>
       /// <param name="scoringResourcePath">评分资源目录（已弃用）</param>
       /// <returns></returns>
-      public override ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+      public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
       {
          // obj must be the candidate's file path; every setting below is resolved relative to that
          // file or read from it.
-         ParseParam.KsAnswerOfString ksAnswer = new ParseParam.KsAnswerOfString();
+         KsAnswerOfString ksAnswer = new KsAnswerOfString();
          string path = obj as string;
          if (string.IsNullOrEmpty(path))
          {

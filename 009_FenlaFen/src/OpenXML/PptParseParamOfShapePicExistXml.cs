@@ -160,7 +160,7 @@ namespace FenlaFen.OpenXML
                                             // least one color child of a recognised kind.
                                             if (duotone != null && (duotone.Descendants<PresetColor>().FirstOrDefault() != null
                                                 || duotone.Descendants<SystemColor>().FirstOrDefault() != null || duotone.Descendants<SchemeColor>().FirstOrDefault() != null
-                                                || duotone.Descendants<HslColor>().FirstOrDefault() != null || duotone.Descendants<RgbColorModelHex>().FirstOrDefault() != null
+                                                || duotone.Descendants<DocumentFormat.OpenXml.Drawing.HslColor>().FirstOrDefault() != null || duotone.Descendants<RgbColorModelHex>().FirstOrDefault() != null
                                                 || duotone.Descendants<RgbColorModelPercentage>().FirstOrDefault() != null))
                                             {
                                                 ksTxt.KsAnswerTxt = "true";

@@ -19,9 +19,9 @@ namespace FenlaFen.OpenXML
     {
 
         //该方法是根据参数类型参考相关资料得到最终的KS值
-        public override FenlaFen.ParseParam.KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
         {
-            FenlaFen.ParseParam.KsAnswerOfString res = new FenlaFen.ParseParam.KsAnswerOfString();
+            KsAnswerOfString res = new KsAnswerOfString();
 
             //获取处理文档路径并加载
             string filePathDoc = obj as string;
@@ -920,7 +920,7 @@ namespace FenlaFen.OpenXML
         }
 
         //获取幻灯片图片节点信息
-        private FenlaFen.ParseParam.KsAnswerOfString GetPicNvDrawingTitle(FenlaFen.ParseParam.KsAnswerOfString ksAns, SlidePart slidePart)
+        private KsAnswerOfString GetPicNvDrawingTitle(KsAnswerOfString ksAns, SlidePart slidePart)
         {
           System.Text.StringBuilder stb = new System.Text.StringBuilder();
 
@@ -941,7 +941,7 @@ namespace FenlaFen.OpenXML
         }
 
         //获取SmartArt节点信息
-        private FenlaFen.ParseParam.KsAnswerOfString GetSmartNvDrawingTitle(FenlaFen.ParseParam.KsAnswerOfString ksAns, SlidePart slidePart)
+        private KsAnswerOfString GetSmartNvDrawingTitle(KsAnswerOfString ksAns, SlidePart slidePart)
         {
           System.Text.StringBuilder stb = new System.Text.StringBuilder();
 

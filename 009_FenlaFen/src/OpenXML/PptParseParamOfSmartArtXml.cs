@@ -2,13 +2,11 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using FenlaFen.Ex;
 using FenlaFen.ParseParam;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Presentation;
 using DocumentFormat.OpenXml.Drawing.Diagrams;
 using DocumentFormat.OpenXml;
-using FenlaFen.OpenXML.Comm;
 using DocumentFormat.OpenXml.Drawing;
 
 namespace FenlaFen.OpenXML

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using FenlaFen.Ex;
 using FenlaFen.ParseParam;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Presentation;

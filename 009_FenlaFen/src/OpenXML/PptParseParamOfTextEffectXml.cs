@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
-using FenlaFen.Ex;
 using FenlaFen.ParseParam;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Presentation;
 using DocumentFormat.OpenXml;
-using FenlaFen.OpenXML.Comm;
 
 namespace FenlaFen.OpenXML
 {

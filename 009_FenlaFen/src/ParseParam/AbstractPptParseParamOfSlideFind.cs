@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using FenlaFen.Bean;
 using FenlaFen.Utils;
 
 namespace FenlaFen.ParseParam

@@ -1,0 +1,58 @@
+namespace FenlaFen.ParseParam
+{
+    /// <summary>
+    /// 演示文稿整体评分规则的属性键（FindParams 的 PropKey，不区分大小写地解析），无法解析时为 NotSupport
+    /// </summary>
+    internal enum PptBodyEnum
+    {
+        NotSupport,
+        AutoTransitionDuration,
+        AutoTransitionSoundName,
+        AutoTransitionTime,
+        DateAndTimeVisible,
+        DisplayOnTitleSlide,
+        EntryEffectNotRepeatNums,
+        EntryEffectNums,
+        FindSectionName,
+        FindSlidesTitle,
+        FirstSlideNumber,
+        GetAllMediaFile,
+        GetObjectNameByType,
+        GetObjectOleValueByType,
+        GradientNumRange,
+        HasBackgroundPr,
+        HasSlideAnimEffect_In,
+        HasSlideAnimEffect_Out,
+        HideWhileNotPlaying,
+        HyperlinkContent,
+        IsAdvanceOnTime,
+        IsEqualBackground,
+        IsExistFile,
+        IsExistsMediaTypeSound,
+        LayoutNums,
+        MediaTypeSoundAutoLoopPlayNums,
+        MediaVideoName,
+        MediaVideoProps,
+        NotesOrientation,
+        PicNums,
+        PicTimeLinesOrderShapeLeft,
+        PicTxtTimeLinesOrder,
+        SectionCount,
+        SectionFirstSlideIndex,
+        SectionSlidesCount,
+        SlideAnimEffect_Out_In_Order,
+        SlideByIndexHyperlinkNums,
+        SlideCountNums,
+        SlideHeight,
+        SlideNumberVisible,
+        SlideOrientation,
+        SlideSize,
+        SlideThemeFontSchemeName,
+        SlideWidth,
+        SlidesHyperlinkNums,
+        TextSchemeColorNums,
+        ThemeNotRepeatNums,
+        ThemeNottRepeatNames,
+        TimeLineNotRepeatNums
+    }
+}
