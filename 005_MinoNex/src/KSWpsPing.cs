@@ -6,7 +6,7 @@ using System.Text;
 using System.IO;
 using System.Reflection;
 using MinoNex.ParseParam;
-using MinoNex.Utils;
+using RalvaLin.Utils;
 
 namespace MinoNex
 {
@@ -369,7 +369,7 @@ namespace MinoNex
         /// rule as the scoring branches in Ping. Otherwise the maximum possible total will not
         /// equal GetTotalScore.
         /// </summary>
-        private decimal GetTotalWeight(MarkRule markRule)
+        internal static decimal GetTotalWeight(MarkRule markRule)
         {
             decimal totalWeight = 0;
             if (markRule.MarkRuleLst.Count == 1)
@@ -401,7 +401,7 @@ namespace MinoNex
         /// group adds its own sub-list, which starts with an "And|n" or "Or|n" header. ErrorInfo
         /// collects the messages of failing leaves.
         /// </summary>
-        private bool PingMarkRule(object obj, string PingFile, MarkRule markRule, ref ArrayList MsgInfo, out string ErrorInfo)
+        internal static bool PingMarkRule(object obj, string PingFile, MarkRule markRule, ref ArrayList MsgInfo, out string ErrorInfo)
         {
             string pingMsg = "";
             string pmTemp = "";
@@ -458,7 +458,7 @@ namespace MinoNex
                         bool pgRet = false;
                         foreach (MarkRule mr in MarkRuleLst)
                         {
-                            pgRet = PingMarkRule(obj, PingFile, mr, ref subMarkRule, out pmTemp);
+                            pgRet |= PingMarkRule(obj, PingFile, mr, ref subMarkRule, out pmTemp);
                             if (!pgRet)
                             {
                                 ErrorInfo += pmTemp;
@@ -496,7 +496,7 @@ namespace MinoNex
         /// Reads the student's value for one leaf and compares it with the standard answer.
         /// ScoreMsg is built as fields joined by "@#$", which AddPingMarkRule splits.
         /// </summary>
-        private bool GetScore(object obj, string PingFile, MarkRule markRule, out string ScoreMsg)
+        internal static bool GetScore(object obj, string PingFile, MarkRule markRule, out string ScoreMsg)
         {
             ScoreMsg = "";
             KsAnswerOfString pStdAnswer = markRule.FindParams.GetKsAnswer(obj, PingFile);
@@ -876,7 +876,7 @@ namespace MinoNex
         /// Kills each process by name. Failures stop the loop and are ignored, so some processes
         /// may be left running.
         /// </summary>
-        private static void KillProcess(string processName)
+        internal static void KillProcess(string processName)
         {
             System.Diagnostics.Process[] myProcesses = System.Diagnostics.Process.GetProcessesByName(processName);
             try
@@ -919,7 +919,7 @@ namespace MinoNex
         /// empty entries so every leaf always takes six slots. ReplaceMessage steps through them on
         /// that basis.
         /// </summary>
-        private string AddPingMarkRule(string pingInfo, bool PingRtn, ArrayList alMR)
+        internal static string AddPingMarkRule(string pingInfo, bool PingRtn, ArrayList alMR)
         {
             String sMarkRuleDesc = "";
             string[] pingArray = pingInfo.Split(new string[] { "@#$" }, StringSplitOptions.None);
@@ -955,7 +955,7 @@ namespace MinoNex
         /// message lists recursively. When ShowAll is false, only points scoring below their value
         /// and failed rules are shown.
         /// </summary>
-        private string ReplaceMessage(ArrayList Msg, bool ShowAll, int intLevel = 0)
+        internal static string ReplaceMessage(ArrayList Msg, bool ShowAll, int intLevel = 0)
         {
             String strTemp = "";
             if (intLevel == 0)

@@ -118,7 +118,7 @@ namespace MinoNex.Com
                         return TextColumns.Count.ToString();
 
                     case KSWpsFormatColumnsEnum.ColumnWidth:
-                        return Utils.ScoringConst.PointsToCm_Mm_Inch(TextColumns.Width, ConversionUnit).ToString();
+                        return ScoringConst.PointsToCm_Mm_Inch(TextColumns.Width, ConversionUnit).ToString();
                         
                     case KSWpsFormatColumnsEnum.ColLine:
                         // LineBetween is negated so that a true value, reported as -1, becomes 1

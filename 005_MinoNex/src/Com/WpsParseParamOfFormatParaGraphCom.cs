@@ -132,7 +132,7 @@ namespace MinoNex.Com
                     case KSWpsFormatParaGraphEnum.DropCap_DistanceFromText:
                         // Only the drop cap distance is converted from points, into
                         // ConversionUnit.
-                        tValue = Utils.ScoringConst.PointsToCm_Mm_Inch(WpsDoc.Paragraphs[Para].DropCap.DistanceFromText, this.ConversionUnit).ToString();
+                        tValue = ScoringConst.PointsToCm_Mm_Inch(WpsDoc.Paragraphs[Para].DropCap.DistanceFromText, this.ConversionUnit).ToString();
                         break;
                     default:
                         // A parsed enum value with no case sets an error but still returns with an

@@ -118,22 +118,22 @@ namespace MinoNex.Com
                         case KSWpsPageSetupEnum.PageWidth:
                             // Sizes and margins are always reported in millimetres, regardless of
                             // any unit setting.
-                            ksAnswerOfString.KsAnswerTxt = Utils.ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.PageWidth).ToString();
+                            ksAnswerOfString.KsAnswerTxt = ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.PageWidth).ToString();
                             break;
                         case KSWpsPageSetupEnum.PageHeight:
-                            ksAnswerOfString.KsAnswerTxt = Utils.ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.PageHeight).ToString();
+                            ksAnswerOfString.KsAnswerTxt = ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.PageHeight).ToString();
                             break;
                         case KSWpsPageSetupEnum.Page_TopMargin:
-                            ksAnswerOfString.KsAnswerTxt = Utils.ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.TopMargin).ToString();
+                            ksAnswerOfString.KsAnswerTxt = ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.TopMargin).ToString();
                             break;
                         case KSWpsPageSetupEnum.Page_BottomMargin:
-                            ksAnswerOfString.KsAnswerTxt = Utils.ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.BottomMargin).ToString();
+                            ksAnswerOfString.KsAnswerTxt = ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.BottomMargin).ToString();
                             break;
                         case KSWpsPageSetupEnum.Page_LeftMargin:
-                            ksAnswerOfString.KsAnswerTxt = Utils.ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.LeftMargin).ToString();
+                            ksAnswerOfString.KsAnswerTxt = ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.LeftMargin).ToString();
                             break;
                         case KSWpsPageSetupEnum.Page_RightMargin:
-                            ksAnswerOfString.KsAnswerTxt = Utils.ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.RightMargin).ToString();
+                            ksAnswerOfString.KsAnswerTxt = ScoringConst.PToMm(WpsDoc.Sections[SectionsNum].PageSetup.RightMargin).ToString();
                             break;
                         case KSWpsPageSetupEnum.BackgroundForeColor:
                             // The background colour belongs to the whole document, so SectionsNum
@@ -178,7 +178,7 @@ namespace MinoNex.Com
                     resStr = fndRange.Font.Size == 9999999f ? "混合型" : fndRange.Font.Size.ToString();
                     // The text is passed by reference and may be rewritten after the size is
                     // taken.
-                    Utils.ScoringConst.Wps_FontNumb(ref resStr);
+                    ScoringConst.Wps_FontNumb(ref resStr);
                     break;
                 case KSWpsPageSetupEnum.HeaderTextFontName:
                     // The East Asian font name is read, so a Latin font applied to the header text

@@ -4,7 +4,7 @@ namespace MinoNex.ParseParam
     /// Base for all property checkers: OpvbKey.PropKey selects which property to read, and
     /// GetKsAnswer returns it as text or fills ErrInfo.
     /// </summary>
-    abstract class IFindParseParam
+    public abstract class IFindParseParam
     {
         /// <summary>
         /// 属性查找的类型
