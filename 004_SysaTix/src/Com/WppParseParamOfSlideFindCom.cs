@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using SysaTix.Utils;
+using RalvaLin.Utils;
 using Fos = System.IO;
 using Pt = PowerPoint;
 using Ms = Office;
@@ -117,7 +117,7 @@ namespace SysaTix.Com
                     }
                     else
                     {
-                        if (ScoringConst.IsContainsString(text, this.Find))
+                        if (StringUtils.IsContainsString(text, this.Find))
                         {
                             retVal.KsAnswerTxt = "true";
                         }
