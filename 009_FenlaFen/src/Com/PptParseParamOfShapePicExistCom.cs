@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FenlaFen.ParseParam;
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
-using Office = Microsoft.Office.Core;
 namespace FenlaFen.Com
 {
+    using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+    using Office = Microsoft.Office.Core;
     /// <summary>
     /// Reads one picture property, or a slide-wide picture check, selected by OpvbKey.PropKey. The
     /// result is returned as text in KsAnswerOfString.

@@ -3,10 +3,10 @@ using System.Linq;
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Core;
 using MSPowerPoint = Microsoft.Office.Interop.PowerPoint;
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace FenlaFen.Com
 {
+    using PowerPoint = Microsoft.Office.Interop.PowerPoint;
     class PptParseParamOfSmartArtCom : ParseParam.AbstractPptParseParamOfSmartArt
     {
         public override KsAnswerOfString GetKsAnswer(Object obj, String scoringResourcePath)
