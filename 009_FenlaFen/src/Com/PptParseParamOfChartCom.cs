@@ -553,7 +553,6 @@ namespace FenlaFen.Com
             return kAnswer;
         }
 
-
         /// <summary>
         /// 获取图表对象指定背景（壁、墙）包含的所有属性值集合（可用与分析）
         /// </summary>

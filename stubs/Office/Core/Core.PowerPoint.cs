@@ -2,7 +2,6 @@
 // PowerPoint scoring (009_FenlaFen) calls: only those types and members, so that it builds. No Office
 // stands behind them on this machine; enum values are numbered plainly, not taken from the COM library.
 using System.Collections;
-using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Core
 {
@@ -417,9 +416,8 @@ namespace Microsoft.Office.Core
         msoLineStylePreset21
     }
 
-    public partial interface ShapeRange : IEnumerable
+    public partial interface ShapeRange
     {
-        int Count { get; }
         FillFormat Fill { get; }
         ThreeDFormat ThreeD { get; }
         MsoAutoShapeType AutoShapeType { get; }
@@ -472,7 +470,7 @@ namespace Microsoft.Office.Core
         int Orientation { get; }
     }
 
-    public partial interface TextRange2 : IEnumerable
+    public partial interface TextRange2
     {
         string Text { get; }
         TextRange2 Find(string FindWhat, int After = 0, MsoTriState MatchCase = MsoTriState.msoFalse, MsoTriState WholeWords = MsoTriState.msoFalse);
@@ -480,9 +478,8 @@ namespace Microsoft.Office.Core
         ParagraphFormat2 ParagraphFormat { get; }
     }
 
-    public partial interface ThemeColorScheme : IEnumerable
+    public partial interface ThemeColorScheme
     {
-        int Count { get; }
         ThemeColor Colors(MsoThemeColorSchemeIndex Index);
     }
 
@@ -493,8 +490,6 @@ namespace Microsoft.Office.Core
 
     public partial interface PictureEffects : IEnumerable
     {
-        int Count { get; }
-        PictureEffect this[int Index] { get; }
     }
 
     public partial interface PictureEffect
@@ -505,8 +500,6 @@ namespace Microsoft.Office.Core
 
     public partial interface EffectParameters : IEnumerable
     {
-        int Count { get; }
-        EffectParameter this[object Index] { get; }
     }
 
     public partial interface EffectParameter
@@ -556,7 +549,6 @@ namespace Microsoft.Office.Core
     {
         int RGB { get; }
         MsoThemeColorIndex ObjectThemeColor { get; }
-        int SchemeColor { get; }
     }
 
     public partial interface LineFormat
@@ -565,7 +557,6 @@ namespace Microsoft.Office.Core
         float Weight { get; }
         int DashStyle { get; }
         int Style { get; }
-        MsoTriState Visible { get; }
     }
 
     public partial interface ThreeDFormat
@@ -596,13 +587,8 @@ namespace Microsoft.Office.Core
     public partial interface Font2
     {
         FillFormat Fill { get; }
-        LineFormat Line { get; }
-        GlowFormat Glow { get; }
-        ReflectionFormat Reflection { get; }
         ShadowFormat Shadow { get; }
-        MsoTriState Bold { get; }
         string Name { get; }
-        float Size { get; }
         float Spacing { get; }
     }
 

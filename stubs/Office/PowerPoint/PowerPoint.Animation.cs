@@ -3,7 +3,6 @@
 // them on this machine; enum values are numbered plainly, not taken from the COM library.
 using System.Collections;
 using Microsoft.Office.Core;
-using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
@@ -12,13 +11,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         PpEntryEffect EntryEffect { get; }
         MsoTriState Animate { get; }
         int AdvanceMode { get; }
-        float AdvanceTime { get; }
-        int AfterEffect { get; }
-        MsoTriState AnimateTextInReverse { get; }
         PpTextLevelEffect TextLevelEffect { get; }
-        int TextUnitEffect { get; }
-        int AnimationOrder { get; }
-        SoundEffect SoundEffect { get; }
         PlaySettings PlaySettings { get; }
     }
 
@@ -37,13 +30,13 @@ namespace Microsoft.Office.Interop.PowerPoint
         Sequences InteractiveSequences { get; }
     }
 
-    public partial interface Sequences : IEnumerable
+    public partial interface Sequences
     {
         int Count { get; }
         Sequence this[int Index] { get; }
     }
 
-    public partial interface Sequence : IEnumerable
+    public partial interface Sequence
     {
         int Count { get; }
         Effect this[int Index] { get; }
@@ -108,14 +101,10 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial interface PropertyEffect
     {
         AnimationPoints Points { get; }
-        dynamic From { get; }
-        dynamic To { get; }
     }
 
     public partial interface AnimationPoints : IEnumerable
     {
-        int Count { get; }
-        AnimationPoint this[int Index] { get; }
     }
 
     public partial interface AnimationPoint
@@ -143,12 +132,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial interface MotionEffect
     {
-        float ByX { get; }
-        float ByY { get; }
-        float FromX { get; }
-        float FromY { get; }
-        float ToX { get; }
-        float ToY { get; }
         string Path { get; }
     }
 }

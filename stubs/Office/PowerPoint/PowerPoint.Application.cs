@@ -2,8 +2,8 @@
 // types and members that 009_FenlaFen calls, so that the part builds. No PowerPoint stands behind
 // them on this machine; enum values are numbered plainly, not taken from the COM library.
 using System.Collections;
-using Microsoft.Office.Core;
 using System.Runtime.InteropServices;
+using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
@@ -24,9 +24,9 @@ namespace Microsoft.Office.Interop.PowerPoint
     public class ApplicationClass
     {
     }
-    public partial interface Presentations : IEnumerable
+
+    public partial interface Presentations
     {
-        int Count { get; }
         _Presentation Open(string FileName, MsoTriState ReadOnly, MsoTriState Untitled, MsoTriState WithWindow);
         _Presentation Open2007(string FileName, MsoTriState ReadOnly, MsoTriState Untitled, MsoTriState WithWindow, MsoTriState OpenAndRepair);
     }
@@ -78,8 +78,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         Shapes Shapes { get; }
         ShapeRange Background { get; }
         CustomLayouts CustomLayouts { get; }
-        Design Design { get; }
-        string Name { get; }
         float Height { get; }
         float Width { get; }
         TimeLine TimeLine { get; }
@@ -150,7 +148,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial interface NamedSlideShows : IEnumerable
     {
         int Count { get; }
-        NamedSlideShow this[object Index] { get; }
     }
 
     public partial interface NamedSlideShow
@@ -178,7 +175,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial interface Hyperlinks : IEnumerable
     {
         int Count { get; }
-        Hyperlink this[int Index] { get; }
     }
 
     public partial interface Hyperlink
@@ -191,8 +187,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public partial interface Comments : IEnumerable
     {
-        int Count { get; }
-        Comment this[int Index] { get; }
     }
 
     public partial interface Comment
@@ -206,7 +200,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         MsoTriState AdvanceOnTime { get; }
         float AdvanceTime { get; }
         float Duration { get; }
-        int Speed { get; }
         SoundEffect SoundEffect { get; }
         MsoTriState Hidden { get; }
     }

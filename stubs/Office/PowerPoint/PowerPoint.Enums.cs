@@ -1,9 +1,7 @@
 // Stand-in for the COM library Microsoft.Office.Interop.PowerPoint (PowerPoint object model): only the
 // types and members that 009_FenlaFen calls, so that the part builds. No PowerPoint stands behind
 // them on this machine; enum values are numbered plainly, not taken from the COM library.
-using System.Collections;
 using Microsoft.Office.Core;
-using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {

@@ -1,9 +1,7 @@
 // Stand-in for the COM library Microsoft.Office.Interop.PowerPoint (PowerPoint object model): only the
 // types and members that 009_FenlaFen calls, so that the part builds. No PowerPoint stands behind
 // them on this machine; enum values are numbered plainly, not taken from the COM library.
-using System.Collections;
 using Microsoft.Office.Core;
-using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
@@ -12,7 +10,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         float Brightness { get; }
         float Contrast { get; }
         int ColorType { get; }
-        PictureEffects PictureEffects { get; }
         int TransparencyColor { get; }
     }
 
@@ -28,7 +25,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         TableStyle Style { get; }
     }
 
-    public partial interface Rows : IEnumerable
+    public partial interface Rows
     {
         int Count { get; }
         Row this[int Index] { get; }
@@ -39,7 +36,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         float Height { get; }
     }
 
-    public partial interface Columns : IEnumerable
+    public partial interface Columns
     {
         int Count { get; }
         Column this[int Index] { get; }

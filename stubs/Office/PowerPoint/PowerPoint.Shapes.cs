@@ -3,7 +3,6 @@
 // them on this machine; enum values are numbered plainly, not taken from the COM library.
 using System.Collections;
 using Microsoft.Office.Core;
-using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
@@ -16,7 +15,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         Shape Title { get; }
     }
 
-    public partial interface Placeholders : IEnumerable
+    public partial interface Placeholders
     {
         int Count { get; }
         Shape this[int Index] { get; }
@@ -72,18 +71,14 @@ namespace Microsoft.Office.Interop.PowerPoint
         int ZOrderPosition { get; }
     }
 
-    public partial interface ShapeRange : IEnumerable
+    public partial interface ShapeRange
     {
-        int Count { get; }
-        Shape this[object Index] { get; }
         FillFormat Fill { get; }
-        ThreeDFormat ThreeD { get; }
     }
 
     public partial interface ShapeNodes : IEnumerable
     {
         int Count { get; }
-        ShapeNode this[object Index] { get; }
     }
 
     public partial interface ShapeNode
@@ -106,8 +101,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         Font Font { get; }
         ParagraphFormat ParagraphFormat { get; }
         int IndentLevel { get; }
-        int Count { get; }
-        int Length { get; }
         ActionSettings ActionSettings { get; }
         TextRange Paragraphs(int Start = -1, int Length = -1);
         TextRange Characters(int Start = -1, int Length = -1);
@@ -117,7 +110,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial interface Font
     {
         MsoTriState Bold { get; }
-        MsoTriState Italic { get; }
         MsoTriState Underline { get; }
         MsoTriState Shadow { get; }
         MsoTriState Superscript { get; }
