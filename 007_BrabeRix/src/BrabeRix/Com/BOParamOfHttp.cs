@@ -15,9 +15,9 @@ namespace BrabeRix.Com
     /// </summary>
     class BOParamOfHttp : ParseParam.AbstractBOParamOfHttp
     {
-        public override ParseParam.KsAnswerOfString GetKsAnswer(string scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(string scoringResourcePath)
         {
-            ParseParam.KsAnswerOfString RetKsResult = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString RetKsResult = new KsAnswerOfString();
             if (string.IsNullOrWhiteSpace(scoringResourcePath))
             {
                 RetKsResult.ErrInfo = "[BOParamOfHttp]目标文件为空，程序返回。";

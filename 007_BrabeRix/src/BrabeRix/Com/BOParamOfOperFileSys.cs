@@ -9,9 +9,9 @@ namespace BrabeRix.Com
     /// </summary>
     class BOParamOfOperFileSys : ParseParam.AbstractBOParamOfOperFileSys
     {
-        public override ParseParam.KsAnswerOfString GetKsAnswer(string scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(string scoringResourcePath)
         {
-            ParseParam.KsAnswerOfString RetKsResult = new ParseParam.KsAnswerOfString();
+            KsAnswerOfString RetKsResult = new KsAnswerOfString();
             if (string.IsNullOrWhiteSpace(scoringResourcePath))
             {
                 // This message names BOParamOfHttp although it is issued by this class.

@@ -73,6 +73,14 @@ namespace BrabeRix.Utils
             }
         }
 
+        /// <summary>
+        /// 读取同样结构的其他仿真配置文件(如OsFile.data)，文件不存在时不报错
+        /// </summary>
+        protected IeUtils(string filePath, string fileName)
+        {
+            this.xmlFile = Path.Combine(filePath, fileName);
+        }
+
 
         private XElement GetOsXmlConfig()
         {
