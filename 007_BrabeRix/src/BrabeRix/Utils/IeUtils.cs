@@ -188,11 +188,13 @@ namespace BrabeRix.Utils
                         otpVal = this.FormatStrToUpper(pair.Value.Substring(1));
                     }
                     atpVal = e.Attribute(pair.Key).Value;
+                    string rawVal = this.FormatStrToUpper(atpVal);
                     // 解析base64码为字符串(若有异常，表示无需转换)
                     try
                     {
                         // Attribute values may be stored as Base64; if decoding fails, the raw
-                        // value is used.
+                        // value is used. A plain value that merely looks like Base64 (e.g. "News")
+                        // still matches through rawVal below.
                         atpVal = this.FormatStrToUpper(Base64Decode(e.Attribute(pair.Key).Value));
                     }
                     catch
@@ -200,7 +202,7 @@ namespace BrabeRix.Utils
                         atpVal = this.FormatStrToUpper(atpVal);
                     }
 
-                    if ((cpType.Equals("Equals") && atpVal.Equals(otpVal))||(cpType.Equals("Contains") && atpVal.Contains(otpVal)))
+                    if ((cpType.Equals("Equals") && (atpVal.Equals(otpVal) || rawVal.Equals(otpVal)))||(cpType.Equals("Contains") && (atpVal.Contains(otpVal) || rawVal.Contains(otpVal))))
                     {
                         continue;
                     }
