@@ -1,0 +1,90 @@
+using System.IO;
+using BrabeRix;
+using Xunit;
+
+namespace Enterprise.Tests.Os
+{
+    /// <summary>
+    /// 007 grading through its entry class BOPing: each test writes a tiny answer folder and a rule
+    /// with right answers plus one wrong one, which loses its points with its message.
+    /// </summary>
+    public class BOPingTests
+    {
+        private static string Folder(string file, string xml)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "os-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, file), xml);
+            return dir;
+        }
+
+        private static string Point(string wepType, string findParams, string value)
+        {
+            return "<ScorePoint WepName='p' WepType='" + wepType + "'><MarkRuleGroup LogicOper='And' FullScore='1'><MarkRule FullScore='1'>"
+                + "<FindParams " + findParams + "/><OperatorParam>0</OperatorParam>"
+                + "<StdAnswer><Value>" + value + "</Value><ValueDesc>d</ValueDesc></StdAnswer></MarkRule></MarkRuleGroup></ScorePoint>";
+        }
+
+        /// <summary>
+        /// Grades three points of 1 each: the first two are right, the third loses its point.
+        /// </summary>
+        private static void ThirdPointLoses(string dir, string message, params string[] points)
+        {
+            BOPing ping = new BOPing { TestPath = dir, GetTotalScore = 3, AnsCont = "<QuestItem><Group>" + string.Concat(points) + "</Group></QuestItem>" };
+            Assert.Equal(2f, ping.Ping());
+            Assert.StartsWith("第 1 组第 3 个评分点：", ping.ShowErr);
+            Assert.Contains(message, ping.ShowErr);
+            Assert.StartsWith("第 1 组，评分文件：\r\n\t第 3 个评分点：(分值：1分)", ping.GradingMessage);
+        }
+
+        [Fact]
+        public void IeFavouriteAndHomePage()
+        {
+            // "News" is plain text that also parses as Base64: it must still be found.
+            string dir = Folder("IEFile.data", "<WinIE><Favorites><FavItem SID='1' Name='' UrlName='News' UrlAddress='http://news.example/'/></Favorites>"
+                + "<InternetOptions><InternetOptionsGeneral HomePageUrl='http://home.example/'/></InternetOptions></WinIE>");
+            ThirdPointLoses(dir, "考生答案：http://home.example/【Internet选项-主页】",
+                Point("Http", "PropKey='FavoritesUrlName' PropKeyParam='News'", "News"),
+                Point("Http", "PropKey='HomePageUrl'", "http://home.example/"),
+                Point("Http", "PropKey='HomePageUrl'", "http://other.example/"));
+        }
+
+        [Fact]
+        public void OeSentMailAndContact()
+        {
+            // The inbox is graded only after Send/Receive (Receive="1").
+            string dir = Folder("OEFile.data", "<Outlook Receive='0'><Inboxs><Mail From='NEEA' Subject='Hi'>x</Mail></Inboxs>"
+                + "<Sendboxs><Mail SID='1' From='me@a.cn' To='NEEA' Subject='Report'>Hello</Mail></Sendboxs>"
+                + "<Contacts><Group Name='DefaultGroup'><Contact SID='2' Name='Li Lei' Email='li@a.cn'/></Group></Contacts></Outlook>");
+            ThirdPointLoses(dir, "错误信息：考生作答为空!",
+                Point("Outlook", "PropKey='SmtpTo' FileName='OEFile.data'", "NEEA"),
+                Point("Outlook", "PropKey='OEContacts' FileName='OEFile.data' ContactName='li lei' ContactEmail='li@a.cn'", "true"),
+                Point("Outlook", "PropKey='Pop3Subject' FileName='OEFile.data'", "Hi"));
+        }
+
+        [Fact]
+        public void OsSettingAndVirtualFile()
+        {
+            string dir = Folder("OsFile.data", "<WinOs><ResourceManager HideExtensions='true'><Resource ResourceName='计算机' Type='19'>"
+                + "<Resource ResourceName='本地磁盘(C:)' Type='11'><Resource ResourceName='考生' Type='0'>"
+                + "<Resource ResourceName='abc' Type='1' Properites=',ReadOnly'/></Resource></Resource></Resource></ResourceManager></WinOs>");
+            ThirdPointLoses(dir, "考生答案：false【ABC.TXT 未隐藏】",
+                Point("WinOs", "PropKey='HideExtensions'", "true"),
+                Point("WinOs", "PropKey='FileIsReadOnly' RelativePath='abc.txt'", "true"),
+                Point("WinOs", "PropKey='FileIsHidden' RelativePath='abc.txt'", "true"));
+        }
+
+        [Fact]
+        public void AnswerFolderFileAndFolderAttributes()
+        {
+            string dir = Folder("a.txt", "a");
+            File.SetAttributes(Path.Combine(dir, "a.txt"), FileAttributes.ReadOnly);
+            DirectoryInfo hidden = Directory.CreateDirectory(Path.Combine(dir, ".hid"));
+            hidden.Attributes |= FileAttributes.Hidden;
+            ThirdPointLoses(dir, "考生答案：false",
+                Point("OperFileSys", "PropKey='FileIsReadOnly' RelativePath='a.txt'", "true"),
+                Point("OperFileSys", "PropKey='FolderIsHidden' RelativePath='.hid'", "true"),
+                Point("OperFileSys", "PropKey='FolderIsExist' RelativePath='b'", "true"));
+        }
+    }
+}
