@@ -58,9 +58,7 @@ namespace OE.Common
                 {
                     _DicBoxs = new Dictionary<string, string>();
                     _DicBoxs.Add("Inboxs", "收件箱");
-                    // This key is "Outlook", the RootName value, and not OutboxsName, so a lookup
-                    // by OutboxsName finds no entry.
-                    _DicBoxs.Add("Outlook", "发件箱");
+                    _DicBoxs.Add("Outboxs", "发件箱");
                     _DicBoxs.Add("Sendboxs", "已发送邮件");
                     _DicBoxs.Add("Deleteboxs", "已删除邮件");
                     _DicBoxs.Add("Draftboxs", "草稿箱");
