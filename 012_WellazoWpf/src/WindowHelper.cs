@@ -16,26 +16,14 @@ namespace Wellazo.Wpf
         {
             if (current.IsVisible)
                 current.Hide();
-            ShowNext(next, dispatchNextWindowMethod, () =>
-            {
-                if (closeCurrent)
-                    current.Close();
-                else
-                    current.Show();
-            });
+            ShowNext(next, dispatchNextWindowMethod, closeCurrent ? (System.Action)current.Close : current.Show);
         }
 
         public static void ShowNext(this Form current, object next, bool closeCurrent = true, DispatchNextWindowMethod dispatchNextWindowMethod = DispatchNextWindowMethod.Async)
         {
             if (current.Visible)
                 current.Hide();
-            ShowNext(next, dispatchNextWindowMethod, () =>
-            {
-                if (closeCurrent)
-                    current.Close();
-                else
-                    current.Show();
-            });
+            ShowNext(next, dispatchNextWindowMethod, closeCurrent ? (System.Action)current.Close : current.Show);
         }
 
         private static void ShowNext(object next, DispatchNextWindowMethod method, System.Action afterClosed)
