@@ -34,7 +34,7 @@ namespace Wellazo.Exams.Dratetra
         }
 
         public static bool UseQuestionNoPath { get; private set; }
-        public static string ExamPath { get; set; }
+        public static string ExamPath => GlobalVar.Instance().ExamPath;
 
         public static string StudentPath(Student student)
         {

@@ -6,6 +6,7 @@ using Wellazo.Net.Web.Server;
 
 using System;
 using System.Configuration;
+using ConfigurationManager = System.Configuration.ConfigurationManager;
 using System.IO;
 
 namespace Wellazo.Exams.Dratetra

@@ -138,7 +138,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             get =>
                 this.rdAll.IsChecked.GetValueOrDefault() ? ChoiceQuestionMode.All
                 : (this.rdError.IsChecked.GetValueOrDefault() ? ChoiceQuestionMode.Error
-                : ChoiceQuestionMode.Nodo);
+                : ChoiceQuestionMode.NoDone);
         }
 
         private void Tb_OnStart(object sender, EventArgs<ITreeNode<Knowledge>> e)

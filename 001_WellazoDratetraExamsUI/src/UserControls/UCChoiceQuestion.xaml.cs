@@ -44,9 +44,9 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
 
         /// <summary>
-        /// Stays UnDo until one of the three filter buttons is clicked.
+        /// Stays NoDone until one of the three filter buttons is clicked.
         /// </summary>
-        public ChoiceQuestionMode Mode { get; set; } = ChoiceQuestionMode.UnDo;
+        public ChoiceQuestionMode Mode { get; set; } = ChoiceQuestionMode.NoDone;
         public event EventHandler OnStartExam;
         public event EventHandler OnClosed;
 
@@ -102,7 +102,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         {
             BtnDone.Style = BtnError.Style = BtnPanels.Resources["NoCurrent"] as Style;
             BtnUnDo.Style = BtnPanels.Resources["Current"] as Style;
-            Mode = ChoiceQuestionMode.UnDo;
+            Mode = ChoiceQuestionMode.NoDone;
             this.BtnStart.IsEnabled = UnDoCount > 0;
         }
 

@@ -68,9 +68,9 @@ namespace Wellazo.Exams.Dratetra
             var questionids = QuestionTypes.Select(o => o.OldCode).ToList();
             var o_Questions = Singleton<GlobalVar>.Instance<Wellazo.Dratetra.Exams.Clients.ClientGlobalVar>().DbContext.Questions.Where(o =>
                 ids.Contains(o.Knowledge.Id) && questionids.Contains(o.QuestionType.OldCode)).OrderBy(o => o.SourceNo);
-            var qs = ucChoiceQuestion1.Mode == ChoiceQuestionMode.ErrorQuestion
+            var qs = ucChoiceQuestion1.Mode == ChoiceQuestionMode.Done
                 ? o_Questions.Where(o => o.ExtractionTimes > 0)
-                : (ucChoiceQuestion1.Mode == ChoiceQuestionMode.DoQuestion
+                : (ucChoiceQuestion1.Mode == ChoiceQuestionMode.NoDone
                     ? o_Questions.Where(o => o.ExtractionTimes == 0)
                     : o_Questions.Where(o => o.ErrorTimes > 0));
             var ec = new Wellazo.Dratetra.Exams.Clients.ExamContext()

@@ -152,7 +152,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
             // 
             this.ucQuestionNo1.BackColor = System.Drawing.Color.Transparent;
             this.ucQuestionNo1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.ucQuestionNo1.DisplayMode = Wellazo.Exams.Dratetra.UserControls.DisplayMode.Normal;
+            this.ucQuestionNo1.DisplayMode = Wellazo.Exams.Dratetra.UserControls.DisplayMode.NoDone;
             this.ucQuestionNo1.Font = new System.Drawing.Font("宋体", 9F);
             this.ucQuestionNo1.IconSize = Wellazo.Exams.Dratetra.UserControls.IconSize.Small;
             this.ucQuestionNo1.IsShowLine = false;

@@ -142,7 +142,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
                     // then removed and disposed, so the title keeps a picture of the number rather
                     // than a live control.
                     PanelNotIncludeTail.Controls.Add(ucq);
-                    ucq.DisplayMode = Wellazo.Exams.Dratetra.UserControls.DisplayMode.Priority;
+                    ucq.DisplayMode = Wellazo.Exams.Dratetra.UserControls.DisplayMode.Done;
                     using (var b = ucq.SaveImage())
                     {
                         // The box must be writable while the image is inserted at position 0, and
@@ -178,9 +178,9 @@ namespace Wellazo.Exams.UI.Forms.UserControls
                 }
                 else
                     PanelResouce.Visible = false;
-                // Only the shown question's number badge is drawn in priority mode.
+                // Only the shown question's number badge is drawn in the Done (highlighted) mode.
                 foreach (var k in QuestionNoMapping)
-                    k.Key.DisplayMode = (k.Value == q) ? Dratetra.UserControls.DisplayMode.Priority : Dratetra.UserControls.DisplayMode.Normal;
+                    k.Key.DisplayMode = (k.Value == q) ? Dratetra.UserControls.DisplayMode.Done : Dratetra.UserControls.DisplayMode.NoDone;
                 if (QuestionChanged != null)
                     QuestionChanged(this, new QuestionEventArgs() { Question = q });
             }
@@ -238,7 +238,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
                 {
                     Margin = new Padding(10),
                     No = q.QuestionNo,
-                    DisplayMode = Dratetra.UserControls.DisplayMode.Normal,
+                    DisplayMode = Dratetra.UserControls.DisplayMode.NoDone,
                     IconSize = Dratetra.UserControls.IconSize.Small,
                     Question = q
                 };

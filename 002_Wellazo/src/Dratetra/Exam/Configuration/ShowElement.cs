@@ -1,0 +1,13 @@
+using System.Configuration;
+
+namespace Wellazo.Dratetra.Exam.Configuration
+{
+    /// <summary>
+    /// 一个功能（按钮）是否显示。
+    /// </summary>
+    public class ShowElement : ConfigurationElement
+    {
+        [ConfigurationProperty("isShow", DefaultValue = true)]
+        public bool IsShow => (bool)this["isShow"];
+    }
+}

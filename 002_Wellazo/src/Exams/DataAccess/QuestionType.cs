@@ -1,0 +1,39 @@
+using System;
+
+namespace Wellazo.Exams.DataAccess
+{
+    /// <summary>
+    /// 题型。
+    /// </summary>
+    public class QuestionType
+    {
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>
+        /// 题型编号。
+        /// </summary>
+        public int No { get; set; }
+
+        /// <summary>
+        /// 旧编码，界面据此区分题型（"0" 选择题，"1" 填空题，其余为操作题等）。
+        /// </summary>
+        public string OldCode { get; set; }
+
+        /// <summary>
+        /// 是否操作题。
+        /// </summary>
+        public bool IsOperationType { get; set; }
+
+        /// <summary>
+        /// 操作题启动按钮的文字。
+        /// </summary>
+        public string ExamStartButtomText { get; set; }
+
+        /// <summary>
+        /// 操作题启动的程序。
+        /// </summary>
+        public string ExeFileName { get; set; }
+    }
+}

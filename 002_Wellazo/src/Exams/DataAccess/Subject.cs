@@ -1,0 +1,14 @@
+using System;
+
+namespace Wellazo.Exams.DataAccess
+{
+    /// <summary>
+    /// 科目。
+    /// </summary>
+    public class Subject
+    {
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+    }
+}

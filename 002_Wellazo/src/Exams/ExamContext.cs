@@ -1,0 +1,9 @@
+namespace Wellazo.Exams
+{
+    /// <summary>
+    /// 一次考试或练习的上下文。
+    /// </summary>
+    public class ExamContext
+    {
+    }
+}
