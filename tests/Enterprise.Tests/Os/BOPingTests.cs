@@ -1,5 +1,9 @@
+using System;
 using System.IO;
 using BrabeRix;
+using OE.BLL;
+using OE.Common;
+using OE.Model;
 using Xunit;
 
 namespace Enterprise.Tests.Os
@@ -8,6 +12,7 @@ namespace Enterprise.Tests.Os
     /// 007 grading through its entry class BOPing: each test writes a tiny answer folder and a rule
     /// with right answers plus one wrong one, which loses its points with its message.
     /// </summary>
+    [Collection("OE data file")]
     public class BOPingTests
     {
         private static string Folder(string file, string xml)
@@ -52,14 +57,18 @@ namespace Enterprise.Tests.Os
         [Fact]
         public void OeSentMailAndContact()
         {
-            // The inbox is graded only after Send/Receive (Receive="1").
-            string dir = Folder("OEFile.data", "<Outlook Receive='0'><Inboxs><Mail From='NEEA' Subject='Hi'>x</Mail></Inboxs>"
-                + "<Sendboxs><Mail SID='1' From='me@a.cn' To='NEEA' Subject='Report'>Hello</Mail></Sendboxs>"
-                + "<Contacts><Group Name='DefaultGroup'><Contact SID='2' Name='Li Lei' Email='li@a.cn'/></Group></Contacts></Outlook>");
+            // OEFile.data as oe.exe ships it, written by its own data code.
+            string dir = Folder(InitInfo.OEDataFile, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, InitInfo.OEDataFile)));
+            InitInfo.StudentPath = dir;
+            InitInfo.OEDataPath = Path.Combine(dir, InitInfo.OEDataFile);
+            OutlookService service = new OutlookService();
+            service.AddEamil(InitInfo.SendboxsName, new Email { From = "me@a.cn", To = "NEEA", Subject = "Report", Content = "Hello", Time = DateTime.Now });
+            service.AddContact(InitInfo.DefaultGroup, new Contact { SID = "1", Name = "Li Lei", Email = "li@a.cn" });
+            // The copy delivered to the inbox is graded only after Send/Receive (Receive="1").
             ThirdPointLoses(dir, "错误信息：考生作答为空!",
                 Point("Outlook", "PropKey='SmtpTo' FileName='OEFile.data'", "NEEA"),
                 Point("Outlook", "PropKey='OEContacts' FileName='OEFile.data' ContactName='li lei' ContactEmail='li@a.cn'", "true"),
-                Point("Outlook", "PropKey='Pop3Subject' FileName='OEFile.data'", "Hi"));
+                Point("Outlook", "PropKey='Pop3Subject' FileName='OEFile.data'", "Report"));
         }
 
         [Fact]
