@@ -2309,10 +2309,10 @@ namespace ZenvoVia.ParseParam
                 foreach (Microsoft.Vbe.Interop.VBComponent item in myApp.VBE.ActiveVBProject.VBComponents)
                 {
                     var code = item.CodeModule;
-                    // Empty modules are skipped. code[1, n] reads all n lines starting at line 1.
+                    // Empty modules are skipped. get_Lines(1, n) reads all n lines starting at line 1.
                     if (code.CountOfLines > 0)
                     {
-                        list.Add(code[1, code.CountOfLines]);
+                        list.Add(code.get_Lines(1, code.CountOfLines));
                     }
                 }
                 // The joined module text is cut between beginFlag and endFlag.
@@ -2788,46 +2788,46 @@ namespace ZenvoVia.ParseParam
                         throw new AccessResultException("未找到该控件的有效属性[" + accEnum.ToString() + "]。");
                 }
             }
-            ListBox lb_Cl = control as ListBox;
-            if (lb_Cl != null)
+            ListBox lbx_Cl = control as ListBox;
+            if (lbx_Cl != null)
             {
                 switch (accEnum)
                 {
                     case AccessFormEnum.GetSectionOfCtl:
-                        return lb_Cl.Section.ToString();
+                        return lbx_Cl.Section.ToString();
                     case AccessFormEnum.GetFontName:
-                        return lb_Cl.FontName.ToString();
+                        return lbx_Cl.FontName.ToString();
                     case AccessFormEnum.GetFontSize:
-                        return lb_Cl.FontSize.ToString();
+                        return lbx_Cl.FontSize.ToString();
                     case AccessFormEnum.FormCtlFontBold:
-                        return lb_Cl.FontBold.ToString();
+                        return lbx_Cl.FontBold.ToString();
                     case AccessFormEnum.FormCtlForeColor:
-                        return lb_Cl.ForeColor.ToString();
+                        return lbx_Cl.ForeColor.ToString();
                     case AccessFormEnum.FormCtlBackColor:
-                        return lb_Cl.BackColor.ToString();
+                        return lbx_Cl.BackColor.ToString();
                     case AccessFormEnum.FormCtlFontWeight:
-                        return lb_Cl.FontWeight.ToString();
+                        return lbx_Cl.FontWeight.ToString();
                     case AccessFormEnum.FormCtlFontUnderline:
-                        return lb_Cl.FontUnderline.ToString();
+                        return lbx_Cl.FontUnderline.ToString();
                     case AccessFormEnum.FormCtlTop:
-                        return lb_Cl.Top.ToString();
+                        return lbx_Cl.Top.ToString();
                     case AccessFormEnum.FormCtlLeft:
-                        return lb_Cl.Left.ToString();
+                        return lbx_Cl.Left.ToString();
                     case AccessFormEnum.FormCtlWidth:
-                        return lb_Cl.Width.ToString();
+                        return lbx_Cl.Width.ToString();
                     case AccessFormEnum.FormCtlHeight:
-                        return lb_Cl.Height.ToString();
+                        return lbx_Cl.Height.ToString();
                     case AccessFormEnum.FormCtlBorderColor:
-                        return lb_Cl.BorderColor.ToString();
+                        return lbx_Cl.BorderColor.ToString();
                     case AccessFormEnum.FormCtlEnabled:
-                        return lb_Cl.Enabled.ToString();
+                        return lbx_Cl.Enabled.ToString();
                     case AccessFormEnum.DefaultValue:
-                        return lb_Cl.DefaultValue.ToString();
+                        return lbx_Cl.DefaultValue.ToString();
                     case AccessFormEnum.FormCtlSpecialEffect:
                     case AccessFormEnum.FormSpecialEffect:
-                        return lb_Cl.SpecialEffect.ToString();
+                        return lbx_Cl.SpecialEffect.ToString();
                     case AccessFormEnum.FormCtlLocked:
-                        return lb_Cl.Locked.ToString();
+                        return lbx_Cl.Locked.ToString();
                     default:
                         throw new AccessResultException("未找到该控件的有效属性[" + accEnum.ToString() + "]。");
                 }

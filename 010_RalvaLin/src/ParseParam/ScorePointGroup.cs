@@ -5,7 +5,7 @@ namespace RalvaLin.ParseParam
     /// <summary>
     /// Plain settings holder; no property validates its value.
     /// </summary>
-    internal class ScorePointGroup
+    public class ScorePointGroup<TFindParams>
     {
         private string fileName;
         private string determineFile;
@@ -16,7 +16,7 @@ namespace RalvaLin.ParseParam
         /// <summary>
         /// Starts empty so a new group can be read or appended to without a null check.
         /// </summary>
-        private List<ScorePointDefine> lstScorePointDefineLst = new List<ScorePointDefine>();
+        private List<ScorePointDefine<TFindParams>> lstScorePointDefineLst = new List<ScorePointDefine<TFindParams>>();
 
         public string FileName
         {
@@ -45,7 +45,7 @@ namespace RalvaLin.ParseParam
         }
         public string PassWord { get => this.passWord; set => this.passWord = value; }
 
-        public List<ScorePointDefine> ScorePointDefineLst
+        public List<ScorePointDefine<TFindParams>> ScorePointDefineLst
         {
             get
             {
