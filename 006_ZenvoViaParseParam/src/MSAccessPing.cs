@@ -9,6 +9,8 @@ namespace ZenvoVia
 {
     /// <summary>
     /// 读取评分约定，评分Access答题文件（数据库及其旁的文本文件）
+    /// The rule messages are built and reported by KSWpsPing's helpers, so the entry classes
+    /// report alike.
     /// </summary>
     public class MSAccessPing
     {
@@ -221,7 +223,7 @@ namespace ZenvoVia
                                     // Example: weights 2 and 3 with a total of 10 give 4 and 6.
                                     totalScore = markRule.MarkRuleLst[0].FullScore / totalWeight * Convert.ToDecimal(m_GetTotalScore);
                                     bool isRtn = GetScore(achieveFile, markRule.MarkRuleLst[0], out ScoreMsg);
-                                    ScoreMsg = AddPingMarkRule(ScoreMsg, isRtn, stdRuleInfo);
+                                    ScoreMsg = MinoNex.KSWpsPing.AddPingMarkRule(ScoreMsg, isRtn, stdRuleInfo);
                                     if (isRtn)
                                     {
                                         getScore = totalScore;
@@ -352,7 +354,7 @@ namespace ZenvoVia
                     }
                 }
 
-                this.m_GradingMessage += ReplaceMessage(this.m_PingInfo, m_AllGM);
+                this.m_GradingMessage += MinoNex.KSWpsPing.ReplaceMessage(this.m_PingInfo, m_AllGM);
                 #endregion
             }
             catch (Exception ex)
@@ -427,7 +429,7 @@ namespace ZenvoVia
                 else if (mrLst.Count == 1)
                 {
                     bool isRtn = GetScore(PingFile, mrLst[0], out ScoreMsg);
-                    ScoreMsg = AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
+                    ScoreMsg = MinoNex.KSWpsPing.AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
                     if (isRtn)
                     {
                         return true;
@@ -500,7 +502,7 @@ namespace ZenvoVia
             else
             {
                 bool isRtn = GetScore(PingFile, markRule, out ScoreMsg);
-                ScoreMsg = AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
+                ScoreMsg = MinoNex.KSWpsPing.AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
                 if (isRtn)
                 {
                     return true;
@@ -822,200 +824,6 @@ namespace ZenvoVia
             #endregion
             return rule;
         }
-        #endregion
-
-        #region 添加评分满足条件和错误原因
-        /// <summary>
-        /// Each rule adds exactly six entries to alMR: description, standard answer, candidate
-        /// answer, operator, result and the pass flag as "True"/"False". ReplaceMessage relies on
-        /// this fixed stride of six when it walks the list. When the message does not split into 3
-        /// parts carrying "@#$Err", or into 5 parts, nothing is added and the stride breaks.
-        /// </summary>
-        private string AddPingMarkRule(string pingInfo, bool PingRtn, ArrayList alMR)
-        {
-            string inMsg = "";
-            string[] pingInfoArr = pingInfo.Split(new string[] { "@#$" }, StringSplitOptions.None);
-            // An error message splits into three parts: description, standard answer, and
-            // "Err"+text. IndexOf must be greater than 0, so the "@#$Err" marker cannot sit at the
-            // very start.
-            if (pingInfoArr.Length == 3 && pingInfo.IndexOf("@#$Err") > 0 )
-            {
-                alMR.Add(pingInfoArr[0]);//0：标准答案说明
-                alMR.Add(pingInfoArr[1]);//1：标准答案
-                alMR.Add(pingInfoArr[2]);//2：考生答案
-                alMR.Add("");//3：对比操作符
-                alMR.Add("");//4：对比结果
-                alMR.Add(PingRtn.ToString());
-
-                inMsg = "标准答案：[" + pingInfoArr[0] + "] " + pingInfoArr[1]
-                                   + "\r\n"
-                                   + "                      错误信息：" + pingInfoArr[2].Substring(3)
-                                   + "\r\n";
-            }
-            else if (pingInfoArr.Length == 5)
-            {
-                alMR.Add(pingInfoArr[0]);//0：标准答案说明
-                alMR.Add(pingInfoArr[1]);//1：标准答案
-                alMR.Add(pingInfoArr[2]);//2：考生答案
-                alMR.Add(pingInfoArr[3]);//3：对比操作符
-                alMR.Add(pingInfoArr[4]);//4：对比结果
-                alMR.Add(PingRtn.ToString());
-
-                inMsg = "标准答案：[" + pingInfoArr[0] + "] " + pingInfoArr[1]
-                                   + "\r\n"
-                                   + "                      考生答案：" + pingInfoArr[2]
-                                   + "\r\n"
-                                   + "                      对比操作符：" + pingInfoArr[3]
-                                   + "\r\n"
-                                   + "                      对比结果：" + pingInfoArr[4]
-                                   + "\r\n"; ;
-            }
-            return inMsg;
-        }
-        /// <summary>
-        /// Renders m_PingInfo as an indented text report. Level 0 walks groups, and deeper levels
-        /// walk the rule lists built by AddPingMarkRule and PingMarkRule.
-        /// </summary>
-        private string ReplaceMessage(ArrayList Msg, bool ShowAll, int intLevel = 0)
-        {
-            string innerMsgInfo = "";
-            if (intLevel == 0)
-            {
-                //第一次进来，因为是一个ArrayList，其中每一个项又是一个ArrayList，所有特别处理
-                for (int rootRtnCount = 0; rootRtnCount < Msg.Count; rootRtnCount++)
-                {
-                    ArrayList alGroup = Msg[rootRtnCount] as ArrayList;
-                    if (alGroup != null)
-                    {
-                        string groupInfo = "";
-                        // Entries 0 and 1 of a group are the file name and the parse type, so
-                        // score points start at index 2. PingCount - 1 therefore numbers them from
-                        // 1.
-                        for (int PingCount = 2; PingCount < alGroup.Count; PingCount++)
-                        {
-                            ArrayList PingArr = alGroup[PingCount] as ArrayList;
-                            if (PingArr != null)
-                            {
-                                // PingArr layout comes from Ping's finally block: [0] name, [1]
-                                // possible score, [2] earned score, [3] description, [4] rule
-                                // details. A point is listed when it lost marks, or always when
-                                // ShowAll is set.
-                                if (Convert.ToSingle(PingArr[2]) < Convert.ToSingle(PingArr[1]) || ShowAll)
-                                {
-                                    groupInfo += string.Format("\t第 {0} 个评分点：(分值：{1}分)" + "\r\n", PingCount - 1, Math.Round(Convert.ToSingle(PingArr[1]), 1));
-                                    ArrayList alMarkRule = PingArr[4] as ArrayList;
-                                    if (alMarkRule != null)
-                                    {
-                                        groupInfo += string.Format("{0}", ReplaceMessage(alMarkRule, ShowAll, 1));
-                                    }
-                                    groupInfo += string.Format("\t{0}{1}分" + "\r\n" + "\r\n", Convert.ToSingle(PingArr[2]) < Convert.ToSingle(PingArr[1]) ? "错误：" : "正确：", Math.Round(Convert.ToSingle(PingArr[2]), 1));
-                                }
-                            }
-                            else
-                            {
-                                // A non-list entry is the exception message that Ping appended
-                                // when the whole group failed.
-                                groupInfo += string.Format("\t{0}" + "\r\n" + "\r\n", alGroup[2]);
-                            }
-                        }
-
-                        if (!string.IsNullOrEmpty(groupInfo))
-                        {
-                            innerMsgInfo += string.Format("第 {0} 组，评分文件：{1}" + "\r\n", rootRtnCount + 1, alGroup[0]) + groupInfo;
-                        }
-                    }
-                }
-            }
-            else
-            {
-                // Nested lists carry intLevel 1 from the top level, so the first nested level
-                // indents with 2 tabs. Each deeper recursion adds one more tab.
-                intLevel++;
-                if (ShowAll)
-                {
-                    if (Msg[0].ToString().ToUpper().Contains("And|".ToUpper()))
-                    {
-                        innerMsgInfo += string.Format("{0}共 {1} 条规则，需满足全部规则\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[0].ToString().Split('|')[1]);
-                    }
-                    if (Msg[0].ToString().ToUpper().Contains("Or|".ToUpper()))
-                    {
-                        innerMsgInfo += string.Format("{0}共 {1} 条规则，需满足其中一条规则\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[0].ToString().Split('|')[1]);
-                    }
-                }
-                int levelRtn = 1;
-                for (int rootRtnCount = 0; rootRtnCount < Msg.Count; rootRtnCount++)
-                {
-                    // Entry 0 of a nested list is the "And|n" or "Or|n" header and is not a rule.
-                    if (rootRtnCount == 0 && (Msg[rootRtnCount].ToString().ToUpper().Contains("And|".ToUpper())
-                                            || Msg[rootRtnCount].ToString().ToUpper().Contains("Or|".ToUpper())))
-                    {
-
-                    }
-                    else
-                    {
-                        ArrayList alGroup = Msg[rootRtnCount] as ArrayList;
-                        if (alGroup == null)
-                        {
-
-                            // Msg[rootRtnCount + 5] is the pass flag of this six-entry rule.
-                            // Unless ShowAll is set, passed rules are skipped entirely. The loop's
-                            // own ++ plus the += 5 below moves the index to the next rule.
-                            if (!ShowAll && Convert.ToBoolean(Msg[rootRtnCount + 5]))
-                            {
-                                rootRtnCount += 5;
-                                levelRtn++;
-                                continue;
-                            }
-
-                            // "000000".Substring(0, intLevel - 2) pads the rule number with zeros
-                            // by depth. At the first nested level intLevel is 2 here, so there is
-                            // no padding. Deeper levels get one zero per extra level, and more
-                            // than 8 levels would overflow the six-character string.
-                            innerMsgInfo += string.Format("{0}规则{1}：{2}" + "\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), "000000".Substring(0, intLevel - 2) + levelRtn, Msg[rootRtnCount]);
-
-                            if (ShowAll)
-                            {
-                                rootRtnCount++;
-                                innerMsgInfo += string.Format("{0}    标准答案：{1}" + "\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[rootRtnCount]);
-                                rootRtnCount++;
-                                if (!Msg[rootRtnCount].ToString().StartsWith("Err"))
-                                {
-                                    innerMsgInfo += string.Format("{0}    考生答案：{1}" + "\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[rootRtnCount]);
-                                    rootRtnCount++;
-                                    innerMsgInfo += string.Format("{0}    对比操作符：{1}" + "\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[rootRtnCount]);
-                                    rootRtnCount++;
-                                    innerMsgInfo += string.Format("{0}    对比结果：{1}" + "\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[rootRtnCount]);
-                                    // This lands on the pass flag, and the for loop's ++ moves
-                                    // past it to the next rule.
-                                    rootRtnCount++;
-                                }
-                                else
-                                {
-                                    innerMsgInfo += string.Format("{0}    错误信息：{1}" + "\r\n", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), Msg[rootRtnCount].ToString().Substring(3));
-                                    // After an Err entry the operator and result slots are empty
-                                    // placeholders. 3 skips them and lands on the pass flag, which
-                                    // the loop's ++ then steps past.
-                                    rootRtnCount += 3;
-                                }
-                            }
-                            else
-                            {
-                                // When details are hidden, the description was already printed, so
-                                // the other five entries of the rule are skipped.
-                                rootRtnCount += 5;
-                            }
-                        }
-                        else
-                        {
-                            innerMsgInfo += string.Format("{0}规则{1}：" + "\r\n" + "{2}", "\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t".Substring(0, intLevel), "000000".Substring(0, intLevel - 2) + levelRtn, ReplaceMessage(alGroup, ShowAll, intLevel));
-                        }
-                        levelRtn++;
-                    }
-                }
-            }
-            return innerMsgInfo;
-        }
-
         #endregion
     }
 }
