@@ -40,10 +40,12 @@ namespace Enterprise.Tests.Access
             Assert.Contains("考生答案：1,张三," + (exportText.Contains("90") ? "90" : "80") + " || 2,李四,85", ping.GradingMessage);
         }
 
-        [Fact]
-        public void TableRuleCannotOpenTheDatabaseHere()
+        [Theory]
+        [InlineData("FieldType")]          // OLE DB
+        [InlineData("FieldDecimalPlaces")] // Access COM object and DAO
+        public void TableRuleCannotOpenTheDatabaseHere(string propKey)
         {
-            MSAccessPing ping = Grade("PropKey=\"FieldType\" TableName=\"学生\" ColumnName=\"成绩\"", "TableSchema", "Integer", "");
+            MSAccessPing ping = Grade("PropKey=\"" + propKey + "\" TableName=\"学生\" ColumnName=\"成绩\"", "TableSchema", "Integer", "");
             Assert.Contains("错误信息：获取信息或执行失败", ping.GradingMessage);
             Assert.Contains("第 1 组第 1 个评分点", ping.ShowErr);
         }
