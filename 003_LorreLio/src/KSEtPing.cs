@@ -81,9 +81,9 @@ namespace LorreLio
                     this.m_ShowErr = "被评分文件所在的文件夹不存在。";
                     return Convert.ToSingle(d_GetScore); ;
                 }
-                if (!m_TestPath.EndsWith("\\"))
+                if (!m_TestPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    m_TestPath += "\\";
+                    m_TestPath += Path.DirectorySeparatorChar;
                 }
 
                 #endregion
@@ -116,10 +116,10 @@ namespace LorreLio
                 {
                     //组
                     ParseParam.ScorePointGroup tmp_spGroup = spGroup;
-                    foreach (ParseParam.ScorePointDefine scorePoint in tmp_spGroup.ScorePointDefineLst)
+                    foreach (ScorePointDefine scorePoint in tmp_spGroup.ScorePointDefineLst)
                     {
-                        ParseParam.ScorePointDefine tmp_scorePoint = scorePoint;
-                        ParseParam.MarkRule markRule = tmp_scorePoint.MarkRule;
+                        ScorePointDefine tmp_scorePoint = scorePoint;
+                        MarkRule markRule = tmp_scorePoint.MarkRule;
 
                         // 评分项权重
                         totalWeight += GetTotalWeight(markRule);
@@ -172,7 +172,7 @@ namespace LorreLio
                                 }
                                 else
                                 {
-                                    throw new Utils.PingException(string.Format("评分目标文件‘{0}’不存在。" + "\r\n", tmp_spGroup.FileName));
+                                    throw new PingException(string.Format("评分目标文件‘{0}’不存在。" + "\r\n", tmp_spGroup.FileName));
                                 }
                             }
                         }
@@ -181,14 +181,14 @@ namespace LorreLio
                         // The size is in bytes here, so the check rejects only empty files.
                         if (fileSize <= 0.01)
                         {
-                            throw new Utils.PingException(string.Format("评分目标文件‘{0}’大小为0。", tmp_spGroup.FileName));
+                            throw new PingException(string.Format("评分目标文件‘{0}’大小为0。", tmp_spGroup.FileName));
                         }
 
                         // The size is converted to MiB before checking the 100 MB limit.
                         fileSize = ((double)fileSize) / 1024.00 / 1024.00;
                         if (fileSize > 100)
                         {
-                            throw new Utils.PingException(string.Format("评分目标文件‘{0}’超过系统的大小限制(100M)。", tmp_spGroup.FileName));
+                            throw new PingException(string.Format("评分目标文件‘{0}’超过系统的大小限制(100M)。", tmp_spGroup.FileName));
                         }
 
                         #region 获得考试文件信息
@@ -198,10 +198,10 @@ namespace LorreLio
                         #endregion
 
                         int spCount = 0;
-                        foreach (ParseParam.ScorePointDefine scorePoint in tmp_spGroup.ScorePointDefineLst)
+                        foreach (ScorePointDefine scorePoint in tmp_spGroup.ScorePointDefineLst)
                         {
                             // 规则
-                            ParseParam.ScorePointDefine tmp_scorePoint = scorePoint;
+                            ScorePointDefine tmp_scorePoint = scorePoint;
                             spCount++;
                             #region 评分操作
                             ArrayList stdRuleInfo = new ArrayList();
@@ -211,7 +211,7 @@ namespace LorreLio
                             {
                                 string ScoreMsg = "";
                                 string other = "";
-                                ParseParam.MarkRule markRule = tmp_scorePoint.MarkRule;
+                                MarkRule markRule = tmp_scorePoint.MarkRule;
                                 if (markRule.MarkRuleLst.Count == 1)
                                 {
                                     // Scores are normalised. A point's share is its weight divided
@@ -241,9 +241,9 @@ namespace LorreLio
                                     totalScore = markRule.FullScore / totalWeight * Convert.ToDecimal(m_GetTotalScore);
                                     // Evaluation stops at the first failing rule, so later rules
                                     // add no details to stdRuleInfo.
-                                    foreach (ParseParam.MarkRule mr in markRule.MarkRuleLst)
+                                    foreach (MarkRule mr in markRule.MarkRuleLst)
                                     {
-                                        ParseParam.MarkRule tmp_mr = mr;
+                                        MarkRule tmp_mr = mr;
                                         // 递归评分
                                         isStdRtn = PingMarkRule(operObject, achieveFile, tmp_mr, ref stdRuleInfo, out other);
                                         if (!isStdRtn)
@@ -267,9 +267,9 @@ namespace LorreLio
                                     // Starting at -1 lets the maximum of the child weights replace
                                     // it, even if every weight is 0.
                                     totalScore = -1;
-                                    foreach (ParseParam.MarkRule mr in markRule.MarkRuleLst)
+                                    foreach (MarkRule mr in markRule.MarkRuleLst)
                                     {
-                                        ParseParam.MarkRule tmp_mr = mr;
+                                        MarkRule tmp_mr = mr;
                                         if (tmp_mr.FullScore > totalScore)
                                         {
                                             // 获得最大权重
@@ -281,9 +281,9 @@ namespace LorreLio
 
                                     bool isStdRtn = false;
                                     string strMsg = "";
-                                    foreach (ParseParam.MarkRule mr in markRule.MarkRuleLst)
+                                    foreach (MarkRule mr in markRule.MarkRuleLst)
                                     {
-                                        ParseParam.MarkRule tmp_mr = mr;
+                                        MarkRule tmp_mr = mr;
                                         isStdRtn = false;
                                         // 递归评分
                                         isStdRtn = PingMarkRule(operObject, achieveFile, tmp_mr, ref stdRuleInfo, out other);
@@ -306,7 +306,7 @@ namespace LorreLio
                                     #endregion
                                 }
                             }
-                            catch (Utils.PingException thX)
+                            catch (PingException thX)
                             {
                                 this.m_ShowErr += string.Format("第 {0} 组第 {1} 个评分点，{2}。" + "\r\n", spGroupCount, spCount, thX.Message);
                             }
@@ -345,7 +345,7 @@ namespace LorreLio
 
                         }
                     }
-                    catch (Utils.PingException thX)
+                    catch (PingException thX)
                     {
                         this.m_ShowErr += string.Format("第 {0} 组，{1}。" + "\r\n", spGroupCount, thX.Message);
                         groupPingRtn.Add(thX.Message);
@@ -386,7 +386,7 @@ namespace LorreLio
         /// step with how Ping computes totalScore, or the earned scores will not add up to the
         /// total.
         /// </summary>
-        private decimal GetTotalWeight(ParseParam.MarkRule markRule)
+        private decimal GetTotalWeight(MarkRule markRule)
         {
             decimal totalWeight = 0;
             if (markRule.MarkRuleLst.Count == 1)
@@ -403,9 +403,9 @@ namespace LorreLio
             {
                 // Or
                 decimal maxWeight = -1;
-                foreach (ParseParam.MarkRule mr in markRule.MarkRuleLst)
+                foreach (MarkRule mr in markRule.MarkRuleLst)
                 {
-                    ParseParam.MarkRule tmp_mr = mr;
+                    MarkRule tmp_mr = mr;
                     if (tmp_mr.FullScore > maxWeight)
                     {
                         // 获得最大权重
@@ -425,7 +425,7 @@ namespace LorreLio
         /// <param name="markRule">评分规则</param>
         /// <param name="ErrorInfo">保存失败信息</param>
         /// <returns></returns>
-        private bool PingMarkRule(object obj, string PingFile, ParseParam.MarkRule markRule, ref ArrayList MsgInfo, out string ErrorInfo)
+        private bool PingMarkRule(object obj, string PingFile, MarkRule markRule, ref ArrayList MsgInfo, out string ErrorInfo)
         {
 
             string ScoreMsg = "";
@@ -434,7 +434,7 @@ namespace LorreLio
             if (!markRule.IsSingleSr)
             {
                 int logicOper = markRule.LogicOper;
-                List<ParseParam.MarkRule> mrLst = markRule.MarkRuleLst;
+                List<MarkRule> mrLst = markRule.MarkRuleLst;
                 // A grouping node must have children, and an empty group is a configuration error.
                 if (mrLst == null || mrLst.Count == 0)
                 {
@@ -462,9 +462,9 @@ namespace LorreLio
                         ArrayList alMR = new ArrayList();
                         alMR.Add(("And|" + markRule.MarkRuleLst.Count.ToString()));
                         bool isStdRtn = true;
-                        foreach (ParseParam.MarkRule mr in mrLst)
+                        foreach (MarkRule mr in mrLst)
                         {
-                            ParseParam.MarkRule crtMr = mr;
+                            MarkRule crtMr = mr;
                             ScoreMsg = "";
                             other = "";
                             // 递归评分
@@ -487,9 +487,9 @@ namespace LorreLio
                         bool isStdRtn = false;
                         // Unlike the top-level Or in Ping, every alternative is evaluated so that
                         // each one appears in the report.
-                        foreach (ParseParam.MarkRule mr in mrLst)
+                        foreach (MarkRule mr in mrLst)
                         {
-                            ParseParam.MarkRule crtMr = mr;
+                            MarkRule crtMr = mr;
                             // 递归评分
                             bool crtRtn = PingMarkRule(obj, PingFile, crtMr, ref alMR, out other);
                             if (!crtRtn)
@@ -536,12 +536,12 @@ namespace LorreLio
         /// <param name="markRule">评分规则</param>
         /// <param name="ScoreMsg">评分描述</param>
         /// <returns></returns>
-        private bool GetScore(object obj, string PingFile, ParseParam.MarkRule markRule, out string ScoreMsg)
+        private bool GetScore(object obj, string PingFile, MarkRule markRule, out string ScoreMsg)
         {
             ScoreMsg = "";
             // GetKsAnswer returns either a single text, or a list when LstResult is not null.
             // ErrInfo being non-empty means the answer could not be read, and the rule then fails.
-            ParseParam.KsAnswerOfString ksAnswerRtn = markRule.FindParams.GetKsAnswer(obj, PingFile);
+            KsAnswerOfString ksAnswerRtn = markRule.FindParams.GetKsAnswer(obj, PingFile);
             string OperResultTxt = "";
             bool isRtn = false;
             if (string.IsNullOrEmpty(ksAnswerRtn.ErrInfo))
@@ -549,13 +549,13 @@ namespace LorreLio
                 if (ksAnswerRtn.LstResult == null)
                 {
                     // 查找文本
-                    isRtn = Utils.StringUtils.IsEqualStdAnswer(markRule.OperatorParam, ksAnswerRtn.KsAnswerTxt, markRule.StdAnswer, ref OperResultTxt);
+                    isRtn = StringUtils.IsEqualStdAnswer(markRule.OperatorParam, ksAnswerRtn.KsAnswerTxt, markRule.StdAnswer, ref OperResultTxt);
 
                 }
                 else
                 {
                     // 查找集合
-                    isRtn = Utils.StringUtils.IsEqualStdAnswerLst(markRule.OperatorParam, ksAnswerRtn.LstResult, markRule.StdAnswer, ref OperResultTxt);
+                    isRtn = StringUtils.IsEqualStdAnswerLst(markRule.OperatorParam, ksAnswerRtn.LstResult, markRule.StdAnswer, ref OperResultTxt);
                 }
             }
             // The message is built from fields joined with "@#$". This gives 5 fields normally, or
@@ -570,7 +570,7 @@ namespace LorreLio
             else
             {
                 ScoreMsg += "@#$" + ksAnswerRtn.GetKsAnswerInfo();
-                ScoreMsg += "@#$" + Utils.StringUtils.GetOperDesc(markRule.OperatorParam.OperType);
+                ScoreMsg += "@#$" + StringUtils.GetOperDesc(markRule.OperatorParam.OperType);
                 ScoreMsg += "@#$" + OperResultTxt;
             }
 
@@ -630,7 +630,7 @@ namespace LorreLio
 
                         XmlNodeList tmpList = xmlElement.ChildNodes;
                         // 评分单元
-                        List<ParseParam.ScorePointDefine> lstScorePoint = new List<ParseParam.ScorePointDefine>();
+                        List<ScorePointDefine> lstScorePoint = new List<ScorePointDefine>();
                         foreach (XmlNode itemNode in tmpList)
                         {
                             XmlElement item = itemNode as XmlElement;
@@ -646,16 +646,16 @@ namespace LorreLio
                                     && !"Chart".Equals(strWepType, StringComparison.OrdinalIgnoreCase)
                                     )
                                 {
-                                    throw new Utils.PingException("暂不支持题型'" + strWepType + "'的解析");
+                                    throw new PingException("暂不支持题型'" + strWepType + "'的解析");
                                 }
 
-                                ParseParam.ScorePointDefine spPoint = new ParseParam.ScorePointDefine();
+                                ScorePointDefine spPoint = new ScorePointDefine();
                                 spPoint.IsSingleMarkRule = isSingleMarkRule;
                                 spPoint.WepName = strWepName;
                                 spPoint.WepType = strWepType;
 
                                 #region 解析评分点下的节点---在每一个评分单元中，最后才是具体的评分规则
-                                ParseParam.MarkRule rule = null;
+                                MarkRule rule = null;
                                 foreach (XmlNode item1Node in item.ChildNodes)
                                 {
                                     XmlElement item1 = item1Node as XmlElement;
@@ -683,7 +683,7 @@ namespace LorreLio
                                 }
                                 if (rule == null)
                                 {
-                                    throw new Utils.PingException("解析评分规则对象为空");
+                                    throw new PingException("解析评分规则对象为空");
                                 }
                                 spPoint.MarkRule = rule;
                                 lstScorePoint.Add(spPoint);
@@ -697,7 +697,7 @@ namespace LorreLio
                 }
                 return lstSpGroups;
             }
-            catch (Utils.PingException thX)
+            catch (PingException thX)
             {
                 this.m_ShowErr += thX.Message;
                 return null;
@@ -717,10 +717,10 @@ namespace LorreLio
         /// <param name="WepType">题型</param>
         /// <param name="ParseType">解析方式</param>
         /// <returns></returns>
-        private ParseParam.MarkRule GetMarkRuleGroup(XmlElement xmlElement, string WepType, int ParseType)
+        private MarkRule GetMarkRuleGroup(XmlElement xmlElement, string WepType, int ParseType)
         {
             #region 解析评分规则
-            ParseParam.MarkRule rule = new ParseParam.MarkRule();
+            MarkRule rule = new MarkRule();
             // Any LogicOper other than "And", including a missing one, is treated as Or (1).
             rule.LogicOper = "And".Equals(xmlElement.GetAttribute("LogicOper"), StringComparison.OrdinalIgnoreCase) ? 0 : 1;
             rule.FullScore = Convert.ToDecimal(xmlElement.GetAttribute("FullScore"));
@@ -730,7 +730,7 @@ namespace LorreLio
 
             #region 评分组
             // 满足1个或者多个评分组
-            List<ParseParam.MarkRule> lstRules = new List<ParseParam.MarkRule>();
+            List<MarkRule> lstRules = new List<MarkRule>();
             foreach (XmlNode tmpNode in xmlElement.ChildNodes)
             {
                 XmlElement tmp = tmpNode as XmlElement;
@@ -751,10 +751,10 @@ namespace LorreLio
             #endregion
             return rule;
         }
-        private ParseParam.MarkRule GetMarkRule(XmlElement xmlElement, string WepType, int ParseType)
+        private MarkRule GetMarkRule(XmlElement xmlElement, string WepType, int ParseType)
         {
             #region 解析评分规则
-            ParseParam.MarkRule rule = new ParseParam.MarkRule();
+            MarkRule rule = new MarkRule();
             rule.FullScore = Convert.ToDecimal(xmlElement.GetAttribute("FullScore"));
 
             #region 评分规则
@@ -774,7 +774,7 @@ namespace LorreLio
                             #region 查找Sheet范围
                             findPara.SheetName = c_Element.GetAttribute("SheetName");
                             // A missing SheetNameAlias defaults to 1.
-                            findPara.SheetNameAlias = string.IsNullOrEmpty(c_Element.GetAttribute("SheetNameAlias")) ? 1 : Utils.ScoringConst.SetFindParam(c_Element.GetAttribute("SheetNameAlias"));
+                            findPara.SheetNameAlias = string.IsNullOrEmpty(c_Element.GetAttribute("SheetNameAlias")) ? 1 : ScoringConst.SetFindParam(c_Element.GetAttribute("SheetNameAlias"));
                             #endregion
 
                             #region 查找范围
@@ -784,7 +784,7 @@ namespace LorreLio
                             #endregion
 
                             #region 源对象属性
-                            findPara.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(c_Element);
+                            findPara.OpvbKey = OfficePropValueBase.SetStdAnswer(c_Element);
                             #endregion
 
                             rule.FindParams = findPara;
@@ -796,17 +796,17 @@ namespace LorreLio
                             #region 工作表
                             
                             bord.SheetName = c_Element.GetAttribute("SheetName");
-                            bord.SheetNameAlias = string.IsNullOrEmpty(c_Element.GetAttribute("SheetNameAlias")) ? 1 : Utils.ScoringConst.SetFindParam(c_Element.GetAttribute("SheetNameAlias"));
+                            bord.SheetNameAlias = string.IsNullOrEmpty(c_Element.GetAttribute("SheetNameAlias")) ? 1 : ScoringConst.SetFindParam(c_Element.GetAttribute("SheetNameAlias"));
                             #endregion
 
                             #region 查找范围
-                            bord.BorderIndex = Utils.ScoringConst.SetFindParam(c_Element.GetAttribute("BorderIndex"));
+                            bord.BorderIndex = ScoringConst.SetFindParam(c_Element.GetAttribute("BorderIndex"));
                             bord.Row = c_Element.GetAttribute("Row");
                             bord.Range = c_Element.GetAttribute("Range");
                             #endregion
 
                             #region 源对象属性
-                            bord.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(c_Element);
+                            bord.OpvbKey = OfficePropValueBase.SetStdAnswer(c_Element);
                             #endregion
 
                             rule.FindParams = bord;
@@ -817,17 +817,17 @@ namespace LorreLio
 
                             #region 当前工作表
                             chart.SheetName = c_Element.GetAttribute("SheetName");
-                            chart.SheetNameAlias = string.IsNullOrEmpty(c_Element.GetAttribute("SheetNameAlias")) ? 1 : Utils.ScoringConst.SetFindParam(c_Element.GetAttribute("SheetNameAlias"));
+                            chart.SheetNameAlias = string.IsNullOrEmpty(c_Element.GetAttribute("SheetNameAlias")) ? 1 : ScoringConst.SetFindParam(c_Element.GetAttribute("SheetNameAlias"));
                             #endregion
 
                             #region 查找范围
-                            chart.FndChartIndex = Utils.ScoringConst.SetFindParam(c_Element.GetAttribute("FndChartIndex"));
-                            chart.Find_SeriesIndex = Utils.ScoringConst.SetFindParam(c_Element.GetAttribute("Find_SeriesIndex"));
-                            chart.Find_SeriesXValueIndex = Utils.ScoringConst.SetFindParam(c_Element.GetAttribute("Find_SeriesXValueIndex"));
+                            chart.FndChartIndex = ScoringConst.SetFindParam(c_Element.GetAttribute("FndChartIndex"));
+                            chart.Find_SeriesIndex = ScoringConst.SetFindParam(c_Element.GetAttribute("Find_SeriesIndex"));
+                            chart.Find_SeriesXValueIndex = ScoringConst.SetFindParam(c_Element.GetAttribute("Find_SeriesXValueIndex"));
                             #endregion
 
                             #region 源对象属性
-                            chart.OpvbKey = ParseParam.OfficePropValueBase.SetStdAnswer(c_Element);
+                            chart.OpvbKey = OfficePropValueBase.SetStdAnswer(c_Element);
                             #endregion
 
                             rule.FindParams = chart;
@@ -837,7 +837,7 @@ namespace LorreLio
                     #region 逻辑集合
                     else if (tmpNode.Name.Equals("OperatorParam", StringComparison.OrdinalIgnoreCase))
                     {
-                        rule.OperatorParam = new ParseParam.OperatorParam();
+                        rule.OperatorParam = new OperatorParam();
                         rule.OperatorParam.CaseSensitive = "1".Equals(c_Element.GetAttribute("CaseSensitive"));
                         rule.OperatorParam.IgnoreAllBlanks = "1".Equals(c_Element.GetAttribute("IgnoreAllBlanks"));
                         rule.OperatorParam.IgnorePunctuations = "1".Equals(c_Element.GetAttribute("IgnorePunctuations"));
@@ -854,7 +854,7 @@ namespace LorreLio
                     #region 标准作答集合
                     else if (tmpNode.Name.Equals("StdAnswer", StringComparison.OrdinalIgnoreCase))
                     {
-                        rule.StdAnswer = new ParseParam.StdAnswer();
+                        rule.StdAnswer = new StdAnswer();
                         List<string> lstValue = new List<string>();
                         foreach (XmlNode xn in c_Element.ChildNodes)
                         {
@@ -875,7 +875,7 @@ namespace LorreLio
                         // a list (AnsType 1).
                         if (lstValue.Count == 0)
                         {
-                            throw new Utils.PingException("未定义标准作答");
+                            throw new PingException("未定义标准作答");
                         }
                         else if (lstValue.Count == 1)
                         {

@@ -6,7 +6,7 @@ using LorreLio.ParseParam;
 
 namespace LorreLio.Com
 {
-    class EtParseParamOfBorderCom : IFindParseParam
+    public class EtParseParamOfBorderCom : IFindParseParam
     {
         #region 需要的常量
         /// <summary>

@@ -1,8 +1,7 @@
 using System;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using System.Reflection;
 using LorreLio.ParseParam;
-using LorreLio.Utils;
 
 namespace LorreLio.Com
 {

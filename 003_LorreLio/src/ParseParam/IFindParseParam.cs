@@ -2,7 +2,7 @@
 namespace LorreLio.ParseParam
 {
     //创建一个父类 IFindParseParam
-    abstract class IFindParseParam
+    public abstract class IFindParseParam
     {
         /// <summary>
         /// Each subclass reads its one property from obj, which it casts to the document type it
