@@ -146,11 +146,11 @@ namespace GalleRio
                     this.m_ShowErr = "被评分文件所在的文件夹不存在。";
                     return Convert.ToSingle(retTotlaScore);
                 }
-                // Kept with a trailing backslash because the path is later used as a folder for
+                // Kept with a trailing separator because the path is later used as a folder for
                 // the file search.
-                if (!m_TestPath.EndsWith("\\"))
+                if (!m_TestPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    m_TestPath += "\\";
+                    m_TestPath += Path.DirectorySeparatorChar;
                 }
                 string SubjectType = "";
                 var lstAns = ReadXMLAnsCont(m_AnsCont, ref SubjectType);
@@ -988,7 +988,7 @@ namespace GalleRio
             // so only members the two share can be relied on.
             if (officeType != 5)
             {
-                var tyepEt = Type.GetTypeFromCLSID(new System.Guid("00024500-0000-0000-C000-000000000046"));
+                var tyepEt = System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new System.Guid("00024500-0000-0000-C000-000000000046"));
                 excelApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(tyepEt);
             }
             else

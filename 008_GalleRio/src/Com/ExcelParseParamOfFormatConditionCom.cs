@@ -146,6 +146,26 @@ namespace GalleRio.Com
             return ksAnser;
         }
 
+        /// <summary>
+        /// 条件格式 fc 的属性：排名(前/后N项)、字体颜色、是否加粗、填充颜色
+        /// </summary>
+        private string GetFcPropValue(dynamic fc, FormatConditionEnu key)
+        {
+            switch (key)
+            {
+                case FormatConditionEnu.FormatConditionsRank:
+                    return fc.Rank.ToString();
+                case FormatConditionEnu.FormatConditionsColor:
+                    return fc.Font.Color.ToString();
+                case FormatConditionEnu.FormatConditionsBold:
+                    return fc.Font.Bold.ToString();
+                case FormatConditionEnu.FormatConditionsInteriorColor:
+                    return fc.Interior.Color.ToString();
+                default:
+                    return string.Empty;
+            }
+        }
+
         #endregion
     }
 }

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using System.Windows;
-using Microsoft.Office.Interop.Word;
-using GalleRio.Tools.Style;
 
 namespace GalleRio.Com
 {
@@ -139,37 +137,37 @@ namespace GalleRio.Com
         /// <summary>
         /// 获取边框样式
         /// </summary>
-        public static Microsoft.Office.Interop.Excel.XlBordersIndex GetBorderStyle(ParseParam.BorderEnu BEnu)
+        public static Microsoft.Office.Interop.Excel.XlBordersIndex GetBorderStyle(BorderEnu BEnu)
         {
             Microsoft.Office.Interop.Excel.XlBordersIndex ltb = new Microsoft.Office.Interop.Excel.XlBordersIndex();
 
             switch (BEnu)
             {
-                case ParseParam.BorderEnu.XlInBorder:
+                case BorderEnu.XlInBorder:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlInsideHorizontal;
                     break;
-                case ParseParam.BorderEnu.xlInsideHorizontal:
+                case BorderEnu.xlInsideHorizontal:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlInsideHorizontal;
                     break;
-                case ParseParam.BorderEnu.xlinsidevertical:
+                case BorderEnu.xlinsidevertical:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlInsideVertical;
                     break;
-                case ParseParam.BorderEnu.xldiagonaldown:
+                case BorderEnu.xldiagonaldown:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlDiagonalDown;
                     break;
-                case ParseParam.BorderEnu.xldiagonalup:
+                case BorderEnu.xldiagonalup:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlDiagonalUp;
                     break;
-                case ParseParam.BorderEnu.xledgebottom:
+                case BorderEnu.xledgebottom:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlEdgeBottom;
                     break;
-                case ParseParam.BorderEnu.xledgeleft:
+                case BorderEnu.xledgeleft:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlEdgeLeft;
                     break;
-                case ParseParam.BorderEnu.xledgeright:
+                case BorderEnu.xledgeright:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlEdgeRight;
                     break;
-                case ParseParam.BorderEnu.xledgetop:
+                case BorderEnu.xledgetop:
                     ltb = Microsoft.Office.Interop.Excel.XlBordersIndex.xlEdgeTop;
                     break;
             }

@@ -2,12 +2,42 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GalleRio.ParseParam;
+using GalleRio.Utils;
 using Microsoft.Office.Interop.Excel;
 
 namespace GalleRio.Com
 {
     class ExcelParseParamOfParaFontCom : AbstractExcelParamOfParaFont
     {
+        /// <summary>
+        /// Reads the data validation list of cell Row on sheet SheetName (or the SheetNameAlias-th
+        /// sheet when no name matches).
+        /// </summary>
+        public override KsAnswerOfString GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
+            ExcelParaFontEnu kprop;
+            try
+            {
+                Worksheet sheet = ParseParamUtils.FindWorksheet(obj, "ExcelParseParamOfParaFontCom", OpvbKey.PropKey, SheetName, SheetNameAlias, ksAnswer, out kprop);
+                if (sheet == null)
+                {
+                    return ksAnswer;
+                }
+                switch (kprop)
+                {
+                    case ExcelParaFontEnu.DataValidation:
+                        ksAnswer = GetDataValidationContent3((Microsoft.Office.Interop.Excel._Workbook)obj, sheet, sheet.Range[Row]);
+                        break;
+                }
+            }
+            catch
+            {
+                ksAnswer.ErrInfo = "无效属性信息";
+            }
+            return ksAnswer;
+        }
+
         /// <summary>
         /// Reads the entries allowed by a cell's list validation. A formula starting with "=" is
         /// resolved to a range, otherwise Formula1 is taken as an inline comma-separated list.

@@ -14,9 +14,9 @@ namespace GalleRio.Com
         /// Answers one tab fact about a COM workbook, picked by OpvbKey.PropKey. Failures come back
         /// in ErrInfo rather than as exceptions, including any COM error raised while reading.
         /// </summary>
-        public override GalleRio.ParseParam.KsAnswerOfString GetKsAnswer(Object obj, string scoringResourcePath)
+        public override KsAnswerOfString GetKsAnswer(Object obj, string scoringResourcePath)
         {
-            GalleRio.ParseParam.KsAnswerOfString rev_ksAnswer = new GalleRio.ParseParam.KsAnswerOfString();
+            KsAnswerOfString rev_ksAnswer = new KsAnswerOfString();
             Microsoft.Office.Interop.Excel._Workbook opv_workbook = obj as Microsoft.Office.Interop.Excel._Workbook;
             if (opv_workbook == null)
             {
