@@ -307,7 +307,7 @@ namespace RalvaLin.C
                         }
                         else
                         {
-                            destStr = destStr + copyOfsrc.Substring(0, i + 1) + continueZero + ".";
+                            destStr = destStr + copyOfsrc.Substring(0, StringUtils.IsNumberic(copyOfsrc.Substring(i, 1)) ? i : i + 1) + continueZero + ".";
                             copyOfsrc = copyOfsrc.Substring(nPos + 1);
                             continueZero = "";
                             int j = 0;

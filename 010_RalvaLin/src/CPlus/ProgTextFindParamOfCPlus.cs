@@ -293,7 +293,7 @@ namespace RalvaLin.CPlus
                         {
                             // Keeps everything up to the first non-digit before the dot, then the
                             // trimmed integer part and the dot.
-                            destStr = destStr + copyOfsrc.Substring(0, i + 1) + continueZero + ".";
+                            destStr = destStr + copyOfsrc.Substring(0, StringUtils.IsNumberic(copyOfsrc.Substring(i, 1)) ? i : i + 1) + continueZero + ".";
                             copyOfsrc = copyOfsrc.Substring(nPos + 1);
                             continueZero = "";
                             int j = 0;
