@@ -1,0 +1,79 @@
+using System.IO;
+using RalvaLin;
+using RalvaLin.C;
+using RalvaLin.CPlus;
+using Xunit;
+
+namespace Enterprise.Tests.Prog
+{
+    public class ProgPingTests
+    {
+        private const string Found = "/**********found**********/";
+
+        // One score point: a MarkRuleGroup holding one MarkRule (weight, FindParams attributes, equal-compare with one Value).
+        private static string Point(string wepType, int weight, string findAttrs, string value)
+        {
+            return "<ScorePoint WepName='" + wepType + "' WepType='" + wepType + "'><ScorePointDesc>d</ScorePointDesc>"
+                + "<MarkRuleGroup LogicOper='And' FullScore='" + weight + "'><MarkRule FullScore='" + weight + "'>"
+                + "<FindParams " + findAttrs + "/><OperatorParam CaseSensitive='1' IgnoreAllBlanks='1' ValueType='0'>0</OperatorParam>"
+                + "<StdAnswer><Value>" + value + "</Value><ValueDesc>v</ValueDesc></StdAnswer></MarkRule></MarkRuleGroup></ScorePoint>";
+        }
+
+        private static ProgPing Grade(string answerFile, string points, float total)
+        {
+            var ping = new ProgPing
+            {
+                TestPath = Path.GetDirectoryName(answerFile),
+                AnsCont = "<QuestItem><Group FileName='" + Path.GetFileName(answerFile) + "'>" + points + "</Group></QuestItem>",
+                GetTotalScore = total,
+                AllGM = true,
+            };
+            return ping;
+        }
+
+        [Fact]
+        public void CAnswerScoresEachMarkedLineByItsWeight()
+        {
+            string points = Point("C", 2, "BeginFlag='" + Found + "' SeqOfFind='1'", "s=3.14*r*r;")
+                + Point("C", 3, "BeginFlag='" + Found + "' SeqOfFind='2'", "return s;");
+            string src = "float area(float r)\n{\n  float s;\n/**********FOUND**********/\n  s = 3.14 * r * r ; // fix\n" + Found + "\n  return s;\n}\n";
+            var right = Grade(ProgReaderTests.WriteFile("area.c", src), points, 10);
+            Assert.Equal(10f, right.Ping(), 3);
+            Assert.Equal("", right.ShowErr);
+
+            var wrong = Grade(ProgReaderTests.WriteFile("area.c", src.Replace("3.14 * r * r", "3.14 * r")), points, 10);
+            Assert.Equal(6f, wrong.Ping(), 3);
+            Assert.Contains("第 1 组第 1 个评分点", wrong.ShowErr);
+            Assert.Contains("考生答案：s=3.14*r;", wrong.GradingMessage);
+        }
+
+        [Fact]
+        public void JavaAnswerIsGradedRightAndWrong()
+        {
+            string points = Point("Java", 1, "BeginFlag='" + Found + "' SeqOfFind='1' FileEncoding='UTF8'", "System.out.println(\"sum=\"+sum);");
+            string src = "public class Sum {\n  public static void main(String[] a) {\n    int sum = 3;\n" + Found + "\n    System.out.println(\"sum=\" + sum);\n  }\n}\n";
+            Assert.Equal(5f, Grade(ProgReaderTests.WriteFile("Sum.java", src), points, 5).Ping(), 3);
+            var wrong = Grade(ProgReaderTests.WriteFile("Sum.java", src.Replace("\"sum=\" + sum", "sum")), points, 5);
+            Assert.Equal(0f, wrong.Ping(), 3);
+            Assert.Contains("错误：0分", wrong.GradingMessage);
+        }
+
+        [Fact]
+        public void JavaCompileRuleScoresOnlyASourceThatCompiles()
+        {
+            // javac leaves KsAnswerTxt unset on success, so the rule's standard answer is the empty text.
+            string points = Point("JavaCompile", 1, "CompilerExe='javac' JavaClassFileName='Hello.class'", "");
+            Assert.Equal(4f, Grade(ProgReaderTests.WriteFile("Hello.java", "public class Hello { public static void main(String[] a) { } }\n"), points, 4).Ping(), 3);
+            var bad = Grade(ProgReaderTests.WriteFile("Hello.java", "public class Hello { int x = ; }\n"), points, 4);
+            Assert.Equal(0f, bad.Ping(), 3);
+            Assert.Contains("编译失败.", bad.ShowErr);
+        }
+
+        [Fact]
+        public void NumberNormalisationKeepsALeadingDecimal()
+        {
+            Assert.Equal("3.14*r*r", new ProgTextFindParamOfC().FormatKsAnswerBySubject("3.14*r*r"));
+            Assert.Equal("1.5+0.25", new ProgTextFindParamOfCPlus().FormatKsAnswerBySubject("1.5+.25"));
+        }
+    }
+}
