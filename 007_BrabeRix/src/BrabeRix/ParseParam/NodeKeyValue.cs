@@ -4,7 +4,7 @@ namespace BrabeRix.ParseParam
     /// One attribute name and value pair of an XML node, used to compare nodes attribute by
     /// attribute.
     /// </summary>
-    class NodeKeyValue
+    public class NodeKeyValue
     { 
                 /// <summary>
         /// 属性
