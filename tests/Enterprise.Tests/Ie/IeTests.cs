@@ -11,7 +11,8 @@ using NodeKeyValue = BrabeRix.ParseParam.NodeKeyValue;
 
 namespace Enterprise.Tests.Ie
 {
-    // One class: the IE code keeps the data file path in a static field.
+    // One class: the IE code keeps the data file path in a static field (Os/BOPingTests sets it too).
+    [Collection("Simulator data files")]
     public class IeTests
     {
         private static string NewFolder()

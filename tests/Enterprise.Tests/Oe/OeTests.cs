@@ -12,7 +12,7 @@ using Xunit;
 namespace Enterprise.Tests.Oe
 {
     // One class: the OE code keeps the data file path in static fields (Os/BOPingTests sets them too).
-    [Collection("OE data file")]
+    [Collection("Simulator data files")]
     public class OeTests
     {
         // A question folder holding the OEFile.data shipped with oe.exe.

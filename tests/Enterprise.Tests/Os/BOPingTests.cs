@@ -1,26 +1,44 @@
 using System;
 using System.IO;
 using BrabeRix;
+using IE.BLL;
+using IE.Model;
+using IE.Utils;
 using OE.BLL;
 using OE.Common;
 using OE.Model;
 using Xunit;
+using NodeKeyValue = BrabeRix.ParseParam.NodeKeyValue;
 
 namespace Enterprise.Tests.Os
 {
     /// <summary>
-    /// 007 grading through its entry class BOPing: each test writes a tiny answer folder and a rule
-    /// with right answers plus one wrong one, which loses its points with its message.
+    /// 007 grading through its entry class BOPing: each test writes a tiny answer folder (the IE and
+    /// OE files with the simulators' own data code) and a rule with right answers plus one wrong one,
+    /// which loses its points with its message.
     /// </summary>
-    [Collection("OE data file")]
+    [Collection("Simulator data files")]
     public class BOPingTests
     {
         private static string Folder(string file, string xml)
         {
             string dir = Path.Combine(Path.GetTempPath(), "os-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, file), xml);
+            if (file != null)
+            {
+                File.WriteAllText(Path.Combine(dir, file), xml);
+            }
             return dir;
+        }
+
+        private static CommonModel IeNode(string level2, string level3, params string[] keyVals)
+        {
+            CommonModel cm = new CommonModel { Level2NodeName = level2, Level3NodeName = level3, SID = "1" };
+            for (int i = 0; i < keyVals.Length; i += 2)
+            {
+                cm.AddNodePropKv(new NodeKeyValue(keyVals[i], keyVals[i + 1]));
+            }
+            return cm;
         }
 
         private static string Point(string wepType, string findParams, string value)
@@ -45,9 +63,12 @@ namespace Enterprise.Tests.Os
         [Fact]
         public void IeFavouriteAndHomePage()
         {
+            string dir = Folder(null, null);
+            IEConst.IESimultFullPathFile = Path.Combine(dir, IEConst.IESimultFileName);
+            IECommonBLL bll = new IECommonBLL();
             // "News" is plain text that also parses as Base64: it must still be found.
-            string dir = Folder("IEFile.data", "<WinIE><Favorites><FavItem SID='1' Name='' UrlName='News' UrlAddress='http://news.example/'/></Favorites>"
-                + "<InternetOptions><InternetOptionsGeneral HomePageUrl='http://home.example/'/></InternetOptions></WinIE>");
+            bll.AddSettingXml(IeNode("Favorites", "FavItem", "UrlName", "News", "UrlAddress", "http://news.example/"));
+            bll.UpdateSettingXml(IeNode("InternetOptions", "InternetOptionsGeneral", "HomePageUrl", "http://home.example/"));
             ThirdPointLoses(dir, "考生答案：http://home.example/【Internet选项-主页】",
                 Point("Http", "PropKey='FavoritesUrlName' PropKeyParam='News'", "News"),
                 Point("Http", "PropKey='HomePageUrl'", "http://home.example/"),
