@@ -649,7 +649,7 @@ namespace RalvaLin
         /// <summary>
         /// 每条规则向 alMR 添加六项：标准答案说明、标准答案、考生答案、对比操作符、对比结果、是否满足
         /// </summary>
-        private string AddPingMarkRule(string pingInfo, bool PingRtn, ArrayList alMR)
+        internal static string AddPingMarkRule(string pingInfo, bool PingRtn, ArrayList alMR)
         {
             string inMsg = "";
             string[] pingInfoArr = pingInfo.Split(new string[] { "@#$" }, StringSplitOptions.None);
@@ -688,7 +688,7 @@ namespace RalvaLin
         /// <summary>
         /// 把 m_PingInfo 写成评分信息：第 0 层为各组，下层为 AddPingMarkRule 与 PingMarkRule 写入的规则列表
         /// </summary>
-        private string ReplaceMessage(ArrayList Msg, bool ShowAll, int intLevel = 0)
+        internal static string ReplaceMessage(ArrayList Msg, bool ShowAll, int intLevel = 0)
         {
             string innerMsgInfo = "";
             if (intLevel == 0)

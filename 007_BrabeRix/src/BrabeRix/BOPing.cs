@@ -88,8 +88,8 @@ namespace BrabeRix
                     return 0;
                 }
 
-                // 解析评分约定：每组为(文件名, 评分点)
-                List<KeyValuePair<string, List<ScorePointDefine>>> spGroups = ReadXMLAnsCont(m_AnsCont);
+                // 解析评分约定
+                List<ScorePointGroup> spGroups = ReadXMLAnsCont(m_AnsCont);
                 if (spGroups == null)
                 {
                     return -1;
@@ -101,17 +101,17 @@ namespace BrabeRix
                 }
 
                 // 各评分点按权重分配本题分值
-                decimal totalWeight = spGroups.SelectMany(g => g.Value).Sum(sp => GetTotalWeight(sp.MarkRule));
+                decimal totalWeight = spGroups.SelectMany(g => g.ScorePointDefineLst).Sum(sp => GetTotalWeight(sp.MarkRule));
                 decimal total = Convert.ToDecimal(m_GetTotalScore);
 
                 m_PingInfo = new ArrayList();
                 int spGroupCount = 0;
-                foreach (KeyValuePair<string, List<ScorePointDefine>> spGroup in spGroups)
+                foreach (ScorePointGroup spGroup in spGroups)
                 {
                     spGroupCount++;
-                    ArrayList groupPingRtn = new ArrayList { spGroup.Key, "" };
+                    ArrayList groupPingRtn = new ArrayList { spGroup.FileName, "" };
                     int spCount = 0;
-                    foreach (ScorePointDefine scorePoint in spGroup.Value)
+                    foreach (ScorePointDefine scorePoint in spGroup.ScorePointDefineLst)
                     {
                         spCount++;
                         ArrayList stdRuleInfo = new ArrayList();
@@ -159,7 +159,7 @@ namespace BrabeRix
                     this.m_PingInfo.Add(groupPingRtn);
                 }
 
-                this.m_GradingMessage += ReplaceMessage(this.m_PingInfo, m_AllGM);
+                this.m_GradingMessage += RalvaLin.ProgPing.ReplaceMessage(this.m_PingInfo, m_AllGM);
             }
             catch (Exception ex)
             {
@@ -192,7 +192,11 @@ namespace BrabeRix
         {
             if (markRule.IsSingleSr)
             {
-                return GetScore(markRule, msgInfo, out errorInfo);
+                string ScoreMsg;
+                bool isScore = GetScore(markRule, out ScoreMsg);
+                ScoreMsg = RalvaLin.ProgPing.AddPingMarkRule(ScoreMsg, isScore, msgInfo);
+                errorInfo = isScore ? "" : ScoreMsg;
+                return isScore;
             }
             if (markRule.MarkRuleLst == null || markRule.MarkRuleLst.Count == 0)
             {
@@ -249,53 +253,40 @@ namespace BrabeRix
         }
 
         /// <summary>
-        /// 取考生答案并与标准答案比较。明细添加6项：标准答案说明、标准答案、考生答案(读取失败时为"Err"+错误信息)、
-        /// 对比操作符、对比结果、是否满足；ScoreMsg为不满足时显示的说明
+        /// 取考生答案并与标准答案比较。ScoreMsg以"@#$"分隔：标准答案说明、标准答案、考生答案(读取失败时为"Err"+错误信息)、
+        /// 对比操作符、对比结果
         /// </summary>
-        private bool GetScore(MarkRule markRule, ArrayList msgInfo, out string ScoreMsg)
+        private bool GetScore(MarkRule markRule, out string ScoreMsg)
         {
             KsAnswerOfString ksAnswerRtn = markRule.FindParams.GetKsAnswer(m_TestPath);
             string OperResultTxt = "";
             bool isRtn = false;
-            bool isErr = !string.IsNullOrEmpty(ksAnswerRtn.ErrInfo);
-            if (!isErr)
+            if (string.IsNullOrEmpty(ksAnswerRtn.ErrInfo))
             {
                 isRtn = ksAnswerRtn.LstResult == null
                     ? StringUtils.IsEqualStdAnswer(markRule.OperatorParam, ksAnswerRtn.KsAnswerTxt, markRule.StdAnswer, ref OperResultTxt)
                     : StringUtils.IsEqualStdAnswerLst(markRule.OperatorParam, ksAnswerRtn.LstResult, markRule.StdAnswer, ref OperResultTxt);
             }
-            string stdDesc = markRule.StdAnswer.StdAnswerValueDesc;
-            string std = markRule.StdAnswer.GetStdAnswerToString();
-            string indent = "\r\n" + "                      ";
-            ScoreMsg = "标准答案：[" + stdDesc + "] " + std + indent;
-            if (isErr)
-            {
-                msgInfo.AddRange(new object[] { stdDesc, std, "Err" + ksAnswerRtn.ErrInfo, "", "", isRtn.ToString() });
-                ScoreMsg += "错误信息：" + ksAnswerRtn.ErrInfo + "\r\n";
-            }
-            else
-            {
-                string ks = ksAnswerRtn.GetKsAnswerInfo();
-                string oper = StringUtils.GetOperDesc(markRule.OperatorParam.OperType);
-                msgInfo.AddRange(new object[] { stdDesc, std, ks, oper, OperResultTxt, isRtn.ToString() });
-                ScoreMsg += "考生答案：" + ks + indent + "对比操作符：" + oper + indent + "对比结果：" + OperResultTxt + "\r\n";
-            }
+            ScoreMsg = markRule.StdAnswer.StdAnswerValueDesc + "@#$" + markRule.StdAnswer.GetStdAnswerToString() + "@#$";
+            ScoreMsg += string.IsNullOrEmpty(ksAnswerRtn.ErrInfo)
+                ? ksAnswerRtn.GetKsAnswerInfo() + "@#$" + StringUtils.GetOperDesc(markRule.OperatorParam.OperType) + "@#$" + OperResultTxt
+                : "Err" + ksAnswerRtn.ErrInfo;
             return isRtn;
         }
 
         #region 加载XML文件
-        private List<KeyValuePair<string, List<ScorePointDefine>>> ReadXMLAnsCont(string strAnsCont)
+        private List<ScorePointGroup> ReadXMLAnsCont(string strAnsCont)
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             try
             {
                 doc.LoadXml(strAnsCont);
-                List<KeyValuePair<string, List<ScorePointDefine>>> lstSpGroups = new List<KeyValuePair<string, List<ScorePointDefine>>>();
+                List<ScorePointGroup> lstSpGroups = new List<ScorePointGroup>();
                 // 每一个文件评分组
                 foreach (XmlElement xmlElement in doc.SelectSingleNode("/QuestItem").ChildNodes.OfType<XmlElement>())
                 {
-                    List<ScorePointDefine> lstScorePoint = new List<ScorePointDefine>();
+                    ScorePointGroup spGroup = new ScorePointGroup { FileName = xmlElement.GetAttribute("FileName") };
                     foreach (XmlElement item in xmlElement.ChildNodes.OfType<XmlElement>())
                     {
                         string strWepType = item.GetAttribute("WepType");
@@ -322,9 +313,9 @@ namespace BrabeRix
                         {
                             throw new PingException("解析评分规则对象为空");
                         }
-                        lstScorePoint.Add(spPoint);
+                        spGroup.ScorePointDefineLst.Add(spPoint);
                     }
-                    lstSpGroups.Add(new KeyValuePair<string, List<ScorePointDefine>>(xmlElement.GetAttribute("FileName"), lstScorePoint));
+                    lstSpGroups.Add(spGroup);
                 }
                 return lstSpGroups;
             }
@@ -454,82 +445,6 @@ namespace BrabeRix
             }
             findParams.PropKey = e.GetAttribute("PropKey");
             return findParams;
-        }
-        #endregion
-
-        #region 评分明细
-        /// <summary>
-        /// 评分明细：各组中失分的评分点(AllGM时全部)及其规则
-        /// </summary>
-        private string ReplaceMessage(ArrayList Msg, bool ShowAll)
-        {
-            string innerMsgInfo = "";
-            for (int rootRtnCount = 0; rootRtnCount < Msg.Count; rootRtnCount++)
-            {
-                ArrayList alGroup = (ArrayList)Msg[rootRtnCount];
-                string groupInfo = "";
-                for (int PingCount = 2; PingCount < alGroup.Count; PingCount++)
-                {
-                    ArrayList PingArr = (ArrayList)alGroup[PingCount];
-                    float full = Convert.ToSingle(PingArr[1]);
-                    float got = Convert.ToSingle(PingArr[2]);
-                    if (got < full || ShowAll)
-                    {
-                        groupInfo += string.Format("\t第 {0} 个评分点：(分值：{1}分)" + "\r\n", PingCount - 1, Math.Round(full, 1));
-                        groupInfo += RuleMessage((ArrayList)PingArr[4], ShowAll, 2);
-                        groupInfo += string.Format("\t{0}{1}分" + "\r\n" + "\r\n", got < full ? "错误：" : "正确：", Math.Round(got, 1));
-                    }
-                }
-                if (!string.IsNullOrEmpty(groupInfo))
-                {
-                    innerMsgInfo += string.Format("第 {0} 组，评分文件：{1}" + "\r\n", rootRtnCount + 1, alGroup[0]) + groupInfo;
-                }
-            }
-            return innerMsgInfo;
-        }
-
-        /// <summary>
-        /// 规则明细：每条规则6项(见GetScore)，规则组为嵌套的列表，层级越深缩进越多，编号前补0
-        /// </summary>
-        private string RuleMessage(ArrayList rules, bool ShowAll, int intLevel)
-        {
-            string tabs = new string('\t', intLevel);
-            string info = "";
-            int i = 0;
-            string head = rules.Count > 0 ? rules[0] as string : null;
-            if (head != null && (head.StartsWith("And|") || head.StartsWith("Or|")))
-            {
-                if (ShowAll)
-                {
-                    info += string.Format("{0}共 {1} 条规则，需满足{2}\r\n", tabs, head.Split('|')[1], head.StartsWith("And|") ? "全部规则" : "其中一条规则");
-                }
-                i = 1;
-            }
-            for (int levelRtn = 1; i < rules.Count; levelRtn++)
-            {
-                string title = string.Format("{0}规则{1}：", tabs, new string('0', intLevel - 2) + levelRtn);
-                ArrayList subRules = rules[i] as ArrayList;
-                if (subRules != null)
-                {
-                    info += title + "\r\n" + RuleMessage(subRules, ShowAll, intLevel + 1);
-                    i++;
-                    continue;
-                }
-                if (ShowAll || !Convert.ToBoolean(rules[i + 5]))
-                {
-                    info += title + rules[i] + "\r\n";
-                }
-                if (ShowAll)
-                {
-                    info += tabs + "    标准答案：" + rules[i + 1] + "\r\n";
-                    string ks = rules[i + 2].ToString();
-                    info += ks.StartsWith("Err")
-                        ? tabs + "    错误信息：" + ks.Substring(3) + "\r\n"
-                        : tabs + "    考生答案：" + ks + "\r\n" + tabs + "    对比操作符：" + rules[i + 3] + "\r\n" + tabs + "    对比结果：" + rules[i + 4] + "\r\n";
-                }
-                i += 6;
-            }
-            return info;
         }
         #endregion
     }
