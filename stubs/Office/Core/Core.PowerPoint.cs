@@ -1,19 +1,11 @@
 // Stand-in for the COM library Microsoft.Office.Core (Office shared object model), the part that the
-// PowerPoint scoring (009_FenlaFen) calls: only those types and members, so that it builds. No Office
-// stands behind them on this machine; enum values are numbered plainly, not taken from the COM library.
+// PowerPoint scoring (009_FenlaFen) calls: only those types and members, so that it builds (what 008 calls
+// too, e.g. MsoTriState, MsoBevelType, SmartArt, TextFrame2, stands in Core.Excel.cs). No Office stands
+// behind them on this machine; enum values are numbered plainly, not taken from the COM library.
 using System.Collections;
 
 namespace Microsoft.Office.Core
 {
-    public enum MsoTriState
-    {
-        msoTrue,
-        msoFalse,
-        msoCTrue,
-        msoTriStateToggle,
-        msoTriStateMixed
-    }
-
     public enum MsoShapeType
     {
         msoShapeTypeMixed,
@@ -104,24 +96,6 @@ namespace Microsoft.Office.Core
         msoThemeColorBackground1,
         msoThemeColorText2,
         msoThemeColorBackground2
-    }
-
-    public enum MsoBevelType
-    {
-        msoBevelTypeMixed,
-        msoBevelNone,
-        msoBevelRelaxedInset,
-        msoBevelCircle,
-        msoBevelSlope,
-        msoBevelCross,
-        msoBevelAngle,
-        msoBevelSoftRound,
-        msoBevelConvex,
-        msoBevelCoolSlant,
-        msoBevelDivot,
-        msoBevelRiblet,
-        msoBevelHardEdge,
-        msoBevelArtDeco
     }
 
     public enum MsoAutoShapeType
@@ -439,29 +413,22 @@ namespace Microsoft.Office.Core
 
     public partial interface SmartArt
     {
-        SmartArtNodes Nodes { get; }
         SmartArtColor Color { get; }
-        SmartArtLayout Layout { get; }
         SmartArtQuickStyle QuickStyle { get; }
     }
 
     public partial interface SmartArtNodes : IEnumerable
     {
-        int Count { get; }
-        SmartArtNode this[object Index] { get; }
     }
 
     public partial interface SmartArtNode
     {
-        SmartArtNodes Nodes { get; }
         ShapeRange Shapes { get; }
-        TextFrame2 TextFrame2 { get; }
         int Type { get; }
     }
 
     public partial interface TextFrame2
     {
-        TextRange2 TextRange { get; }
         TextColumn2 Column { get; }
         MsoTriState HasText { get; }
         ThreeDFormat ThreeD { get; }
@@ -472,7 +439,6 @@ namespace Microsoft.Office.Core
 
     public partial interface TextRange2
     {
-        string Text { get; }
         TextRange2 Find(string FindWhat, int After = 0, MsoTriState MatchCase = MsoTriState.msoFalse, MsoTriState WholeWords = MsoTriState.msoFalse);
         Font2 Font { get; }
         ParagraphFormat2 ParagraphFormat { get; }
@@ -541,7 +507,7 @@ namespace Microsoft.Office.Core
         int PresetTexture { get; }
         int TextureType { get; }
         int TextureAlignment { get; }
-        int Pattern { get; }
+        MsoPatternType Pattern { get; }
         PictureEffects PictureEffects { get; }
     }
 
@@ -600,11 +566,6 @@ namespace Microsoft.Office.Core
     }
 
     public partial interface SmartArtColor
-    {
-        string Name { get; }
-    }
-
-    public partial interface SmartArtLayout
     {
         string Name { get; }
     }
