@@ -439,7 +439,7 @@ namespace Microsoft.Office.Core
 
     public partial interface TextRange2
     {
-        TextRange2 Find(string FindWhat, int After = 0, MsoTriState MatchCase = MsoTriState.msoFalse, MsoTriState WholeWords = MsoTriState.msoFalse);
+        TextRange2 Find(string FindWhat, int After, MsoTriState MatchCase, MsoTriState WholeWords);
         Font2 Font { get; }
         ParagraphFormat2 ParagraphFormat { get; }
     }

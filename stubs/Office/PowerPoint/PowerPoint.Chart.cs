@@ -55,7 +55,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         int MarkerSize { get; }
         int MarkerStyle { get; }
         string Name { get; }
-        dynamic Points(object Index = null);
+        dynamic Points(object Index);
         dynamic Values { get; }
         dynamic XValues { get; }
     }

@@ -83,10 +83,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public enum PpSlideShowAdvanceMode
     {
-        ppSlideShowAdvanceModeMixed,
         ppSlideShowManualAdvance,
-        ppSlideShowUseSlideTimings,
-        ppSlideShowRehearseNewTimings
+        ppSlideShowUseSlideTimings
     }
 
     public enum PpSlideSizeType
@@ -111,10 +109,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public enum PpSoundEffectType
     {
-        ppSoundEffectsMixed,
-        ppSoundNone,
-        ppSoundStopPrevious,
-        ppSoundFile
+        ppSoundNone
     }
 
     public enum PpTextLevelEffect

@@ -102,8 +102,8 @@ namespace Microsoft.Office.Interop.PowerPoint
         ParagraphFormat ParagraphFormat { get; }
         int IndentLevel { get; }
         ActionSettings ActionSettings { get; }
-        TextRange Paragraphs(int Start = -1, int Length = -1);
-        TextRange Characters(int Start = -1, int Length = -1);
+        TextRange Paragraphs(int Start, int Length);
+        TextRange Characters(int Start, int Length);
         TextRange Find(string FindWhat, int After = 0, MsoTriState MatchCase = MsoTriState.msoFalse, MsoTriState WholeWords = MsoTriState.msoFalse);
     }
 
