@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,15 +14,19 @@ namespace Enterprise.Tests.Ie
 {
     // One class: the IE code keeps the data file path in a static field (Os/BOPingTests sets it too).
     [Collection("Simulator data files")]
-    public class IeTests
+    public class IeTests : IDisposable
     {
-        private static string NewFolder()
+        private string dir;
+
+        private string NewFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ie-" + Path.GetRandomFileName());
+            dir = Path.Combine(Path.GetTempPath(), "ie-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             IEConst.IESimultFullPathFile = Path.Combine(dir, IEConst.IESimultFileName);
             return dir;
         }
+
+        public void Dispose() => Directory.Delete(dir, true);
 
         private static CommonModel Node(string level3, string sid, params string[] keyVals)
         {

@@ -13,18 +13,22 @@ namespace Enterprise.Tests.Oe
 {
     // One class: the OE code keeps the data file path in static fields (Os/BOPingTests sets them too).
     [Collection("Simulator data files")]
-    public class OeTests
+    public class OeTests : IDisposable
     {
+        private string dir;
+
         // A question folder holding the OEFile.data shipped with oe.exe.
-        private static string NewQuestionFolder()
+        private string NewQuestionFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "oe-" + Path.GetRandomFileName());
+            dir = Path.Combine(Path.GetTempPath(), "oe-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, InitInfo.OEDataFile), Path.Combine(dir, InitInfo.OEDataFile));
             InitInfo.StudentPath = dir;
             InitInfo.OEDataPath = Path.Combine(dir, InitInfo.OEDataFile);
             return dir;
         }
+
+        public void Dispose() => Directory.Delete(dir, true);
 
         private static XmlElement Root()
         {
