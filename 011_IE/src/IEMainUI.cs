@@ -94,10 +94,8 @@ namespace IE
         /// </summary>
         private string HomePage()
         {
-            CommonModel cm = bll.LoadXmlNode(new CommonModel { Level3NodeName = "InternetOptionsGeneral" });
-            if (cm != null)
-                foreach (NodeKeyValue nkv in cm.GetAllPropKeyVal())
-                    if (nkv.PropKey == "HomePageUrl" && !string.IsNullOrEmpty(nkv.PropVal)) return nkv.PropVal;
+            string home = SettingUI.LoadSetting("InternetOptionsGeneral", "HomePageUrl");
+            if (!string.IsNullOrEmpty(home)) return home;
             return new Uri(Path.GetFullPath(websiteFolder) + Path.DirectorySeparatorChar).ToString();
         }
 

@@ -81,11 +81,21 @@ namespace IE
         {
             foreach (var b in binds)
             {
-                CommonModel cm = bll.LoadXmlNode(new CommonModel { Level3NodeName = b.Item1 });
-                if (cm == null) continue;
-                foreach (NodeKeyValue nkv in cm.GetAllPropKeyVal())
-                    if (nkv.PropKey == b.Item2) SetValue(b.Item3, nkv.PropVal);
+                string val = LoadSetting(b.Item1, b.Item2);
+                if (val != null) SetValue(b.Item3, val);
             }
+        }
+
+        /// <summary>
+        /// IEFile.data 中某节点某属性的值，没有时为 null。DAO 增加节点时把空值写成 "-"，这里读回为 ""
+        /// </summary>
+        public static string LoadSetting(string nodeName, string attrName)
+        {
+            CommonModel cm = new IECommonBLL().LoadXmlNode(new CommonModel { Level3NodeName = nodeName });
+            if (cm != null)
+                foreach (NodeKeyValue nkv in cm.GetAllPropKeyVal())
+                    if (nkv.PropKey == attrName) return nkv.PropVal == "-" ? "" : nkv.PropVal;
+            return null;
         }
 
         /// <summary>

@@ -91,6 +91,25 @@ namespace Enterprise.Tests.Ie
             Assert.Equal("www.t.cn", (string)Root().Descendants("InternetOptionsGeneral").Single().Attribute("HomePageUrl"));
             Assert.Equal("1", (string)Root().Descendants("InternetTab").Single().Attribute("OpenTheLinkPos"));
         }
+
+        [Fact]
+        public void OptionsSavedWithoutHomePageLeaveTheSiteAsHomePage()
+        {
+            // The DAO adds the empty home page as "-": it must not be taken for an address.
+            string site = NewFolder();
+            File.WriteAllText(Path.Combine(site, "index.html"), "<title>Site</title>");
+            using (InternetOptionsUI options = new InternetOptionsUI(""))
+            {
+                options.Show();
+                ((Button)options.AcceptButton).PerformClick();
+            }
+            using (IEMainUI main = new IEMainUI(site))
+            {
+                main.Show();
+                Application.DoEvents();
+                Assert.StartsWith("file:", main.CurrentUrl);
+            }
+        }
     }
 
 }
