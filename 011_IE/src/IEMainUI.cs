@@ -23,8 +23,6 @@ namespace IE
 
         private readonly string websiteFolder;
         private readonly IECommonBLL bll = new IECommonBLL();
-        private readonly List<string> visited = new List<string>();
-        private int visitedIndex = -1;
         private readonly TextBox txtAddress = new TextBox { Dock = DockStyle.Fill };
         private readonly ToolStripMenuItem menuFavorites = new ToolStripMenuItem("收藏夹(&A)");
         private readonly TextBox txtPage = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
@@ -54,9 +52,6 @@ namespace IE
             }
 
             ToolStrip tools = new ToolStrip { Renderer = new CustomProfessionalRenderer() };
-            tools.Items.Add("后退", null, (s, e) => Step(-1));
-            tools.Items.Add("前进", null, (s, e) => Step(1));
-            tools.Items.Add("刷新", null, (s, e) => { if (visitedIndex >= 0) OpenPage(visited[visitedIndex], false); });
             tools.Items.Add("主页", null, (s, e) => OpenPage(HomePage()));
             // 地址栏: Mono 的 ToolStripTextBox 不显示文字，故用一行普通的 TextBox
             Panel addressBar = new Panel { Dock = DockStyle.Top, Height = 28, Padding = new Padding(2) };
@@ -87,7 +82,7 @@ namespace IE
         /// <summary>
         /// 当前网页的地址
         /// </summary>
-        public string CurrentUrl => visitedIndex >= 0 ? visited[visitedIndex] : "";
+        public string CurrentUrl { get; private set; } = "";
 
         /// <summary>
         /// Internet 选项中的主页；未设置时为网站目录的首页
@@ -99,31 +94,17 @@ namespace IE
             return new Uri(Path.GetFullPath(websiteFolder) + Path.DirectorySeparatorChar).ToString();
         }
 
-        private void Step(int step)
-        {
-            int idx = visitedIndex + step;
-            if (idx < 0 || idx >= visited.Count) return;
-            visitedIndex = idx;
-            OpenPage(visited[idx], false);
-        }
-
         /// <summary>
         /// 打开地址(没有协议时按 http)：http 地址对应网站目录下"主机名/路径"的文件，没有该文件时对应"路径"的文件；
         /// 目录取其中的首页。找到网页时记入历史记录
         /// </summary>
-        public void OpenPage(string address, bool isNew = true)
+        public void OpenPage(string address)
         {
             Uri uri;
             if (!Uri.TryCreate(address.Trim(), UriKind.Absolute, out uri) && !Uri.TryCreate("http://" + address.Trim(), UriKind.Absolute, out uri))
                 return;
             address = uri.ToString();
-            txtAddress.Text = address;
-            if (isNew)
-            {
-                visited.RemoveRange(visitedIndex + 1, visited.Count - visitedIndex - 1);
-                visited.Add(address);
-                visitedIndex = visited.Count - 1;
-            }
+            txtAddress.Text = CurrentUrl = address;
 
             string file = FindPageFile(uri);
             if (file == null)
@@ -133,7 +114,7 @@ namespace IE
             }
             CommonModel item = new CommonModel { Level2NodeName = "BrowseHistory", Level3NodeName = "BrowseItem", SID = Guid.NewGuid().ToString() };
             item.AddNodePropKv(new NodeKeyValue("Url", address));
-            bll.AddOsSettingXml(item, new List<NodeKeyValue> { new NodeKeyValue("Url", address) });
+            bll.AddOsSettingXml(item, item.GetAllPropKeyVal());
 
             if (browser != null)
             {
@@ -216,7 +197,7 @@ namespace IE
             menuFavorites.DropDownItems.Add(new ToolStripSeparator());
             foreach (CommonModel cm in bll.LoadAllXmlNodes(new CommonModel { Level2NodeName = "Favorites", Level3NodeName = "FavItem" }))
             {
-                FavoriteWebUrl fav = new FavoriteWebUrl { ID = cm.SID, Name = cm.Name };
+                FavoriteWebUrl fav = new FavoriteWebUrl();
                 foreach (NodeKeyValue nkv in cm.GetAllPropKeyVal())
                 {
                     if (nkv.PropKey == "UrlName") fav.UrlName = nkv.PropVal;

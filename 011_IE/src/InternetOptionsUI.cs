@@ -17,8 +17,6 @@ namespace IE
             Button btnCurrent = AddRow(general, "", new Button { Text = "使用当前页", AutoSize = true });
             btnCurrent.Click += (s, e) => txtHomePage.Text = currentUrl;
             AddRow(general, "浏览历史记录:", Bind("InternetOptionsGeneral", "IsDelViewHistoryWhenQuit", new CheckBox { Text = "退出时删除浏览历史记录", AutoSize = true }));
-            Button btnDelete = AddRow(general, "", new Button { Text = "删除(D)...", AutoSize = true });
-            btnDelete.Click += (s, e) => { using (DelBrowseHistoryUI dlg = new DelBrowseHistoryUI()) dlg.ShowDialog(this); };
             AddPage(tabs, "常规", general);
 
             TableLayoutPanel history = NewTable();

@@ -13,7 +13,7 @@ namespace IE
     /// </summary>
     class SettingUI : Form
     {
-        protected const string OptionsNodeName = "InternetOptions";
+        private const string OptionsNodeName = "InternetOptions";
 
         private readonly List<Tuple<string, string, Control>> binds = new List<Tuple<string, string, Control>>();
         private readonly IECommonBLL bll = new IECommonBLL();
