@@ -71,7 +71,6 @@ namespace OE
                 Fax = textBoxFax.Text.Trim(),
                 Company = textBoxCompany.Text.Trim(),
                 Postcode = textBoxPostcode.Text.Trim(),
-                GroupName = groupName,
             };
             new OutlookService().AddContact(groupName, contact);
             owner.UpdateContent();

@@ -62,11 +62,6 @@ namespace OE
 
         private void toolStripButtonSend_Click(object sender, EventArgs e)
         {
-            if (textBoxTo.Text.Trim() == "")
-            {
-                MessageBox.Show("邮件必须至少有一个收件人。", "Outlook Express", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                return;
-            }
             foreach (var attach in attachFiles)
             {
                 if (attach.Value != null)

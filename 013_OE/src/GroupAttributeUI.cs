@@ -35,11 +35,6 @@ namespace OE
         private void buttonOK_Click(object sender, EventArgs e)
         {
             var name = textBoxGroupName.Text.Trim();
-            if (name == "")
-            {
-                MessageBox.Show("请输入组名。", "Outlook Express", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                return;
-            }
             var service = new OutlookService();
             if (srcGroupName == null)
                 service.AddContactGroup(name);

@@ -75,8 +75,6 @@ namespace OE
                 item.SubItems.Add(mail.Subject);
                 item.SubItems.Add(InitInfo.GetTimeString(mail.Time));
                 item.SubItems.Add(mail.ReadState == EmailReadState.Readed ? InitInfo.ReadStateFlag : "");
-                if (mail.ReadState == EmailReadState.UnRead)
-                    item.Font = new Font(listView1.Font, FontStyle.Bold);
                 listView1.Items.Add(item);
             }
             if (list.Count == 0)
@@ -125,9 +123,7 @@ namespace OE
             if (mail != null && mail.ReadState == EmailReadState.UnRead)
             {
                 service.SetEmailReadState(CurrentBox, mail.SID, EmailReadState.Readed);
-                var item = listView1.SelectedItems[0];
-                item.Font = listView1.Font;
-                item.SubItems[4].Text = InitInfo.ReadStateFlag;
+                listView1.SelectedItems[0].SubItems[4].Text = InitInfo.ReadStateFlag;
             }
         }
 
@@ -218,13 +214,6 @@ namespace OE
         #region 发送/接收、通讯簿
         private void toolStripButtonReceive_Click(object sender, EventArgs e)
         {
-            // Mail waiting in the outbox is sent, then the inbox is received.
-            var outbox = new List<string>();
-            foreach (var mail in service.GetMailList(InitInfo.OutboxsName))
-            {
-                outbox.Add(mail.SID);
-            }
-            service.MoveEmail(InitInfo.OutboxsName, InitInfo.SendboxsName, outbox);
             service.SetOutlookStateReceive();
             LoadListView();
         }

@@ -13,16 +13,10 @@ namespace OE
         [STAThread]
         static void Main(string[] args)
         {
-            // The client passes the folder unquoted, so a path with spaces arrives in several parts.
-            InitInfo.StudentPath = args.Length > 0 ? string.Join(" ", args) : InitInfo.Config_StudentPath;
+            InitInfo.StudentPath = args.Length > 0 ? args[0] : InitInfo.Config_StudentPath;
             InitInfo.OEDataPath = Path.Combine(InitInfo.StudentPath, InitInfo.OEDataFile);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            if (!File.Exists(InitInfo.OEDataPath))
-            {
-                MessageBox.Show("找不到邮件文件：" + InitInfo.OEDataPath, "Outlook Express", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
             Application.Run(new MainUI());
         }
 
