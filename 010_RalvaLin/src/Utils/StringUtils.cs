@@ -133,7 +133,8 @@ namespace RalvaLin.Utils
             foreach (string std in stdValues)
             {
                 string errMsg = "";
-                bool one = Compare(operatorParam, ks, Normalize(operatorParam, std), ref errMsg);
+                // 区间表达式与正则表达式不是答案文本，不按答案处理
+                bool one = Compare(operatorParam, ks, operatorParam.OperType == 5 || operatorParam.OperType == 10 ? std ?? "" : Normalize(operatorParam, std), ref errMsg);
                 if (!string.IsNullOrEmpty(errMsg))
                 {
                     msg = errMsg;
@@ -225,7 +226,7 @@ namespace RalvaLin.Utils
                 case 10:
                     try
                     {
-                        return Regex.IsMatch(ks, std);
+                        return Regex.IsMatch(ks, std, operatorParam.CaseSensitive ? RegexOptions.None : RegexOptions.IgnoreCase);
                     }
                     catch (ArgumentException ex)
                     {
@@ -238,9 +239,22 @@ namespace RalvaLin.Utils
             }
         }
 
+        /// <summary>
+        /// 数值或日期(日期取其序列值，与 Excel 的日期序列号一致)
+        /// </summary>
         private static bool TryNumber(string str, out double value)
         {
-            return double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+            DateTime date;
+            if (double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            {
+                return true;
+            }
+            if (DateTime.TryParse(str, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+            {
+                value = date.ToOADate();
+                return true;
+            }
+            return false;
         }
 
         /// <summary>

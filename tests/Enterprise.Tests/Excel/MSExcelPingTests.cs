@@ -43,6 +43,15 @@ namespace Enterprise.Tests.Excel
         }
 
         [Fact]
+        public void RegexRuleIgnoringCaseKeepsThePattern()
+        {
+            // OperType 10 without CaseSensitive: "\w" must stay a word class, not become "\W".
+            string rules = Rules("^h\\w+$").Replace("CaseSensitive=\"1\">0<", "CaseSensitive=\"0\">10<");
+            var ping = new MSExcelPing { TestPath = ExcelWorkbookBuilder.NewFolderWith("test.xlsx"), AnsCont = rules, GetTotalScore = 10 };
+            Assert.Equal(10f, ping.Ping(), 3);
+        }
+
+        [Fact]
         public void MissingFolderGivesZero()
         {
             var ping = new MSExcelPing { TestPath = Path.Combine(Path.GetTempPath(), "no-such-" + Path.GetRandomFileName()), AnsCont = Rules("Hello"), GetTotalScore = 10 };
