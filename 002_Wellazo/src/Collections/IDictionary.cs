@@ -1,14 +1,10 @@
-using System.Collections.Generic;
-
 namespace Wellazo.Collections
 {
     /// <summary>
     /// 双键字典。
     /// </summary>
-    public interface IDictionary<TKey1, TKey2, TValue> : IEnumerable<KeyValuePair<(TKey1, TKey2), TValue>>
+    public interface IDictionary<TKey1, TKey2, TValue>
     {
-        TValue this[TKey1 key1, TKey2 key2] { get; set; }
-
-        void Add(TKey1 key1, TKey2 key2, TValue value);
+        TValue this[TKey1 key1, TKey2 key2] { get; }
     }
 }

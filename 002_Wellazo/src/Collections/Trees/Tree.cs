@@ -17,14 +17,14 @@ namespace Wellazo.Collections.Trees
         /// <summary>
         /// 深度优先（先序）遍历：先根，再依次遍历各子树。
         /// </summary>
-        public IEnumerable<TreeNode<T>> DepthFirstTraversal()
+        public IEnumerable<ITreeNode<T>> DepthFirstTraversal()
         {
             var stack = new Stack<ITreeNode<T>>();
             stack.Push(Root);
             while (stack.Count > 0)
             {
                 var node = stack.Pop();
-                yield return (TreeNode<T>)node;
+                yield return node;
                 for (var i = node.Children.Count - 1; i >= 0; i--)
                     stack.Push(node.Children[i]);
             }
