@@ -8,10 +8,7 @@ namespace Wellazo.Diagnostics.Loggers
         /// <param name="name">日志名称，null 表示缺省。</param>
         public DefaultConfiger(string name)
         {
-            Name = name;
         }
-
-        public string Name { get; }
 
         public LogConfigerItem Default { get; } = new LogConfigerItem();
     }

@@ -12,7 +12,7 @@ namespace Wellazo.Diagnostics.Loggers
             var source = configer?.Default?.Source;
             if (!string.IsNullOrEmpty(source))
                 return new EventLogLogger(source);
-            return new TraceLogger(name ?? (configer as DefaultConfiger)?.Name);
+            return new TraceLogger(name);
         }
 
         private class TraceLogger : ILogger
