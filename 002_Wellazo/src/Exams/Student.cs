@@ -8,7 +8,7 @@ namespace Wellazo.Exams
         /// <summary>
         /// 没有准考证号时使用的考生文件夹名。
         /// </summary>
-        public static string DefaultNo { get; set; } = "default";
+        public static string DefaultNo { get; } = "default";
 
         /// <summary>
         /// 准考证号。

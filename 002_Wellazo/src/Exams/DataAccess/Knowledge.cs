@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 
@@ -9,8 +8,6 @@ namespace Wellazo.Exams.DataAccess
     /// </summary>
     public class Knowledge
     {
-        public Guid Id { get; set; }
-
         public string Name { get; set; }
 
         /// <summary>

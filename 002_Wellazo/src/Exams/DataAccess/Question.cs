@@ -1,5 +1,3 @@
-using System;
-
 namespace Wellazo.Exams.DataAccess
 {
     /// <summary>
@@ -7,8 +5,6 @@ namespace Wellazo.Exams.DataAccess
     /// </summary>
     public class Question
     {
-        public Guid Id { get; set; }
-
         /// <summary>
         /// 试题素材编号；为 Guid 时素材和答案压缩包带密码。
         /// </summary>
