@@ -2,7 +2,6 @@
 // type. Declaring them here lets those using directives resolve; they hold nothing.
 namespace Wellazo.DesignPatterns.Command { }
 namespace Wellazo.Data.Entity.Core { }
-namespace Wellazo.Dratetra.Exam { }
 namespace Wellazo.Dratetra.Exams.Clients.Business { }
 namespace Wellazo.Dratetra.Exams.Clients.Configuration { }
 namespace Wellazo.Dratetra.Exams.Clients.WebServices { }
