@@ -13,18 +13,14 @@ namespace Wellazo.Wpf
 
         public bool Registered(Type type)
         {
-            lock (properties)
-                return properties.ContainsKey(type);
+            return properties.ContainsKey(type);
         }
 
         public void AddDependencyProperties(Type owner, string name, DependencyProperty dp)
         {
-            lock (properties)
-            {
-                if (!properties.TryGetValue(owner, out var names))
-                    properties.Add(owner, names = new Dictionary<string, DependencyProperty>());
-                names[name] = dp;
-            }
+            if (!properties.TryGetValue(owner, out var names))
+                properties.Add(owner, names = new Dictionary<string, DependencyProperty>());
+            names[name] = dp;
         }
 
         /// <summary>
@@ -32,13 +28,10 @@ namespace Wellazo.Wpf
         /// </summary>
         internal DependencyProperty Find(Type owner, string name)
         {
-            lock (properties)
+            for (var type = owner; type != null; type = type.BaseType)
             {
-                for (var type = owner; type != null; type = type.BaseType)
-                {
-                    if (properties.TryGetValue(type, out var names) && names.TryGetValue(name, out var dp))
-                        return dp;
-                }
+                if (properties.TryGetValue(type, out var names) && names.TryGetValue(name, out var dp))
+                    return dp;
             }
             throw new ArgumentException($"{owner.FullName}.{name} is not a registered dependency property.", nameof(name));
         }
