@@ -9,8 +9,7 @@ namespace ZenvoVia
 {
     /// <summary>
     /// 读取评分约定，评分Access答题文件（数据库及其旁的文本文件）
-    /// The rule messages are built and reported by KSWpsPing's helpers, so the entry classes
-    /// report alike.
+    /// The rule messages are built and reported by ProgPing's helpers, as BOPing's are.
     /// </summary>
     public class MSAccessPing
     {
@@ -223,7 +222,7 @@ namespace ZenvoVia
                                     // Example: weights 2 and 3 with a total of 10 give 4 and 6.
                                     totalScore = markRule.MarkRuleLst[0].FullScore / totalWeight * Convert.ToDecimal(m_GetTotalScore);
                                     bool isRtn = GetScore(achieveFile, markRule.MarkRuleLst[0], out ScoreMsg);
-                                    ScoreMsg = MinoNex.KSWpsPing.AddPingMarkRule(ScoreMsg, isRtn, stdRuleInfo);
+                                    ScoreMsg = RalvaLin.ProgPing.AddPingMarkRule(ScoreMsg, isRtn, stdRuleInfo);
                                     if (isRtn)
                                     {
                                         getScore = totalScore;
@@ -354,7 +353,7 @@ namespace ZenvoVia
                     }
                 }
 
-                this.m_GradingMessage += MinoNex.KSWpsPing.ReplaceMessage(this.m_PingInfo, m_AllGM);
+                this.m_GradingMessage += RalvaLin.ProgPing.ReplaceMessage(this.m_PingInfo, m_AllGM);
                 #endregion
             }
             catch (Exception ex)
@@ -429,7 +428,7 @@ namespace ZenvoVia
                 else if (mrLst.Count == 1)
                 {
                     bool isRtn = GetScore(PingFile, mrLst[0], out ScoreMsg);
-                    ScoreMsg = MinoNex.KSWpsPing.AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
+                    ScoreMsg = RalvaLin.ProgPing.AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
                     if (isRtn)
                     {
                         return true;
@@ -502,7 +501,7 @@ namespace ZenvoVia
             else
             {
                 bool isRtn = GetScore(PingFile, markRule, out ScoreMsg);
-                ScoreMsg = MinoNex.KSWpsPing.AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
+                ScoreMsg = RalvaLin.ProgPing.AddPingMarkRule(ScoreMsg, isRtn, MsgInfo);
                 if (isRtn)
                 {
                     return true;
