@@ -375,7 +375,7 @@ namespace BrabeRix
                         IgnoreAllLineBreak = "1".Equals(e.GetAttribute("IgnoreAllLineBreak")),
                         IgnorePuncStrings = e.GetAttribute("IgnorePuncStrings"),
                         IgnorePuncWordStrings = e.GetAttribute("IgnorePuncWordStrings"),
-                        ValueType = e.GetAttribute("ValueType") == "" ? 0 : Convert.ToInt32(e.GetAttribute("ValueType")),
+                        ValueType = Convert.ToInt32(e.GetAttribute("ValueType")),
                         IsTrueOrFalseToInt = e.GetAttribute("IsTrueOrFalseToInt") == "" ? 0 : Convert.ToInt32(e.GetAttribute("IsTrueOrFalseToInt")),
                         OperType = Convert.ToInt32(e.InnerText)
                     };

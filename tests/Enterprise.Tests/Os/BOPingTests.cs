@@ -44,7 +44,7 @@ namespace Enterprise.Tests.Os
         private static string Point(string wepType, string findParams, string value)
         {
             return "<ScorePoint WepName='p' WepType='" + wepType + "'><MarkRuleGroup LogicOper='And' FullScore='1'><MarkRule FullScore='1'>"
-                + "<FindParams " + findParams + "/><OperatorParam>0</OperatorParam>"
+                + "<FindParams " + findParams + "/><OperatorParam ValueType='0'>0</OperatorParam>"
                 + "<StdAnswer><Value>" + value + "</Value><ValueDesc>d</ValueDesc></StdAnswer></MarkRule></MarkRuleGroup></ScorePoint>";
         }
 
