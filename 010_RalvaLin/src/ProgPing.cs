@@ -448,7 +448,6 @@ namespace RalvaLin
                     ScorePointGroup spGroup = new ScorePointGroup();
                     spGroup.FileName = xmlElement.GetAttribute("FileName");
                     spGroup.ParseType = string.IsNullOrEmpty(strITypeValue) ? 0 : Convert.ToInt32(strITypeValue);
-                    spGroup.PassWord = xmlElement.GetAttribute("PassWord");
 
                     // 评分单元
                     foreach (XmlNode itemNode in xmlElement.ChildNodes)
