@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,15 +14,19 @@ namespace Enterprise.Tests.Ie
 {
     // One class: the IE code keeps the data file path in a static field (Os/BOPingTests sets it too).
     [Collection("Simulator data files")]
-    public class IeTests
+    public class IeTests : IDisposable
     {
-        private static string NewFolder()
+        private string dir;
+
+        private string NewFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ie-" + Path.GetRandomFileName());
+            dir = Path.Combine(Path.GetTempPath(), "ie-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             IEConst.IESimultFullPathFile = Path.Combine(dir, IEConst.IESimultFileName);
             return dir;
         }
+
+        public void Dispose() => Directory.Delete(dir, true);
 
         private static CommonModel Node(string level3, string sid, params string[] keyVals)
         {
@@ -85,6 +90,25 @@ namespace Enterprise.Tests.Ie
             Assert.Equal(new[] { "http://www.t.cn/", "http://www.t.cn/sub/" }, Root().Descendants("BrowseItem").Select(e => (string)e.Attribute("Url")));
             Assert.Equal("www.t.cn", (string)Root().Descendants("InternetOptionsGeneral").Single().Attribute("HomePageUrl"));
             Assert.Equal("1", (string)Root().Descendants("InternetTab").Single().Attribute("OpenTheLinkPos"));
+        }
+
+        [Fact]
+        public void OptionsSavedWithoutHomePageLeaveTheSiteAsHomePage()
+        {
+            // The DAO adds the empty home page as "-": it must not be taken for an address.
+            string site = NewFolder();
+            File.WriteAllText(Path.Combine(site, "index.html"), "<title>Site</title>");
+            using (InternetOptionsUI options = new InternetOptionsUI(""))
+            {
+                options.Show();
+                ((Button)options.AcceptButton).PerformClick();
+            }
+            using (IEMainUI main = new IEMainUI(site))
+            {
+                main.Show();
+                Application.DoEvents();
+                Assert.StartsWith("file:", main.CurrentUrl);
+            }
         }
     }
 
