@@ -83,11 +83,12 @@ namespace Enterprise.Tests.Os
             InitInfo.StudentPath = dir;
             InitInfo.OEDataPath = Path.Combine(dir, InitInfo.OEDataFile);
             OutlookService service = new OutlookService();
-            service.AddEamil(InitInfo.SendboxsName, new Email { From = "me@a.cn", To = "NEEA", Subject = "Report", Content = "Hello", Time = DateTime.Now });
+            service.AddEamil(InitInfo.SendboxsName, new Email { From = "me@a.cn", To = "NEEA", Subject = "Report", Content = "Hello\r\nWorld", Time = DateTime.Now });
             service.AddContact(InitInfo.DefaultGroup, new Contact { SID = "1", Name = "Li Lei", Email = "li@a.cn" });
             // The copy delivered to the inbox is graded only after Send/Receive (Receive="1").
             ThirdPointLoses(dir, "错误信息：考生作答为空!",
-                Point("Outlook", "PropKey='SmtpTo' FileName='OEFile.data'", "NEEA"),
+                // The body's line break is dropped before comparing.
+                Point("Outlook", "PropKey='SmtpContent' FileName='OEFile.data'", "HelloWorld"),
                 Point("Outlook", "PropKey='OEContacts' FileName='OEFile.data' ContactName='li lei' ContactEmail='li@a.cn'", "true"),
                 Point("Outlook", "PropKey='Pop3Subject' FileName='OEFile.data'", "Report"));
         }

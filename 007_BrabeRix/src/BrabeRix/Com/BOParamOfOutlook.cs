@@ -238,7 +238,7 @@ namespace BrabeRix.Com
                     string content = mailEle.InnerText;
                     if (!string.IsNullOrEmpty(content))
                     {
-                        mail.Content = content.Replace("\r\n", "");
+                        mail.Content = content.Replace("\r\n", "").Replace("\n", "");
                     }
                     list.Add(mail);
                 }
