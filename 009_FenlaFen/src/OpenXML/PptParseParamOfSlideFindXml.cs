@@ -1125,7 +1125,7 @@ namespace FenlaFen.OpenXML
                         case "hyperlink":
                             tTestResContent = "超链接颜色";
                             break;
-                        case "followedHyperlink":
+                        case "followedhyperlink":
                             tTestResContent = "已访问的超链接颜色";
                             break;
                         case "dark1":

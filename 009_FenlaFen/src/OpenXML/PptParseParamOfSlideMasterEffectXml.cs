@@ -453,7 +453,7 @@ namespace FenlaFen.OpenXML
                         case "hyperlink":
                             vbMsg = "超链接颜色";
                             break;
-                        case "followedHyperlink":
+                        case "followedhyperlink":
                             vbMsg = "已访问的超链接颜色";
                             break;
                         case "dark1":

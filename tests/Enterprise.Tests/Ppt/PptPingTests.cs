@@ -20,7 +20,7 @@ namespace Enterprise.Tests.Ppt
             "<a:tr h=\"1\"><a:tc><a:txBody><a:bodyPr/><a:p/></a:txBody></a:tc><a:tc><a:txBody><a:bodyPr/><a:p/></a:txBody></a:tc><a:tc><a:txBody><a:bodyPr/><a:p/></a:txBody></a:tc></a:tr>" +
             "</a:tbl></a:graphicData></a:graphic></p:graphicFrame></p:spTree></p:cSld></p:sld>";
 
-        internal static string WritePptx(string name)
+        internal static string WritePptx(string name, string slideXml = SlideXml)
         {
             string dir = Path.Combine(Path.GetTempPath(), "ppt-" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
@@ -28,7 +28,11 @@ namespace Enterprise.Tests.Ppt
             {
                 var pres = doc.AddPresentationPart();
                 var slide = pres.AddNewPart<SlidePart>();
-                slide.Slide = new Slide(SlideXml);
+                slide.Slide = new Slide(slideXml);
+                // A master with a theme: scheme colours are named through it.
+                var master = pres.AddNewPart<SlideMasterPart>();
+                master.SlideMaster = new SlideMaster(new CommonSlideData(new ShapeTree()));
+                master.AddNewPart<ThemePart>().Theme = new DocumentFormat.OpenXml.Drawing.Theme { Name = "t" };
                 pres.Presentation = new Presentation(new SlideIdList(new SlideId { Id = 256U, RelationshipId = pres.GetIdOfPart(slide) }));
             }
             return dir;
@@ -44,9 +48,9 @@ namespace Enterprise.Tests.Ppt
             Rule("SlideFind", "PropKey=\"ParagraphColumnCount\" SlideNum=\"1\" TextCharactor=\"你好\"", columns) +
             "</OpenXMLQuestItem></QuestItem>";
 
-        private static MSPptPing Ping(string ansCont, out float score)
+        private static MSPptPing Ping(string ansCont, out float score, string slideXml = SlideXml)
         {
-            var ping = new MSPptPing { TestPath = WritePptx("test.pptx"), AnsCont = ansCont, GetTotalScore = 10, AllGM = true };
+            var ping = new MSPptPing { TestPath = WritePptx("test.pptx", slideXml), AnsCont = ansCont, GetTotalScore = 10, AllGM = true };
             score = ping.Ping();
             return ping;
         }
@@ -66,6 +70,17 @@ namespace Enterprise.Tests.Ppt
             Assert.Equal(5f, score);
             Assert.Contains("第 1 组第 2 个评分点", ping.ShowErr);
             Assert.Contains("考生答案：2", ping.ShowErr);
+        }
+
+        [Fact]
+        public void FollowedHyperlinkTextFillIsNamed()
+        {
+            // OpenXml gives the scheme colour's name as "FollowedHyperlink"; the reader lower-cases it.
+            string slide = SlideXml.Replace("<a:r><a:t>", "<a:r><a:rPr><a:solidFill><a:schemeClr val=\"folHlink\"/></a:solidFill></a:rPr><a:t>");
+            string ansCont = "<QuestItem SubjectType=\"PPT\"><OpenXMLQuestItem FileName=\"test.pptx\" OfficeType=\"3\" ParseType=\"0\">" +
+                Rule("SlideFind", "PropKey=\"FillSolidColor\" SlideNum=\"1\" TextFrame=\"1\"", "x") + "</OpenXMLQuestItem></QuestItem>";
+            var ping = Ping(ansCont, out float score, slide);
+            Assert.Contains("考生答案： 已访问的超链接颜色【", ping.ShowErr);
         }
 
         [Fact]
