@@ -106,6 +106,17 @@ namespace Enterprise.Tests.Os
         }
 
         [Fact]
+        public void OsSettingMessagesNameTheirOwnSetting()
+        {
+            string dir = Folder("OsFile.data", "<WinOs><ResourceManager IsSearchUseNaturalLanguage='true'/></WinOs>");
+            BOPing ping = new BOPing { TestPath = dir, GetTotalScore = 2, AllGM = true, AnsCont = "<QuestItem><Group>"
+                + Point("WinOs", "PropKey='IsSearchUseNaturalLanguage'", "true") + Point("WinOs", "PropKey='ScreenSaver'", "1") + "</Group></QuestItem>" };
+            Assert.Equal(1f, ping.Ping());
+            Assert.Contains("【资源管理器 - 搜索方式（使用自然语言搜索）】", ping.GradingMessage);
+            Assert.Contains("错误信息：未设置-屏幕保护程序", ping.ShowErr);
+        }
+
+        [Fact]
         public void AnswerFolderFileAndFolderAttributes()
         {
             string dir = Folder("a.txt", "a");

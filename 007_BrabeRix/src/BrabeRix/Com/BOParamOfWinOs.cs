@@ -197,7 +197,7 @@ namespace BrabeRix.Com
                         break;
                     case BOWinOsEnum.IsSearchUseNaturalLanguage:
                         retModel.KsAnswerTxt = winOsUtils.GetAttributeVal(fileXe, "IsSearchUseNaturalLanguage", "");
-                        retModel.KsAnswerDescription = "资源管理器 - 搜索方式（在文件夹中搜索系统文件时不使用索引）";
+                        retModel.KsAnswerDescription = "资源管理器 - 搜索方式（使用自然语言搜索）";
                         break;
                     case BOWinOsEnum.IsSearchNoIndex:
                         retModel.KsAnswerTxt = winOsUtils.GetAttributeVal(fileXe, "IsSearchNoIndex", "");
@@ -1245,7 +1245,7 @@ namespace BrabeRix.Com
                 List<XElement> xeLst = winOsUtils.FindNodes("ScreenSaver", "");
                 if (xeLst.Count == 0)
                 {
-                    retModel.ErrInfo = "未设置-窗口颜色";
+                    retModel.ErrInfo = "未设置-屏幕保护程序";
                     return retModel;
                 }
                 switch (propEnum)
