@@ -6,8 +6,8 @@ namespace RalvaLin.Utils
     static class HandleFormat
     {
         /// <summary>
-        /// Keys are built as the header, then Seq, then the running index, with no separator, so
-        /// Seq 1 with index 12 and Seq 11 with index 2 both give the same key and Add throws.
+        /// Keys are built as the header, then Seq, "_" and the running index, so Seq 1 with index
+        /// 12 and Seq 11 with index 2 give different keys.
         /// </summary>
         public static string HandleStringFormat(string Content, ref Dictionary<string, string> DicDoubleMark, ref Dictionary<string, string> DicSingleMark, int Seq)
         {
@@ -37,7 +37,7 @@ namespace RalvaLin.Utils
                     if (nEndPoint <= 0)
                     {
                         string doubleValue = strContent.Substring(nBeginPoint);
-                        string doubleKey = doubleQuoteHeader + Seq + index + doubleQuoteHeader;
+                        string doubleKey = doubleQuoteHeader + Seq + "_" + index + doubleQuoteHeader;
 
                         // Add throws on a key that already exists, so dictionaries passed again
                         // with the same Seq must be emptied by the caller first.
@@ -48,7 +48,7 @@ namespace RalvaLin.Utils
                     else
                     {
                         string doubleValue = strContent.Substring(nBeginPoint, nEndPoint - nBeginPoint + 1);
-                        string doubleKey = doubleQuoteHeader + Seq + index + doubleQuoteHeader;
+                        string doubleKey = doubleQuoteHeader + Seq + "_" + index + doubleQuoteHeader;
 
                         DicDoubleMark.Add(doubleKey, doubleValue);
 
@@ -90,7 +90,7 @@ namespace RalvaLin.Utils
                     if (nEndPoint > nBeginPoint)
                     {
                         string singleValue = strContent.Substring(nBeginPoint, nEndPoint - nBeginPoint + 1);
-                        string singleKey = doubleQuoteHeader + Seq + index + doubleQuoteHeader;
+                        string singleKey = doubleQuoteHeader + Seq + "_" + index + doubleQuoteHeader;
 
                         DicSingleMark.Add(singleKey, singleValue);
 

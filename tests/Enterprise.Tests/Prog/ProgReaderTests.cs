@@ -1,5 +1,6 @@
 using System.IO;
 using RalvaLin.C;
+using RalvaLin.CPlus;
 using RalvaLin.Java;
 using Xunit;
 
@@ -26,6 +27,20 @@ namespace Enterprise.Tests.Prog
             Assert.Equal("a=0.5;", reader.GetKsAnswer(path).KsAnswerTxt);
             reader.SeqOfFind = 2;
             Assert.Equal("printf(\"%d\\n\",a);", reader.GetKsAnswer(path).KsAnswerTxt);
+        }
+
+        [Fact]
+        public void QuotedTextKeysOfManySectionsStayApart()
+        {
+            // Section 1 holds 12 quoted strings, section 11 two: their placeholders must not clash.
+            string src = "@begin x=\"1\"+\"2\"+\"3\"+\"4\"+\"5\"+\"6\"+\"7\"+\"8\"+\"9\"+\"10\"+\"11\"+\"12\"; @end\n";
+            for (int i = 2; i <= 10; i++)
+            {
+                src += "@begin y; @end\n";
+            }
+            string path = WriteFile("a.cpp", src + "@begin z=\"a\"+\"b\"; @end\n");
+            var reader = new ProgTextFindParamOfCPlus { BeginFlag = "@begin", EndFlag = "@end", SeqOfFind = 11 };
+            Assert.Equal("z=\"a\"+\"b\";", reader.GetKsAnswer(path).KsAnswerTxt);
         }
 
         [Fact]
