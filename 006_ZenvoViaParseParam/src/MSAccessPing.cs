@@ -374,33 +374,7 @@ namespace ZenvoVia
         /// </summary>
         private decimal GetTotalWeight(MarkRule markRule)
         {
-            decimal totalWeight = 0;
-            if (markRule.MarkRuleLst.Count == 1)
-            {
-                // 一个评分项，第一个评分项即最大的组合
-                totalWeight += markRule.MarkRuleLst[0].FullScore;
-            }
-            else if (markRule.LogicOper == 0)
-            {
-                // And
-                totalWeight += markRule.FullScore;
-            }
-            else if (markRule.LogicOper == 1)
-            {
-                // Or
-                decimal maxWeight = -1;
-                foreach (MarkRule mr in markRule.MarkRuleLst)
-                {
-                    MarkRule tmp_mr = mr;
-                    if (tmp_mr.FullScore > maxWeight)
-                    {
-                        // 获得最大权重
-                        maxWeight = tmp_mr.FullScore;
-                    }
-                }
-                totalWeight += maxWeight;
-            }
-            return totalWeight;
+            return RalvaLin.ProgPing.GetTotalWeight(markRule);
         }
 
         /// <summary>
@@ -522,43 +496,7 @@ namespace ZenvoVia
         /// <returns></returns>
         private bool GetScore(string PingFile, MarkRule markRule, out string ScoreMsg)
         {
-            ScoreMsg = "";
-            // GetKsAnswer returns either a single text, or a list when LstResult is not null.
-            // ErrInfo being non-empty means the answer could not be read, and the rule then fails.
-            KsAnswerOfString ksAnswerRtn = markRule.FindParams.GetKsAnswer(PingFile);
-            string OperResultTxt = "";
-            bool isRtn = false;
-            if (string.IsNullOrEmpty(ksAnswerRtn.ErrInfo))
-            {
-                if (ksAnswerRtn.LstResult == null)
-                {
-                    // 查找文本
-                    isRtn = StringUtils.IsEqualStdAnswer(markRule.OperatorParam, ksAnswerRtn.KsAnswerTxt, markRule.StdAnswer, ref OperResultTxt);
-
-                }
-                else
-                {
-                    // 查找集合
-                    isRtn = StringUtils.IsEqualStdAnswerLst(markRule.OperatorParam, ksAnswerRtn.LstResult, markRule.StdAnswer, ref OperResultTxt);
-                }
-            }
-            // The message is built from fields joined with "@#$". This gives 5 fields normally, or
-            // 3 when it ends in "Err"+text. AddPingMarkRule splits on this, so no field may
-            // contain "@#$".
-            ScoreMsg += markRule.StdAnswer.StdAnswerValueDesc;
-            ScoreMsg += "@#$" + markRule.StdAnswer.GetStdAnswerToString();
-            if (!string.IsNullOrEmpty(ksAnswerRtn.ErrInfo))
-            {
-                ScoreMsg += "@#$Err" + ksAnswerRtn.ErrInfo;
-            }
-            else
-            {
-                ScoreMsg += "@#$" + ksAnswerRtn.GetKsAnswerInfo();
-                ScoreMsg += "@#$" + StringUtils.GetOperDesc(markRule.OperatorParam.OperType);
-                ScoreMsg += "@#$" + OperResultTxt;
-            }
-
-            return isRtn;
+            return RalvaLin.ProgPing.CompareKsAnswer(markRule, markRule.FindParams.GetKsAnswer(PingFile), out ScoreMsg);
         }
 
         #region 加载XML文件

@@ -293,7 +293,7 @@ namespace RalvaLin
         /// <summary>
         /// 评分点的权重：单一规则取其满分，And 取组的满分，Or 取规则中最大的满分
         /// </summary>
-        private decimal GetTotalWeight(MarkRule markRule)
+        internal static decimal GetTotalWeight<TFindParams>(MarkRule<TFindParams> markRule)
         {
             if (markRule.MarkRuleLst.Count == 1)
             {
@@ -304,7 +304,7 @@ namespace RalvaLin
                 return markRule.FullScore;
             }
             decimal maxWeight = -1;
-            foreach (MarkRule mr in markRule.MarkRuleLst)
+            foreach (MarkRule<TFindParams> mr in markRule.MarkRuleLst)
             {
                 if (mr.FullScore > maxWeight)
                 {
@@ -394,8 +394,15 @@ namespace RalvaLin
         /// </summary>
         private bool GetScore(string PingFile, MarkRule markRule, out string ScoreMsg)
         {
+            return CompareKsAnswer(markRule, markRule.FindParams.GetKsAnswer(PingFile), out ScoreMsg);
+        }
+
+        /// <summary>
+        /// 考生答案与规则的标准答案比较，并生成 ScoreMsg（格式同 GetScore）
+        /// </summary>
+        internal static bool CompareKsAnswer<TFindParams>(MarkRule<TFindParams> markRule, KsAnswerOfString ksAnswerRtn, out string ScoreMsg)
+        {
             ScoreMsg = "";
-            KsAnswerOfString ksAnswerRtn = markRule.FindParams.GetKsAnswer(PingFile);
             string OperResultTxt = "";
             bool isRtn = false;
             if (string.IsNullOrEmpty(ksAnswerRtn.ErrInfo))

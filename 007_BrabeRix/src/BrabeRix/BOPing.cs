@@ -174,15 +174,7 @@ namespace BrabeRix
         /// </summary>
         private decimal GetTotalWeight(MarkRule markRule)
         {
-            if (markRule.MarkRuleLst.Count == 1)
-            {
-                return markRule.MarkRuleLst[0].FullScore;
-            }
-            if (markRule.LogicOper == 0)
-            {
-                return markRule.FullScore;
-            }
-            return markRule.MarkRuleLst.Count == 0 ? 0 : markRule.MarkRuleLst.Max(mr => mr.FullScore);
+            return RalvaLin.ProgPing.GetTotalWeight(markRule);
         }
 
         /// <summary>
@@ -258,20 +250,7 @@ namespace BrabeRix
         /// </summary>
         private bool GetScore(MarkRule markRule, out string ScoreMsg)
         {
-            KsAnswerOfString ksAnswerRtn = markRule.FindParams.GetKsAnswer(m_TestPath);
-            string OperResultTxt = "";
-            bool isRtn = false;
-            if (string.IsNullOrEmpty(ksAnswerRtn.ErrInfo))
-            {
-                isRtn = ksAnswerRtn.LstResult == null
-                    ? StringUtils.IsEqualStdAnswer(markRule.OperatorParam, ksAnswerRtn.KsAnswerTxt, markRule.StdAnswer, ref OperResultTxt)
-                    : StringUtils.IsEqualStdAnswerLst(markRule.OperatorParam, ksAnswerRtn.LstResult, markRule.StdAnswer, ref OperResultTxt);
-            }
-            ScoreMsg = markRule.StdAnswer.StdAnswerValueDesc + "@#$" + markRule.StdAnswer.GetStdAnswerToString() + "@#$";
-            ScoreMsg += string.IsNullOrEmpty(ksAnswerRtn.ErrInfo)
-                ? ksAnswerRtn.GetKsAnswerInfo() + "@#$" + StringUtils.GetOperDesc(markRule.OperatorParam.OperType) + "@#$" + OperResultTxt
-                : "Err" + ksAnswerRtn.ErrInfo;
-            return isRtn;
+            return RalvaLin.ProgPing.CompareKsAnswer(markRule, markRule.FindParams.GetKsAnswer(m_TestPath), out ScoreMsg);
         }
 
         #region 加载XML文件
