@@ -9,7 +9,7 @@ using Wellazo.Exams.DataAccess;
 using Wellazo.Exams;
 using System.Data.Entity;
 
-using WinFormStartHelper;
+using static Wellazo.Dratetra.Exams.UI.WinFormStartHelper;
 using System.Data;
 using System.IO;
 using Exam.UI;

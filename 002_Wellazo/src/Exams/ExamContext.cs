@@ -3,7 +3,7 @@ namespace Wellazo.Exams
     /// <summary>
     /// 一次考试或练习的上下文。
     /// </summary>
-    public class ExamContext
+    public partial class ExamContext
     {
     }
 }

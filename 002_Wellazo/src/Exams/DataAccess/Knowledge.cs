@@ -6,7 +6,7 @@ namespace Wellazo.Exams.DataAccess
     /// <summary>
     /// 知识点（章节）。
     /// </summary>
-    public class Knowledge
+    public partial class Knowledge
     {
         public string Name { get; set; }
 

@@ -5,7 +5,7 @@ namespace Wellazo.Exams.DataAccess
     /// <summary>
     /// 试卷方案：各科目各题型的题数、顺序。
     /// </summary>
-    public class PaperSolution
+    public partial class PaperSolution
     {
         public int Id { get; set; }
 

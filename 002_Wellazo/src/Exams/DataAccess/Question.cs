@@ -3,7 +3,7 @@ namespace Wellazo.Exams.DataAccess
     /// <summary>
     /// 试题。
     /// </summary>
-    public class Question
+    public partial class Question
     {
         /// <summary>
         /// 试题素材编号；为 Guid 时素材和答案压缩包带密码。

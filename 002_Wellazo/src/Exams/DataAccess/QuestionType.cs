@@ -5,7 +5,7 @@ namespace Wellazo.Exams.DataAccess
     /// <summary>
     /// 题型。
     /// </summary>
-    public class QuestionType
+    public partial class QuestionType
     {
         public Guid Id { get; set; }
 

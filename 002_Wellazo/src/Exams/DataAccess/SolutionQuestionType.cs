@@ -3,7 +3,7 @@ namespace Wellazo.Exams.DataAccess
     /// <summary>
     /// 试卷方案中的一个题型：所属科目、顺序、题数。
     /// </summary>
-    public class SolutionQuestionType
+    public partial class SolutionQuestionType
     {
         public int Id { get; set; }
 

@@ -5,7 +5,7 @@ namespace Wellazo.Exams.DataAccess
     /// <summary>
     /// 科目。
     /// </summary>
-    public class Subject
+    public partial class Subject
     {
         public Guid Id { get; set; }
 

@@ -7,7 +7,7 @@ namespace Wellazo.Exams.DataAccess.Contexts
     /// <summary>
     /// 题库（SQLite）。
     /// </summary>
-    public class ExamDbContext : ExtensionDbContext
+    public partial class ExamDbContext : ExtensionDbContext
     {
         public ExamDbContext(DbConnection connection)
             : base(connection)

@@ -1,0 +1,233 @@
+// SCAFFOLD: compile-only placeholders of types and members that are being written now, grouped by owner.
+// Not behaviour. Each owner moves its part into real files and deletes it here; this file must end empty
+// and be deleted before the client work is done.
+using System;
+using System.Collections.Generic;
+
+// ===================================================================== OWNER: bank (question bank)
+namespace Wellazo.Exams.DataAccess {
+  [Flags] public enum QuestionFlag { None = 0, LastReleaseYear = 1, IsTryUse = 2 }
+  public partial class Question {
+    [Flags] public enum QuestionFlags { None = 0, AddnewFlag = 1, TryUseFlag = 2 }
+    public Guid Id { get; set; } public string Analyse { get; set; } public string Answer { get; set; } public bool Collected { get; set; }
+    public string ErrorMessage { get; set; } public int ErrorTimes { get; set; } public int ExamScore { get; set; } public int ExtractionTimes { get; set; } public string[] FileNames { get; set; }
+    public decimal GradeScore { get; set; } public bool IsDone { get; set; } public Knowledge Knowledge { get; set; } public string Note { get; set; }
+    public decimal Score { get; set; }
+    public string StudentAnswer { get; set; } public int TempOrder { get; set; } public string Title { get; set; } public bool UseHtml { get; set; }
+    public QuestionFlags Flag { get; set; } public int DefaultSetNo { get; set; } public string Keyword { get; set; }
+  }
+  public partial class QuestionType : Wellazo.Exams.IQuestionType {
+    public bool DifferentBySubjet { get; set; } public int Difficulty { get; set; }
+    public bool IsChecked { get; set; } public int Order { get; set; }
+  }
+  public partial class Subject { public string OldCode { get; set; } public Knowledge Root { get; set; } }
+  public partial class Knowledge {
+    public Guid Id { get; set; }
+    public IDictionary<QuestionType, int> TotalErrorCount { get; } public IDictionary<QuestionType, KnowledgeQuestionCount> TotalCountOfQuestion { get; }
+    public static IDictionary<Subject, Wellazo.Collections.Trees.Tree<Knowledge>> KnowledgeTree(Contexts.ExamDbContext db, PaperSolution solution) => throw new NotImplementedException();
+  }
+  public class KnowledgeQuestionCount { public int ExciseCount { get; set; } public int ErrorCount { get; set; } }
+  public partial class PaperSolution { public string Name { get; set; } public string SubjectCode { get; set; } public int ExamTimeSpan { get; set; } public IEnumerable<QuestionType> WithAttachmentQuestionType { get; } }
+  public partial class SolutionQuestionType { public float Score { get; set; } public int TotalCount { get; set; } }
+  public class SetInfo { public Question Question { get; set; } public int? No { get; set; } }
+  public class ChoiceItem { public static ChoiceItem ParseFrom(byte[] content) => throw new NotImplementedException(); public List<ChoiceItemEntry> Items { get; } }
+  public class ChoiceItemEntry { public string Content { get; set; } }
+  public class ExamHistory { public Guid Id { get; set; } public bool VirtualExam { get; set; } public int LastScore { get; set; } public int SetNo { get; set; } public int TotalScore { get; set; } public DateTime LastExamTime { get; set; } public int ExamTimes { get; set; } }
+  public class Version { }
+}
+namespace Wellazo.Exams.DataAccess.Contexts {
+  public partial class ExamDbContext {
+    public bool UpdateDatabase { get; set; } public int MaxSetNo { get; }
+    public System.Data.Entity.DbSet<Wellazo.Exams.DataAccess.Question> Questions { get; set; }
+    public System.Data.Entity.DbSet<Wellazo.Exams.DataAccess.ExamHistory> ExamHistory { get; set; }
+    public System.Data.Entity.DbSet<Wellazo.Exams.DataAccess.SetInfo> SetInfos { get; set; }
+  }
+}
+namespace Wellazo.Exams.DataAccess.Domain { public static class SubjectTypeHelper { public static Wellazo.Exams.DataAccess.SubjectType Parse(int code) => throw new NotImplementedException(); } }
+namespace Wellazo.Exams {
+  public class QuestionBankContext { public QuestionBankContext(Wellazo.Exams.DataAccess.Contexts.ExamDbContext db) { } public int MaxSetCount { get; } public Dictionary<Wellazo.Exams.DataAccess.SolutionQuestionType, int> QuestionTypeCount { get; } }
+  public interface IQuestionType { }
+}
+namespace Wellazo.Exams.Dratetra {
+  public class ExtractQuestionAlgorithm {
+    public List<Wellazo.Exams.DataAccess.SetInfo> SetInfos { get; set; } public Wellazo.Exams.DataAccess.PaperSolution PaperSolution { get; set; } public int MaxSetNo { get; set; }
+    public Dictionary<Wellazo.Exams.DataAccess.SolutionQuestionType, int> QuestionTypeQuestionCount { get; set; }
+    public Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> Extract(int setNo) => throw new NotImplementedException();
+    public Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> Extract(out int setNo) => throw new NotImplementedException();
+  }
+}
+namespace Dratetra.Exam.Encrypt { public static class QuestionEncryption { public static void Initliaze() => throw new NotImplementedException(); } }
+
+// ===================================================================== OWNER: net (server communication)
+namespace Wellazo.Communications { public interface IPackage { } }
+namespace Wellazo.Net {
+  public class TcpClient : IDisposable {
+    public void Dispose() => throw new NotImplementedException();
+    public event EventHandler<Wellazo.EventArgs<SocketChannel>> OnConnected; public event EventHandler<Wellazo.EventArgs<SocketChannel>> OnDisConnected; public event EventHandler<Wellazo.EventArgs<SocketChannel>> OnDisableConnected;
+    public SocketChannel Connect(SocketChannel channel, Wellazo.Dratetra.Exams.Communications.Protocols.ExamPackageProcessor processor, ConnectionMethod method, int retry) => throw new NotImplementedException();
+    public Wellazo.Communications.IPackage Request(SocketChannel channel, Wellazo.Communications.IPackage package, int timeout) => throw new NotImplementedException();
+    public System.Threading.Tasks.Task<Wellazo.Communications.IPackage> RequestAsync(SocketChannel channel, Wellazo.Communications.IPackage package, int timeout) => throw new NotImplementedException();
+    public void Send(SocketChannel channel, Wellazo.Communications.IPackage package) => throw new NotImplementedException();
+  }
+  public class SocketChannel { public SocketChannel(System.Net.Sockets.Socket socket, CommunicationMode mode, object a, object b) { } public IPChannelEndPoint RemoteEndPoint { get; set; } public IPChannelEndPoint LocalEndPoint { get; } public bool Connected { get; } }
+  public class IPChannelEndPoint { public IPChannelEndPoint(System.Net.IPEndPoint ep) { } public System.Net.IPEndPoint IPEndPoint { get; } }
+  public enum CommunicationMode { Aggreance } public enum ConnectionMethod { Permanent }
+}
+namespace Wellazo.Dratetra.Exams.Communications.Protocols {
+  public enum LoginMethodType { }
+  public class ExamPackage : Wellazo.Communications.IPackage { public PackageType PackageType { get; } }
+  public class CommandPackage : ExamPackage { public CommandPackage(CommandType command) { } public CommandType Command { get; } public Guid Identity { get; } }
+  public class SystemParamterPackage : ExamPackage { public bool AutoOpenClient { get; } public Wellazo.Exams.ExciseFunction ExciseFunction { get; } public int FilePort { get; } public bool LoginExcise { get; } public bool ShowQCR { get; } public bool ShowScore { get; } public int StatusInterval { get; } public string Title { get; } public int UploadInterval { get; } }
+  public class ExamModePackage : ExamPackage { public Wellazo.Exams.ExamMode ExamMode { get; } public List<Wellazo.Exams.QuestionBankInfo> Subjects { get; } }
+  public class ResponsePackage : ExamPackage { public Guid RequestIdentity { get; set; } public ResponseResult Result { get; } }
+  public class StartExamResponsePackage : ResponsePackage { }
+  public class UploadAnswerPackage : ExamPackage { public UploadAnswerPackage(object x) { } public string StudentNo { get; set; } public int LeftTime { get; set; } public byte[] Answers { get; set; } }
+  public class DownloadDataCommandPackage : CommandPackage { public DownloadDataCommandPackage(CommandType c, bool b) : base(c) { } public string No { get; set; } public byte[] ToByteArray() => throw new NotImplementedException(); }
+  public class CommitPaperPackage : ExamPackage { public CommitPaperPackage(string no, byte score) { } public IDictionary<string, int> ItemsScore { get; set; } }
+  public class TransferPaperPackage : ExamPackage { [Flags] public enum PositionType { Begin = 1, End = 2 } public enum FileType { Xml, Zip } public byte[] Content { get; } public PositionType Postion { get; } public FileType TranferFileType { get; } }
+  public class DelayPackage : CommandPackage { public DelayPackage() : base(default) { } public int Seconds { get; } }
+  public class ExamPackageProcessor {
+    public int MaxProcessThreadCount { get; set; } public event EventHandler<Wellazo.EventArgs<Wellazo.Communications.IPackage>> ProcessComplete;
+    public ExamPackage CreateLoginPackage(string name, string no, bool isExcise) => throw new NotImplementedException(); public ExamPackage CreateStartExamPackage(string id) => throw new NotImplementedException();
+  }
+  public enum PackageType { ScreenRequest, Command, TranferPaper }
+  public enum CommandType { SystemParamter, Mode, DownLoadPaperData, CountDown, AllowContinueChoice, LogOff, ForceClosed }
+  public enum ResponseResult { Done }
+}
+namespace Wellazo.Dratetra.Exams.Communications.V2Protocols {
+  public class LoginResponsePackage : Wellazo.Dratetra.Exams.Communications.Protocols.ResponsePackage {
+    public new List<LoginResponseResult> Result { get; }
+    public class LoginResponseResult { public string BatchNo { get; set; } public string ExamId { get; set; } public bool? HasDemoFile { get; set; } public string Subject { get; set; } public string SubjectId { get; set; } public string QuestionBankFileName { get; set; } }
+  }
+}
+namespace Wellazo.Dratetra.Exams.Communications.Models { public class ExciseScore { public DateTime ExamTime { get; set; } public string ItemsScore { get; set; } public string QuestionTypeId { get; set; } public int Score { get; set; } public int SetNo { get; set; } public Guid StudentId { get; set; } public Guid SubjectId { get; set; } public int ExamTimes { get; set; } } }
+namespace Wellazo.IO.FileWatchers {
+  public class ChangedFile { public string Name { get; } public string RemovedName { get; } public static int CombineChangedFiles(IList<ChangedFile> changed, out IList<ChangedFile> exist, out IList<ChangedFile> removed) => throw new NotImplementedException(); }
+  public class FileChangedWatcher { public IEnumerable<ChangedFile> DequeueChangedFiles() => throw new NotImplementedException(); }
+}
+namespace Wellazo.Net.Web.Server { public partial class HttpServer { public HttpServer(string root, int port) => throw new NotImplementedException(); } }
+namespace Wellazo.Attributes { public static class EnumExtensions { public static string ToString2(this Enum e) => throw new NotImplementedException(); } }
+
+// ===================================================================== OWNER: exam (exam session and grading)
+namespace Wellazo.Exams {
+  public partial class ExamContext {
+    public ExamMode ExamMode { get; set; } public Student ExamStudent { get; set; } public ExamStatus ExamStatus { get; set; }
+    public QuestionBankInfo QuestionBank { get; set; } public bool IsTimeLimited { get; set; } public TimeSpan AllowTime { get; set; } public TimeSpan LeftTime { get; }
+    public string Id { get; set; } public string ExamStudentPath { get; } public Wellazo.IO.FileWatchers.FileChangedWatcher FileChangedWatcher { get; }
+    public GradeMethod GradeMethod { get; set; } public bool ShowScore { get; set; } public TimeSpan PassTime { get; }
+    public void CommitPaper(GradeMethod method, int seconds, bool force) => throw new NotImplementedException();
+    public void InitliazePaper(bool noShuffleOptions, bool localUnAnsweredQuestion) => throw new NotImplementedException();
+    public void StartExam() => throw new NotImplementedException();
+    public event EventHandler<EventArgs<ExamContext>> AfterCommitPaper;
+    public event EventHandler<EventArgs<ExamContext>> OnTimer;
+    public virtual System.Threading.Tasks.Task<bool> InitliazeDbConext() => throw new NotImplementedException();
+  }
+  public enum GradeMethod { None }
+  public class QuestionEventArgs : System.EventArgs { public Wellazo.Exams.DataAccess.Question Question { get; set; } }
+  public delegate void QuestionEventHandler(object sender, QuestionEventArgs e);
+}
+namespace Wellazo.Exams.Dratetra.Scores {
+  public class ScoreFactory { public IScore Create(Wellazo.Exams.DataAccess.QuestionType type) => throw new NotImplementedException(); public IScore Create(Wellazo.Exams.DataAccess.QuestionType type, object a, object b) => throw new NotImplementedException(); }
+  public interface IScore { void CheckEnvironment(string questionTypeNo); }
+}
+namespace ExpertPdf.RtfToPdf { public class PdfConverter { public PdfDocumentOptions PdfDocumentOptions { get; } public byte[] GetPdfBytesFromRtfString(string rtf) => throw new NotImplementedException(); } public class PdfDocumentOptions { public int TopMargin, RightMargin, LeftMargin, BottomMargin; } }
+
+// ===================================================================== OWNER: forms (WinForms screens)
+namespace Wellazo.Exams.Dratetra {
+  public class FrmLogin : System.Windows.Forms.Form { public FrmLogin(Wellazo.Exams.DataAccess.PaperSolution solution) { } }
+  public class QuestionTypeEventArgs : System.EventArgs { public Wellazo.Exams.DataAccess.QuestionType QuestionType { get; set; } public System.Windows.Forms.Button Button { get; set; } }
+  public delegate void QuestionTypeEventHandler(object sender, QuestionTypeEventArgs e);
+  public class ChoiceFrm : System.Windows.Forms.Form { public ChoiceFrm(Wellazo.Dratetra.Exams.Clients.ExamContext context, Wellazo.Exams.DataAccess.QuestionType type) { } }
+  public class FrmGrade : System.Windows.Forms.Form { public FrmGrade(Wellazo.Dratetra.Exams.Clients.ExamContext context, int score) { } }
+  public class FrmAnalyse : System.Windows.Forms.Form { public FrmAnalyse(string analyse) { } public static FrmAnalyse Instance { get; set; } }
+  internal class QuestionTypeIcon { internal static System.Resources.ResourceManager ResourceManager { get; } }
+}
+namespace Wellazo.Exams.Dratetra.UI.Forms {
+  public class FrmQuestionWithoutAttachment : System.Windows.Forms.Form { public FrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> questions, Wellazo.Exams.ExamContext context, bool a, object b = null) { } }
+  public class ExamBarFrm : System.Windows.Forms.Form, Wellazo.Exams.UI.Forms.IExamBarFrm { public ExamBarFrm(System.Windows.Forms.Form owner, Wellazo.Exams.DataAccess.PaperSolution solution, Wellazo.Exams.ExamContext context) { } public bool ShowProcess { get; set; } public bool AutoHide { get; set; } public void Commit(Wellazo.Exams.DataAccess.Question q) => throw new NotImplementedException(); }
+  public class Splash : System.Windows.Forms.Form { }
+  public class NoteFrm : System.Windows.Forms.Form { public NoteFrm(string note) { } public bool IsModified { get; } public string Note { get; } }
+  public class GradeRuleForms : System.Windows.Forms.Form { public GradeRuleForms(Wellazo.Exams.DataAccess.Question q) { } }
+}
+namespace Wellazo.Exams.Dratetra.UserControls {
+  public class KnowledgeTree : System.Windows.Forms.UserControl {
+    public event EventHandler<Wellazo.EventArgs<TreeViewItem>> NodeClick;
+    public void InitliazeTree(IDictionary<Wellazo.Exams.DataAccess.Subject, Wellazo.Collections.Trees.Tree<Wellazo.Exams.DataAccess.Knowledge>> trees, Wellazo.Exams.DataAccess.QuestionType[] types) => throw new NotImplementedException();
+    public void UpdateTree(Wellazo.Exams.DataAccess.Subject[] subjects, Wellazo.Exams.DataAccess.QuestionType[] types) => throw new NotImplementedException();
+  }
+}
+namespace Wellazo.Exams {
+  public interface IQuestionFileHelper { string ExeDefaultPath(IQuestionType type); System.Drawing.Image Query(IQuestionType type, bool over = false, bool noattach = false); }
+}
+namespace Wellazo.Exams.UI.Forms.UserControls { internal class UCOperationResource { internal static System.Drawing.Bitmap _2 => throw new NotImplementedException(); internal static System.Drawing.Bitmap _4 => throw new NotImplementedException(); internal static System.Drawing.Bitmap 工具箱 => throw new NotImplementedException(); internal static System.Drawing.Bitmap 考生文件夹 => throw new NotImplementedException(); internal static System.Drawing.Bitmap 原始素材 => throw new NotImplementedException(); } }
+namespace Wellazo.Exams.UI.Forms {
+  public interface IExamBarFrm { bool AutoHide { get; } int Height { get; } void Commit(Wellazo.Exams.DataAccess.Question q); }
+  public class FileChecker { public string StudentPath { get; set; } public IDictionary<string, System.Diagnostics.Process> CheckFile(string path) => throw new NotImplementedException(); }
+}
+namespace Wellazo.Windows.Forms {
+  public static class ExtendedMessageBox { public static System.Windows.Forms.DialogResult Show(IntPtr owner, string text, string caption, System.Windows.Forms.MessageBoxButtons buttons, int timeoutMs) => throw new NotImplementedException(); }
+}
+namespace Wellazo.Windows.Text { public static class RichTextHelper { public static void InsertImage(this System.Windows.Forms.RichTextBox box, System.Drawing.Image image) => throw new NotImplementedException(); public static System.Windows.Forms.RichTextBox AppendString(this System.Windows.Forms.RichTextBox rich, string text, System.Drawing.Color color, System.Windows.Forms.RichTextBox temp) => throw new NotImplementedException(); public static System.Windows.Forms.RichTextBox AppendRtf(this System.Windows.Forms.RichTextBox rich, string rtf, System.Windows.Forms.RichTextBox temp, System.Drawing.Color color) => throw new NotImplementedException(); } }
+namespace Wellazo.Windows.SDKs {
+  public static class NativeMethods {
+    public enum SPI : uint { GET_WORK_AREA, SPI_GETWORKAREA, SET_WORK_AREA, SPI_SETWORKAREA, GET_DESKTOP_WALLPAPER, SET_DESKTOP_WALLPAPER }
+    public struct RECT { public int Left, Top, Right, Bottom; }
+    public static bool SystemParametersInfo(SPI action, uint p, ref RECT r, uint f) => throw new NotImplementedException();
+    public static bool SystemParametersInfo(SPI action, int p, ref RECT r, int f) => throw new NotImplementedException();
+    public static bool SystemParametersInfo(SPI action, uint p, System.Text.StringBuilder s, int f) => throw new NotImplementedException();
+    public static bool SystemParametersInfo(SPI action, int p, System.Text.StringBuilder s, int f) => throw new NotImplementedException();
+  }
+}
+namespace Wellazo.Dratetra.Exams.Clients.UI.Forms {
+  public class Process : System.Windows.Forms.Form { public void SetProcess(int value) => throw new NotImplementedException(); }
+  public class SetServer : System.Windows.Forms.Form { public System.Net.IPEndPoint ServerIpEndPoint { get; } }
+  public class DownloadFile : System.Windows.Forms.Form { public DownloadFile(string path) { } }
+  public class ChoiceQuestionBank : System.Windows.Forms.Form { public ChoiceQuestionBank(List<Wellazo.Exams.QuestionBankInfo> subjects) { } public Wellazo.Exams.QuestionBankInfo Subject { get; } public static Wellazo.Exams.QuestionBankInfo Show(List<Wellazo.Exams.QuestionBankInfo> subjects) => throw new NotImplementedException(); }
+  public class ClientWinFormStarter : Wellazo.Dratetra.Exams.UI.IWinFormStarter { public void StartAction(Action a) => throw new NotImplementedException(); public System.Windows.Forms.Form StartSpeicalExamFormWithQuestionType(object questions, int setNo) => throw new NotImplementedException(); public System.Windows.Forms.Form StartFrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> q, Wellazo.Exams.ExamMode mode, bool b) => throw new NotImplementedException(); public void StartNoteForm(Wellazo.Exams.DataAccess.Question q) => throw new NotImplementedException(); }
+}
+namespace Wellazo.Dratetra.Exams.UI {
+  public static class WinFormStartHelper { public static IWinFormStarter WinFormStarter { get; set; } }
+  public interface IWinFormStarter { void StartAction(Action a); System.Windows.Forms.Form StartSpeicalExamFormWithQuestionType(object questions, int setNo); System.Windows.Forms.Form StartFrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> q, Wellazo.Exams.ExamMode mode, bool b); void StartNoteForm(Wellazo.Exams.DataAccess.Question q); }
+}
+namespace Wellazo.Dratetra.Exams.UI.Forms { public class ExamForm : System.Windows.Forms.Form { } }
+
+// ===================================================================== OWNER: wpf (WPF windows and controls, 015)
+namespace Wellazo.Dratetra.Exams.UI {
+  public interface IInitliazableControl { void Initliaze(); System.Windows.Window MainWindow { get; set; } }
+  public enum QuestionStatus { NoDo, Correct, Error }
+  public static class QuestionTypeGetter { public static Uri ImageUri(Wellazo.Exams.DataAccess.QuestionType t) => throw new NotImplementedException(); }
+  public static class ExamPathHelper { public static void OpenExamPath(Wellazo.Exams.Student s) => throw new NotImplementedException(); }
+  public class SearchSetting : System.Windows.Window { public SearchSetting(List<Wellazo.Exams.DataAccess.QuestionType> types) { } public List<Wellazo.Exams.DataAccess.QuestionType> SelectQuestionTypes { get; } }
+  public static class Switcher { public static T Switch<T>(T current, T a, T b) => throw new NotImplementedException(); }
+  public delegate bool EventHandlerReturn(object sender, System.EventArgs e);
+}
+namespace Wellazo.Dratetra.Exams.UI.Windows {
+  public class Main : System.Windows.Window { public Main(Wellazo.Exams.DataAccess.Contexts.ExamDbContext db, string version, string name, object x, WorkMode mode) { } public bool ShowQCRImage { get; set; } public event EventHandler<Wellazo.Exams.Dratetra.SetNoEventArgs> OnStartExam; }
+  public enum WorkMode { Default, Net, PC, Exercise }
+  public class FileDescription { public string ExtName { get; set; } public string FullName { get; set; } public bool IsFolder { get; set; } public string Name { get; set; } public string Size { get; set; } }
+  public class RawResource : System.Windows.Window { public RawResource(IList<FileDescription> files) { } public RawResource(Dictionary<string, List<FileDescription>> groups, IList<FileDescription> files) { } }
+  public class AnalyseWindow : System.Windows.Window { public void ShowQuestiion(Wellazo.Exams.DataAccess.Question q) => throw new NotImplementedException(); }
+}
+namespace Wellazo.Dratetra.Exams.UI.Properties { internal class Resources { } }
+namespace Wellazo.Dratetra.Exam.Configuration {
+  public partial class CustomInfoConfiguration { public ShowElement Enroll { get; } public ShowElement Print { get; } public ShowElement Seek { get; } public object ExamTime { get; } public object CerTime { get; } }
+}
+namespace Wellazo.Dratetra.Exams.UI.UserControls {
+  public class MainButton : System.Windows.Controls.Button { public string Text { get; set; } public bool CanUse { get; set; } public bool IsChoiced { get; set; } }
+  public class MyExcise : System.Windows.Controls.UserControl {
+    public Wellazo.Exams.DataAccess.Contexts.ExamDbContext ExamDbContext { get; set; } public event EventHandler<Wellazo.EventArgs<int>> OnExam; public event EventHandler OnMyCollectionClick; public event EventHandler OnNoteClick;
+    public object EnrollConfig { get; set; } public object PrintConfig { get; set; } public object SeekGradeConfig { get; set; } public object ExamTime { get; set; } public object CerGetTime { get; set; }
+    public Wellazo.Exams.Dratetra.IEncryptModuleEntry EncryptModule { get; set; } public void Initliaze() => throw new NotImplementedException();
+  }
+  public class ChoiceGradeControl : System.Windows.Controls.UserControl { public void UpdateQuestions(object questions) => throw new NotImplementedException(); }
+  public class UCPie : System.Windows.Controls.UserControl { public void SetData(int a, int b, int c) => throw new NotImplementedException(); }
+  public class UCBarChart : System.Windows.Controls.UserControl { public void SetData(System.Collections.IEnumerable datas, string name, string value) => throw new NotImplementedException(); }
+  public class UCContractUs : System.Windows.Controls.UserControl { }
+}
+namespace Wellazo.Dratetra.Exams.UI.UserControls {
+  // What the XAML of these code-behind files would generate (their .xaml is not written yet).
+  public partial class QuestionTypeButton { void InitializeComponent() { } }
+  public partial class SheetButton { void InitializeComponent() { } }
+  public partial class TutorialVideo { void InitializeComponent() { } }
+  public partial class UCChoiceQuestion { void InitializeComponent() { } System.Windows.Controls.Button BtnDone, BtnError, BtnUnDo, BtnStart; System.Windows.Controls.Panel BtnPanels; System.Windows.Controls.TextBlock txtKnowledge; }
+}
