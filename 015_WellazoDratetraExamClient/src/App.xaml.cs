@@ -25,6 +25,10 @@ namespace Wellazo.Dratetra.ExamClient
     public partial class App : System.Windows.Application
     {
         public static ClientGlobalVar GlobalVar = null;
+        /// <summary>
+        /// The exam server chosen at start-up; LoginWindow opens the question bank with it.
+        /// </summary>
+        public static IPEndPoint ServerEndPoint { get; private set; }
         public static ILogger Logger { get; private set; } = new LoggerFactory().Create(null, null);
 
         public App()
@@ -36,7 +40,7 @@ namespace Wellazo.Dratetra.ExamClient
             {
 
                 #region singleton.
-                var me = Process.GetCurrentProcess();
+                var me = System.Diagnostics.Process.GetCurrentProcess();
                 if (Settings.Default.SingletonMode) ProcessHelper.RunSingleInstance(me, ec =>
                  {
                  });
@@ -104,7 +108,7 @@ namespace Wellazo.Dratetra.ExamClient
                 }
                 #endregion
 
-                var ir = new Initliazer(ipep);
+                var ir = new Initliazer(ServerEndPoint = ipep);
                 if (!ir.InitliazeLogin(GlobalVar = Singleton<GlobalVar>.Instance<ClientGlobalVar>()))
                     this.Shutdown();
 

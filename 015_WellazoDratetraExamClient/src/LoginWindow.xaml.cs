@@ -152,7 +152,7 @@ namespace Wellazo.Dratetra.ExamClient
             {
                 ///读取题库，并替换设置要使用的文件。
                 var bankFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", bankInfo.Path);
-                var initliazer = new Initliazer();
+                var initliazer = new Initliazer(App.ServerEndPoint);
 
                 // Opening is only tried when the file exists. If the file is missing or fails to
                 // open, it is downloaded and opened once more. The retry's result is not checked,
