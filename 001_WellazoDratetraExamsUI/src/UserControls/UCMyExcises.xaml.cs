@@ -5,8 +5,12 @@ using System.Windows.Media.Imaging;
 
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams;
+using Wellazo.Exams.DataAccess.Contexts;
+using Wellazo.Exams.Dratetra;
+using Wellazo.Dratetra.Exam.Configuration;
 
 using System.IO;
+using System.Diagnostics;
 
 namespace Wellazo.Dratetra.Exams.UI.UserControls
 {
@@ -82,7 +86,41 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         }
         #endregion
 
+        public ExamDbContext ExamDbContext { get; set; }
+
+        public IEncryptModuleEntry<ExamDbContext> EncryptModule { get; set; }
+
+        #region 链接配置
+        public UrlElement EnrollConfig { get; set; }
+        public UrlElement PrintConfig { get; set; }
+        public UrlElement SeekGradeConfig { get; set; }
+        public UrlElement ExamTime { get; set; }
+        public UrlElement CerGetTime { get; set; }
+        #endregion
+
+        /// <summary>
+        /// 刷新：有加密模块时显示有效期；每个显示且有地址的链接配置一个按钮，点击用浏览器打开。
+        /// </summary>
+        public void Initliaze()
+        {
+            ShowExpriseDate = EncryptModule != null;
+            if (EncryptModule != null)
+                txtExpriseDate.Text = EncryptModule.ExpirseDate.ToString("yyyy-MM-dd");
+
+            wpLinks.Children.Clear();
+            foreach (var config in new[] { EnrollConfig, PrintConfig, SeekGradeConfig, ExamTime, CerGetTime })
+            {
+                if (config == null || !config.IsShow || string.IsNullOrEmpty(config.Url)) continue;
+                var button = new Button { Content = config.Title, Margin = new Thickness(5), Padding = new Thickness(10, 5, 10, 5) };
+                var url = config.Url;
+                button.Click += (s, e) => Process.Start(url);
+                wpLinks.Children.Add(button);
+            }
+        }
+
         #region 事件
+        public event EventHandler<EventArgs<int>> OnExam;
+
         public event EventHandler<RoutedEventArgs> OnChartClick;
 
         public event EventHandler OnNoteClick;

@@ -57,5 +57,23 @@ namespace Wellazo.Dratetra.Exam.Configuration
 
         [ConfigurationProperty("tutorialVideo")]
         public ShowElement TutorialVideo => (ShowElement)this["tutorialVideo"];
+
+        /// <summary>
+        /// “我的练习”页的链接：报名、打印、查询成绩、考试时间、领证时间。
+        /// </summary>
+        [ConfigurationProperty("enroll")]
+        public UrlElement Enroll => (UrlElement)this["enroll"];
+
+        [ConfigurationProperty("print")]
+        public UrlElement Print => (UrlElement)this["print"];
+
+        [ConfigurationProperty("seek")]
+        public UrlElement Seek => (UrlElement)this["seek"];
+
+        [ConfigurationProperty("examTime")]
+        public UrlElement ExamTime => (UrlElement)this["examTime"];
+
+        [ConfigurationProperty("cerTime")]
+        public UrlElement CerTime => (UrlElement)this["cerTime"];
     }
 }
