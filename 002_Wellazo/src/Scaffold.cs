@@ -5,48 +5,8 @@ using System;
 using System.Collections.Generic;
 
 // ===================================================================== OWNER: bank (question bank)
-namespace Wellazo.Exams.DataAccess {
-  [Flags] public enum QuestionFlag { None = 0, LastReleaseYear = 1, IsTryUse = 2 }
-  public partial class Question {
-    [Flags] public enum QuestionFlags { None = 0, AddnewFlag = 1, TryUseFlag = 2 }
-    public Guid Id { get; set; } public string Analyse { get; set; } public string Answer { get; set; } public bool Collected { get; set; }
-    public string ErrorMessage { get; set; } public int ErrorTimes { get; set; } public int ExamScore { get; set; } public int ExtractionTimes { get; set; } public string[] FileNames { get; set; }
-    public decimal GradeScore { get; set; } public bool IsDone { get; set; } public Knowledge Knowledge { get; set; } public string Note { get; set; }
-    public decimal Score { get; set; }
-    public string StudentAnswer { get; set; } public int TempOrder { get; set; } public string Title { get; set; } public bool UseHtml { get; set; }
-    public QuestionFlags Flag { get; set; } public int DefaultSetNo { get; set; } public string Keyword { get; set; }
-  }
-  public partial class QuestionType : Wellazo.Exams.IQuestionType {
-    public bool DifferentBySubjet { get; set; } public int Difficulty { get; set; }
-    public bool IsChecked { get; set; } public int Order { get; set; }
-  }
-  public partial class Subject { public string OldCode { get; set; } public Knowledge Root { get; set; } }
-  public partial class Knowledge {
-    public Guid Id { get; set; }
-    public IDictionary<QuestionType, int> TotalErrorCount { get; } public IDictionary<QuestionType, KnowledgeQuestionCount> TotalCountOfQuestion { get; }
-    public static IDictionary<Subject, Wellazo.Collections.Trees.Tree<Knowledge>> KnowledgeTree(Contexts.ExamDbContext db, PaperSolution solution) => throw new NotImplementedException();
-  }
-  public class KnowledgeQuestionCount { public int ExciseCount { get; set; } public int ErrorCount { get; set; } }
-  public partial class PaperSolution { public string Name { get; set; } public string SubjectCode { get; set; } public int ExamTimeSpan { get; set; } public IEnumerable<QuestionType> WithAttachmentQuestionType { get; } }
-  public partial class SolutionQuestionType { public float Score { get; set; } public int TotalCount { get; set; } }
-  public class SetInfo { public Question Question { get; set; } public int? No { get; set; } }
-  public class ChoiceItem { public static ChoiceItem ParseFrom(byte[] content) => throw new NotImplementedException(); public List<ChoiceItemEntry> Items { get; } }
-  public class ChoiceItemEntry { public string Content { get; set; } }
-  public class ExamHistory { public Guid Id { get; set; } public bool VirtualExam { get; set; } public int LastScore { get; set; } public int SetNo { get; set; } public int TotalScore { get; set; } public DateTime LastExamTime { get; set; } public int ExamTimes { get; set; } }
-  public class Version { }
-}
-namespace Wellazo.Exams.DataAccess.Contexts {
-  public partial class ExamDbContext {
-    public bool UpdateDatabase { get; set; } public int MaxSetNo { get; }
-    public System.Data.Entity.DbSet<Wellazo.Exams.DataAccess.Question> Questions { get; set; }
-    public System.Data.Entity.DbSet<Wellazo.Exams.DataAccess.ExamHistory> ExamHistory { get; set; }
-    public System.Data.Entity.DbSet<Wellazo.Exams.DataAccess.SetInfo> SetInfos { get; set; }
-  }
-}
-namespace Wellazo.Exams.DataAccess.Domain { public static class SubjectTypeHelper { public static Wellazo.Exams.DataAccess.SubjectType Parse(int code) => throw new NotImplementedException(); } }
 namespace Wellazo.Exams {
   public class QuestionBankContext { public QuestionBankContext(Wellazo.Exams.DataAccess.Contexts.ExamDbContext db) { } public int MaxSetCount { get; } public Dictionary<Wellazo.Exams.DataAccess.SolutionQuestionType, int> QuestionTypeCount { get; } }
-  public interface IQuestionType { }
 }
 namespace Wellazo.Exams.Dratetra {
   public class ExtractQuestionAlgorithm {

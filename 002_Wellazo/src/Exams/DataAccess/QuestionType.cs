@@ -1,11 +1,12 @@
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Wellazo.Exams.DataAccess
 {
     /// <summary>
     /// 题型。
     /// </summary>
-    public partial class QuestionType
+    public class QuestionType : IQuestionType
     {
         public Guid Id { get; set; }
 
@@ -35,5 +36,23 @@ namespace Wellazo.Exams.DataAccess
         /// 操作题启动的程序。
         /// </summary>
         public string ExeFileName { get; set; }
+
+        /// <summary>
+        /// 图标因科目而不同。
+        /// </summary>
+        public bool DifferentBySubjet { get; set; }
+
+        /// <summary>
+        /// 难度。
+        /// </summary>
+        public int Difficulty { get; set; }
+
+        /// <summary>
+        /// 搜索时是否选中（界面状态，不存库）。
+        /// </summary>
+        [NotMapped]
+        public bool IsChecked { get; set; }
+
+        public int Order { get; set; }
     }
 }
