@@ -5,18 +5,6 @@ using System;
 using System.Collections.Generic;
 
 // ===================================================================== OWNER: bank (question bank)
-namespace Wellazo.Exams {
-  public class QuestionBankContext { public QuestionBankContext(Wellazo.Exams.DataAccess.Contexts.ExamDbContext db) { } public int MaxSetCount { get; } public Dictionary<Wellazo.Exams.DataAccess.SolutionQuestionType, int> QuestionTypeCount { get; } }
-}
-namespace Wellazo.Exams.Dratetra {
-  public class ExtractQuestionAlgorithm {
-    public List<Wellazo.Exams.DataAccess.SetInfo> SetInfos { get; set; } public Wellazo.Exams.DataAccess.PaperSolution PaperSolution { get; set; } public int MaxSetNo { get; set; }
-    public Dictionary<Wellazo.Exams.DataAccess.SolutionQuestionType, int> QuestionTypeQuestionCount { get; set; }
-    public Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> Extract(int setNo) => throw new NotImplementedException();
-    public Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> Extract(out int setNo) => throw new NotImplementedException();
-  }
-}
-namespace Dratetra.Exam.Encrypt { public static class QuestionEncryption { public static void Initliaze() => throw new NotImplementedException(); } }
 
 // ===================================================================== OWNER: net (server communication)
 namespace Wellazo.Communications { public interface IPackage { } }

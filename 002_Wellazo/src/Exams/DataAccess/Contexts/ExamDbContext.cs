@@ -11,7 +11,6 @@ namespace Wellazo.Exams.DataAccess.Contexts
     /// <summary>
     /// 题库（SQLite）。表结构见程序目录下的 ExamDbContext.sql：表名即类名，外键列为“导航属性名_Id”。
     /// </summary>
-    // 配置由特性指定：EF6 不必在本程序集中查找（Mono 下查找会因 WPF 类型无法加载而失败）。
     [DbConfigurationType(typeof(SQLiteConfiguration))]
     public class ExamDbContext : ExtensionDbContext
     {

@@ -8,7 +8,7 @@ using System.Data.SQLite.EF6;
 namespace Wellazo.Exams.DataAccess.Contexts
 {
     /// <summary>
-    /// EF6 的 SQLite 配置（EF6 在 ExamDbContext 所在程序集中自动找到它）。
+    /// EF6 的 SQLite 配置（ExamDbContext 以 DbConfigurationType 特性指定它）。
     /// netstandard 版的 SQLiteConnection 不给出提供程序工厂，这里为它指定 SQLiteFactory。
     /// </summary>
     public class SQLiteConfiguration : DbConfiguration
