@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using RalvaLin.ParseParam;
 using RalvaLin.Utils;
 namespace RalvaLin.C
@@ -40,8 +41,14 @@ namespace RalvaLin.C
 
             // Decimal zeros are trimmed before whole zero words are collapsed; the opposite order
             // would turn "00" inside "00.5" into "0" first and give the same text only by chance.
-            string ksAnswerTemp = TrimContinueZero(ksAnswerText);
-            return IdentifierAllZero(ksAnswerTemp);
+            // String and char literals (the odd pieces of the split) stay as written, as in the
+            // standard answer, so "%.2f" is not taken for a number and made "%0.2f".
+            string[] pieces = Regex.Split(ksAnswerText, @"(""(?:\\.|[^""\\])*""|'(?:\\.|[^'\\])*')");
+            for (int i = 0; i < pieces.Length; i += 2)
+            {
+                pieces[i] = IdentifierAllZero(TrimContinueZero(pieces[i]));
+            }
+            return string.Concat(pieces);
         }
 
         private string TrimProgramComment(string targetFile)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using RalvaLin.ParseParam;
 using RalvaLin.Utils;
 
@@ -41,8 +42,14 @@ namespace RalvaLin.CPlus
 
             // Order matters: decimal zeros are trimmed first, then whole all-zero words are
             // collapsed, so "00.500" becomes "0.5".
-            string ksAnswerTemp = TrimContinueZero(ksAnswerText);
-            return IdentifierAllZero(ksAnswerTemp);
+            // String and char literals (the odd pieces of the split) stay as written, as in the
+            // standard answer, so "%.2f" is not taken for a number and made "%0.2f".
+            string[] pieces = Regex.Split(ksAnswerText, @"(""(?:\\.|[^""\\])*""|'(?:\\.|[^'\\])*')");
+            for (int i = 0; i < pieces.Length; i += 2)
+            {
+                pieces[i] = IdentifierAllZero(TrimContinueZero(pieces[i]));
+            }
+            return string.Concat(pieces);
         }
 
         private string TrimProgramComment(string targetFile)

@@ -34,15 +34,19 @@ namespace Enterprise.Tests.Prog
         [Fact]
         public void CAnswerScoresEachMarkedLineByItsWeight()
         {
+            // The third standard answer is the marked line as written: the number-like "%.2f" in its
+            // string must not be trimmed on the student's side only.
             string points = Point("C", 2, "BeginFlag='" + Found + "' SeqOfFind='1'", "s=3.14*r*r;")
-                + Point("C", 3, "BeginFlag='" + Found + "' SeqOfFind='2'", "return s;");
-            string src = "float area(float r)\n{\n  float s;\n/**********FOUND**********/\n  s = 3.14 * r * r ; // fix\n" + Found + "\n  return s;\n}\n";
+                + Point("C", 3, "BeginFlag='" + Found + "' SeqOfFind='2'", "return s;")
+                + Point("C", 5, "BeginFlag='" + Found + "' SeqOfFind='3'", "printf(\"%.2f\\n\", area(2));");
+            string src = "float area(float r)\n{\n  float s;\n/**********FOUND**********/\n  s = 3.14 * r * r ; // fix\n" + Found + "\n  return s;\n}\n"
+                + "int main()\n{\n" + Found + "\n  printf(\"%.2f\\n\", area(2));\n}\n";
             var right = Grade(ProgReaderTests.WriteFile("area.c", src), points, 10);
             Assert.Equal(10f, right.Ping(), 3);
             Assert.Equal("", right.ShowErr);
 
             var wrong = Grade(ProgReaderTests.WriteFile("area.c", src.Replace("3.14 * r * r", "3.14 * r")), points, 10);
-            Assert.Equal(6f, wrong.Ping(), 3);
+            Assert.Equal(8f, wrong.Ping(), 3);
             Assert.Contains("第 1 组第 1 个评分点", wrong.ShowErr);
             Assert.Contains("考生答案：s=3.14*r;", wrong.GradingMessage);
         }
@@ -74,6 +78,7 @@ namespace Enterprise.Tests.Prog
         {
             Assert.Equal("3.14*r*r", new ProgTextFindParamOfC().FormatKsAnswerBySubject("3.14*r*r"));
             Assert.Equal("1.5+0.25", new ProgTextFindParamOfCPlus().FormatKsAnswerBySubject("1.5+.25"));
+            Assert.Equal("cout<<\"%.1f\"<<'.'<<0.5;", new ProgTextFindParamOfCPlus().FormatKsAnswerBySubject("cout<<\"%.1f\"<<'.'<<00.500;"));
         }
     }
 }
