@@ -50,12 +50,12 @@ namespace IE
 
         protected static TableLayoutPanel NewTable()
         {
-            return new TableLayoutPanel { ColumnCount = 2, Dock = DockStyle.Fill, Padding = new Padding(8) };
+            return new TableLayoutPanel { ColumnCount = 2, Dock = DockStyle.Top, AutoSize = true, Padding = new Padding(8) };
         }
 
         protected static T AddRow<T>(TableLayoutPanel table, string label, T c) where T : Control
         {
-            table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+            table.Controls.Add(new Label { Text = label, AutoSize = true });
             table.Controls.Add(c);
             return c;
         }

@@ -93,6 +93,27 @@ namespace Enterprise.Tests.Ie
         }
 
         [Fact]
+        public void OptionLabelsSitLevelWithTheirControls()
+        {
+            // On 选项卡 the last row used to take the leftover height, its label centred far below the list.
+            NewFolder();
+            using (InternetOptionsUI options = new InternetOptionsUI(""))
+            {
+                options.Show();
+                TabControl tabs = options.Controls.OfType<TabControl>().Single();
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    tabs.SelectedTab = page;
+                    Application.DoEvents();
+                    TableLayoutPanel table = page.Controls.OfType<TableLayoutPanel>().Single();
+                    // AddRow adds each row's label, then its control; they differ only by their margins.
+                    for (int i = 0; i < table.Controls.Count; i += 2)
+                        Assert.InRange(table.Controls[i].Top - table.Controls[i + 1].Top, -3, 3);
+                }
+            }
+        }
+
+        [Fact]
         public void OptionsSavedWithoutHomePageLeaveTheSiteAsHomePage()
         {
             // The DAO adds the empty home page as "-": it must not be taken for an address.
