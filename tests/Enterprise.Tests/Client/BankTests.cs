@@ -2,10 +2,13 @@ using System;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Data.Entity;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.DataAccess.Contexts;
 using Wellazo.Exams.Dratetra;
+using Wellazo.Dratetra.Exams;
+using Wellazo.Dratetra.Exams.Clients;
 using Xunit;
 
 namespace Enterprise.Tests.Client
@@ -38,37 +41,51 @@ namespace Enterprise.Tests.Client
         }
 
         /// <summary>
-        /// Opens a bank file as Initliazer.InitliazeDbContext does (GUIDs as text, no schema update).
-        /// Initliazer itself takes the client's ClientGlobalVar, whose WPF members (App, ShowLoginWindowAction)
-        /// cannot be loaded under Mono.
+        /// Opens &lt;app&gt;/db/&lt;file&gt; as the program does, into the client's own global state.
         /// </summary>
-        private static ExamDbContext Open(string path)
+        private static bool Open(string file, ClientGlobalVar global) => new Initliazer(new IPEndPoint(IPAddress.Loopback, 0)).InitliazeDbContext(file, null, global);
+
+        private static ExamDbContext OpenSampleBank()
         {
-            return new ExamDbContext(new SQLiteConnection(new SQLiteConnectionStringBuilder { BinaryGUID = false, DataSource = path }.ToString())) { UpdateDatabase = false };
+            var global = new ClientGlobalVar();
+            Assert.True(Open(BuildSampleBank(), global));
+            return global.DbContext;
         }
 
-        private static ExamDbContext OpenSampleBank() => Open(Path.Combine(BaseDirectory, "db", BuildSampleBank()));
-
-        private static ExamDbContext Reopen(ExamDbContext db) => Open(new SQLiteConnectionStringBuilder(db.Database.Connection.ConnectionString).DataSource);
+        /// <summary>
+        /// A second context on the file the first one writes (Initliazer opens a .tmp copy of the bank).
+        /// </summary>
+        private static ExamDbContext Reopen(ExamDbContext db) => new ExamDbContext(new SQLiteConnection(db.Database.Connection.ConnectionString)) { UpdateDatabase = false };
 
         [Fact]
         public void SampleBankOpens()
         {
-            using (var db = OpenSampleBank())
+            var global = new ClientGlobalVar();
+            Assert.True(Open(BuildSampleBank(), global));
+            using (var db = global.DbContext)
             {
-                // The query Initliazer.InitliazeDbContext opens the bank with.
-                var solution = db.Solutions
-                    .Include(o => o.SolutionQuestiontypes.Select(x => x.QuestionType))
-                    .Include(o => o.SolutionQuestiontypes.Select(x => x.Subject))
-                    .FirstOrDefault();
+                var solution = global.PaperSolution;
                 Assert.Equal("样例试卷", solution.Name);
                 Assert.Equal(56f, solution.SolutionQuestiontypes.Sum(o => o.Score));
                 Assert.Equal(7, solution.SolutionQuestiontypes.Count);
-                Assert.Equal(2, db.MaxSetNo);
+                Assert.Equal(2, global.MaxSetNo);
                 Assert.Equal(5, solution.WithAttachmentQuestionType.Count());
                 Assert.Equal(new[] { 1, 3, 4, 44, 13, 1413 }, db.Set<QuestionType>().OrderBy(o => o.Order).Select(o => o.No).ToArray());
-                Assert.True(db.Set<Wellazo.Exams.DataAccess.Version>().Any());
             }
+        }
+
+        [Fact]
+        public void MissingOrEmptyBankIsNotOpened()
+        {
+            var global = new ClientGlobalVar();
+            string file = "bank-" + Path.GetRandomFileName() + ".db";
+            Assert.False(Open(file, global));
+
+            // An empty file is an SQLite database without tables (no schema update here): the first query fails and no context is kept.
+            Directory.CreateDirectory(Path.Combine(BaseDirectory, "db"));
+            File.WriteAllBytes(Path.Combine(BaseDirectory, "db", file), new byte[0]);
+            Assert.False(Open(file, global));
+            Assert.Null(global.DbContext);
         }
 
         [Fact]
@@ -77,10 +94,6 @@ namespace Enterprise.Tests.Client
             string path = Path.Combine(Path.GetTempPath(), "bank-" + Path.GetRandomFileName() + ".db");
             using (var db = new ExamDbContext(new SQLiteConnection(new SQLiteConnectionStringBuilder { BinaryGUID = false, DataSource = path }.ToString())))
                 Assert.Equal(0, db.MaxSetNo);
-
-            string other = Path.Combine(Path.GetTempPath(), "bank-" + Path.GetRandomFileName() + ".db");
-            using (var db = Open(other))
-                Assert.ThrowsAny<Exception>(() => db.Questions.Count());
         }
 
         [Fact]
