@@ -59,54 +59,7 @@ namespace Wellazo.Exams.Dratetra {
 namespace Dratetra.Exam.Encrypt { public static class QuestionEncryption { public static void Initliaze() => throw new NotImplementedException(); } }
 
 // ===================================================================== OWNER: net (server communication)
-namespace Wellazo.Communications { public interface IPackage { } }
-namespace Wellazo.Net {
-  public class TcpClient : IDisposable {
-    public void Dispose() => throw new NotImplementedException();
-    public event EventHandler<Wellazo.EventArgs<SocketChannel>> OnConnected; public event EventHandler<Wellazo.EventArgs<SocketChannel>> OnDisConnected; public event EventHandler<Wellazo.EventArgs<SocketChannel>> OnDisableConnected;
-    public SocketChannel Connect(SocketChannel channel, Wellazo.Dratetra.Exams.Communications.Protocols.ExamPackageProcessor processor, ConnectionMethod method, int retry) => throw new NotImplementedException();
-    public Wellazo.Communications.IPackage Request(SocketChannel channel, Wellazo.Communications.IPackage package, int timeout) => throw new NotImplementedException();
-    public System.Threading.Tasks.Task<Wellazo.Communications.IPackage> RequestAsync(SocketChannel channel, Wellazo.Communications.IPackage package, int timeout) => throw new NotImplementedException();
-    public void Send(SocketChannel channel, Wellazo.Communications.IPackage package) => throw new NotImplementedException();
-  }
-  public class SocketChannel { public SocketChannel(System.Net.Sockets.Socket socket, CommunicationMode mode, object a, object b) { } public IPChannelEndPoint RemoteEndPoint { get; set; } public IPChannelEndPoint LocalEndPoint { get; } public bool Connected { get; } }
-  public class IPChannelEndPoint { public IPChannelEndPoint(System.Net.IPEndPoint ep) { } public System.Net.IPEndPoint IPEndPoint { get; } }
-  public enum CommunicationMode { Aggreance } public enum ConnectionMethod { Permanent }
-}
-namespace Wellazo.Dratetra.Exams.Communications.Protocols {
-  public enum LoginMethodType { }
-  public class ExamPackage : Wellazo.Communications.IPackage { public PackageType PackageType { get; } }
-  public class CommandPackage : ExamPackage { public CommandPackage(CommandType command) { } public CommandType Command { get; } public Guid Identity { get; } }
-  public class SystemParamterPackage : ExamPackage { public bool AutoOpenClient { get; } public Wellazo.Exams.ExciseFunction ExciseFunction { get; } public int FilePort { get; } public bool LoginExcise { get; } public bool ShowQCR { get; } public bool ShowScore { get; } public int StatusInterval { get; } public string Title { get; } public int UploadInterval { get; } }
-  public class ExamModePackage : ExamPackage { public Wellazo.Exams.ExamMode ExamMode { get; } public List<Wellazo.Exams.QuestionBankInfo> Subjects { get; } }
-  public class ResponsePackage : ExamPackage { public Guid RequestIdentity { get; set; } public ResponseResult Result { get; } }
-  public class StartExamResponsePackage : ResponsePackage { }
-  public class UploadAnswerPackage : ExamPackage { public UploadAnswerPackage(object x) { } public string StudentNo { get; set; } public int LeftTime { get; set; } public byte[] Answers { get; set; } }
-  public class DownloadDataCommandPackage : CommandPackage { public DownloadDataCommandPackage(CommandType c, bool b) : base(c) { } public string No { get; set; } public byte[] ToByteArray() => throw new NotImplementedException(); }
-  public class CommitPaperPackage : ExamPackage { public CommitPaperPackage(string no, byte score) { } public IDictionary<string, int> ItemsScore { get; set; } }
-  public class TransferPaperPackage : ExamPackage { [Flags] public enum PositionType { Begin = 1, End = 2 } public enum FileType { Xml, Zip } public byte[] Content { get; } public PositionType Postion { get; } public FileType TranferFileType { get; } }
-  public class DelayPackage : CommandPackage { public DelayPackage() : base(default) { } public int Seconds { get; } }
-  public class ExamPackageProcessor {
-    public int MaxProcessThreadCount { get; set; } public event EventHandler<Wellazo.EventArgs<Wellazo.Communications.IPackage>> ProcessComplete;
-    public ExamPackage CreateLoginPackage(string name, string no, bool isExcise) => throw new NotImplementedException(); public ExamPackage CreateStartExamPackage(string id) => throw new NotImplementedException();
-  }
-  public enum PackageType { ScreenRequest, Command, TranferPaper }
-  public enum CommandType { SystemParamter, Mode, DownLoadPaperData, CountDown, AllowContinueChoice, LogOff, ForceClosed }
-  public enum ResponseResult { Done }
-}
-namespace Wellazo.Dratetra.Exams.Communications.V2Protocols {
-  public class LoginResponsePackage : Wellazo.Dratetra.Exams.Communications.Protocols.ResponsePackage {
-    public new List<LoginResponseResult> Result { get; }
-    public class LoginResponseResult { public string BatchNo { get; set; } public string ExamId { get; set; } public bool? HasDemoFile { get; set; } public string Subject { get; set; } public string SubjectId { get; set; } public string QuestionBankFileName { get; set; } }
-  }
-}
-namespace Wellazo.Dratetra.Exams.Communications.Models { public class ExciseScore { public DateTime ExamTime { get; set; } public string ItemsScore { get; set; } public string QuestionTypeId { get; set; } public int Score { get; set; } public int SetNo { get; set; } public Guid StudentId { get; set; } public Guid SubjectId { get; set; } public int ExamTimes { get; set; } } }
-namespace Wellazo.IO.FileWatchers {
-  public class ChangedFile { public string Name { get; } public string RemovedName { get; } public static int CombineChangedFiles(IList<ChangedFile> changed, out IList<ChangedFile> exist, out IList<ChangedFile> removed) => throw new NotImplementedException(); }
-  public class FileChangedWatcher { public IEnumerable<ChangedFile> DequeueChangedFiles() => throw new NotImplementedException(); }
-}
-namespace Wellazo.Net.Web.Server { public partial class HttpServer { public HttpServer(string root, int port) => throw new NotImplementedException(); } }
-namespace Wellazo.Attributes { public static class EnumExtensions { public static string ToString2(this Enum e) => throw new NotImplementedException(); } }
+// (all written)
 
 // ===================================================================== OWNER: exam (exam session and grading)
 namespace Wellazo.Exams {

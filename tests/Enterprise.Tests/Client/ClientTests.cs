@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
 using Wellazo.DesignPatterns;
+using Wellazo.Dratetra.Exams.Clients;
 using Wellazo.Dratetra.Exam.Configuration;
 using Wellazo.Exams;
 using Wellazo.Exams.DataAccess;
@@ -14,15 +15,9 @@ namespace Enterprise.Tests.Client
 {
     public class ClientTests
     {
-        /// <summary>
-        /// Stands for the client's ClientGlobalVar (002), which joins the build with the server step:
-        /// the program creates the shared GlobalVar as that subclass before anything else reads it.
-        /// </summary>
-        public class ClientGlobal : GlobalVar { }
-
-        private static ClientGlobal Global(string examPath = null)
+        private static ClientGlobalVar Global(string examPath = null)
         {
-            var global = Singleton<GlobalVar>.Instance<ClientGlobal>();
+            var global = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
             global.ExamPath = examPath ?? Path.Combine(Path.GetTempPath(), "wexam-" + Path.GetRandomFileName());
             return global;
         }
@@ -46,8 +41,8 @@ namespace Enterprise.Tests.Client
         public void GlobalVarIsOneObjectInEveryWayTheCodeReachesIt()
         {
             var global = Global();
-            Assert.Same(global, Singleton<GlobalVar>.Instance<ClientGlobal>());
-            Assert.Same(global, GlobalVar.Instance<ClientGlobal>());
+            Assert.Same(global, Singleton<GlobalVar>.Instance<ClientGlobalVar>());
+            Assert.Same(global, GlobalVar.Instance<ClientGlobalVar>());
             Assert.Same(global, GlobalVar.Instance());
             Assert.Same(global, Singleton<GlobalVar>.Instance());
             Assert.Same(global, Singleton<GlobalVar>.Instance<GlobalVar>());

@@ -242,6 +242,7 @@ namespace Wellazo.Dratetra.Exams.Clients
                         else
                         Questions = algorithm.Extract(this.SetNo);
 
+                        InitliazeComplete = true;
                         return true;
                     }
                     catch (Exception exc)

@@ -91,8 +91,8 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                     var setServerForm = new SetServer();
                     if (setServerForm.ShowDialog() == DialogResult.OK)
                     {
-                        // The saved host and port are used for this retry, on later runs, and by
-                        // every HTTP upload and download URL.
+                        // The saved host and port are used for this retry and on later runs; the
+                        // host also by every HTTP upload and download URL.
                         Clients.Properties.Settings.Default.SeverHost =
                             setServerForm.ServerIpEndPoint.Address.ToString();
                         Clients.Properties.Settings.Default.SeverPort = setServerForm.ServerIpEndPoint.Port;
@@ -174,7 +174,7 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
         private ExamPackageProcessor Processor { get; }
         public TcpClient Client { get; }
 
-        public ExamContext ExamContext { get; set; }
+        public ExamContext ExamContext => GlobalVar.Instance().ExamContext as ExamContext;
 
         public void UploadAnswer(ExamContext exam)
         {
@@ -259,7 +259,7 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
             {
                 // The body is posted from m's current position, so the caller positions the
                 // stream. Any failure is swallowed and the caller gets no signal.
-                var file = string.Format(@"http://{0}:{1}/paper/{2}/{3}.zip", Clients.Properties.Settings.Default.SeverHost, Clients.Properties.Settings.Default.FilePort, student.BatchNo, student.ExamNo);
+                var file = string.Format(@"http://{0}:{1}/paper/{2}/{3}.zip", Clients.Properties.Settings.Default.SeverHost, GlobalVar.Instance<ClientGlobalVar>().FilePort, student.BatchNo, student.ExamNo);
                 var request = WebRequest.Create(file);
                 request.Method = "POST";
 
@@ -326,7 +326,7 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                         FileSystemInfoHelper.DeleteForce(new DirectoryInfo(tempStudentPath));
                         // This is the same /datas/{ExamNo}.zip name that DownloadWithWeb fetches
                         // to restore work.
-                        var file = string.Format(@"http://{0}:{1}/datas/{2}.zip", Clients.Properties.Settings.Default.SeverHost, Clients.Properties.Settings.Default.FilePort,st.ExamStudent.ExamNo);
+                        var file = string.Format(@"http://{0}:{1}/datas/{2}.zip", Clients.Properties.Settings.Default.SeverHost, GlobalVar.Instance<ClientGlobalVar>().FilePort,st.ExamStudent.ExamNo);
 
                         var request = WebRequest.Create(file);
                         request.Method = "POST";
@@ -360,7 +360,7 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
             {
                 var path = ExamHelper.StudentPath(st);
                 var request =
-                    WebRequest.Create(string.Format("http://{0}:{1}//datas//{2}.zip", Clients.Properties.Settings.Default.SeverHost, Clients.Properties.Settings.Default.FilePort, st.ExamNo));
+                    WebRequest.Create(string.Format("http://{0}:{1}//datas//{2}.zip", Clients.Properties.Settings.Default.SeverHost, GlobalVar.Instance<ClientGlobalVar>().FilePort, st.ExamNo));
                 var fil = Path.Combine(path, $"{st.ExamNo}.zip");
                 request.Method = "GET";
 

@@ -11,16 +11,9 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
 {
     public class WebApiCommu
     {
-        public string BaseUrl { get; protected set; }
+        public string BaseUrl => $"http://{Settings.Default.SeverHost}:{Wellazo.Exams.Dratetra.GlobalVar.Instance<ClientGlobalVar>().FilePort}";
 
         public HttpClient HttpClient { get; set; } = new HttpClient();
-        public WebApiCommu()
-        {
-            // Built once here; changing SeverHost or FilePort later does not affect an existing
-            // instance.
-            BaseUrl = $"http://{Settings.Default.SeverHost}:{Settings.Default.FilePort}";
-        }
-
         public ExciseScore[] GetExciseScore(string id, string subjectid)
 	    {
             try
