@@ -13,6 +13,7 @@ using Xunit;
 
 namespace Enterprise.Tests.Client
 {
+    [Collection("ClientGlobalVar")]
     public class ClientTests
     {
         private static ClientGlobalVar Global(string examPath = null)

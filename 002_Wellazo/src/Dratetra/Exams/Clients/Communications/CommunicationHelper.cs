@@ -371,7 +371,8 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                 var file = Path.Combine(Path.GetTempPath(), Path.GetTempFileName());
                 using (var fs = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write))
                 {
-                    request.GetResponse().GetResponseStream().CopyTo(fs);
+                    using (var response = request.GetResponse())
+                        response.GetResponseStream().CopyTo(fs);
                     fs.Close();
                 }
 

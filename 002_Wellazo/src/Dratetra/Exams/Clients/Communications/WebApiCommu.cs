@@ -19,9 +19,11 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
             try
             {
                 var webRequest = WebRequest.Create(BaseUrl + "/api/exam/"+id+ "?subject="+subjectid);
-                var resp = webRequest.GetResponseAsync().Result;
-                var reader = new System.IO.StreamReader(resp.GetResponseStream());
-                return JsonSerializer.Create().Deserialize(reader, typeof(ExciseScore[])) as ExciseScore[];
+                using (var resp = webRequest.GetResponseAsync().Result)
+                {
+                    var reader = new System.IO.StreamReader(resp.GetResponseStream());
+                    return JsonSerializer.Create().Deserialize(reader, typeof(ExciseScore[])) as ExciseScore[];
+                }
             }
             catch(Exception)
             {
@@ -42,7 +44,7 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                 // false.
                 return response.StatusCode == HttpStatusCode.OK;
             }
-            catch (SystemException){ return false;  }
+            catch (Exception){ return false;  }
             
         }
     }
