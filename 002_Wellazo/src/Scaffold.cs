@@ -6,9 +6,6 @@ using System.Collections.Generic;
 
 // ===================================================================== OWNER: bank (question bank)
 
-// ===================================================================== OWNER: net (server communication)
-// (all written)
-
 // ===================================================================== OWNER: exam (exam session and grading)
 namespace Wellazo.Exams {
   public partial class ExamContext {

@@ -16,10 +16,5 @@ namespace Wellazo.Net
         /// 地址；套接字尚未连接时可为 null。
         /// </summary>
         public IPEndPoint IPEndPoint { get; }
-
-        public override string ToString()
-        {
-            return this.IPEndPoint?.ToString() ?? "";
-        }
     }
 }
