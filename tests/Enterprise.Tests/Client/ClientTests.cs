@@ -16,6 +16,9 @@ namespace Enterprise.Tests.Client
     [Collection("ClientGlobalVar")]
     public class ClientTests
     {
+        /// <summary>
+        /// The program creates the shared GlobalVar as the client's ClientGlobalVar before anything else reads it.
+        /// </summary>
         private static ClientGlobalVar Global(string examPath = null)
         {
             var global = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
