@@ -28,7 +28,7 @@ namespace Wellazo.Net
             this.used = socket.Connected;
         }
 
-        public Socket Socket { get; private set; }
+        private Socket Socket { get; set; }
 
         public IPChannelEndPoint RemoteEndPoint { get; set; }
 

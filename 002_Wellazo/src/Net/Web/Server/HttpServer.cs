@@ -11,16 +11,15 @@ namespace Wellazo.Net.Web.Server
     public partial class HttpServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
+        private readonly string root;
 
         public HttpServer(string root, int port)
         {
-            this.Root = Path.GetFullPath(root);
+            this.root = Path.GetFullPath(root);
             this.listener.Prefixes.Add($"http://localhost:{port}/");
             this.listener.Start();
             new Thread(this.Serve) { IsBackground = true }.Start();
         }
-
-        public string Root { get; }
 
         private void Serve()
         {
@@ -37,9 +36,9 @@ namespace Wellazo.Net.Web.Server
                 }
                 using (var response = context.Response)
                 {
-                    var file = Path.GetFullPath(Path.Combine(this.Root, Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/')));
-                    // Only files inside Root are served.
-                    if (!file.StartsWith(this.Root + Path.DirectorySeparatorChar) || !File.Exists(file))
+                    var file = Path.GetFullPath(Path.Combine(this.root, Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/')));
+                    // Only files inside root are served.
+                    if (!file.StartsWith(this.root + Path.DirectorySeparatorChar) || !File.Exists(file))
                     {
                         response.StatusCode = (int)HttpStatusCode.NotFound;
                         continue;
