@@ -103,34 +103,12 @@ namespace Wellazo.Dratetra.Exams.Communications.V2Protocols {
 namespace Wellazo.Dratetra.Exams.Communications.Models { public class ExciseScore { public DateTime ExamTime { get; set; } public string ItemsScore { get; set; } public string QuestionTypeId { get; set; } public int Score { get; set; } public int SetNo { get; set; } public Guid StudentId { get; set; } public Guid SubjectId { get; set; } public int ExamTimes { get; set; } } }
 namespace Wellazo.IO.FileWatchers {
   public class ChangedFile { public string Name { get; } public string RemovedName { get; } public static int CombineChangedFiles(IList<ChangedFile> changed, out IList<ChangedFile> exist, out IList<ChangedFile> removed) => throw new NotImplementedException(); }
-  public class FileChangedWatcher { public IEnumerable<ChangedFile> DequeueChangedFiles() => throw new NotImplementedException(); }
+  public class FileChangedWatcher { public FileChangedWatcher(string path) { } public IEnumerable<ChangedFile> DequeueChangedFiles() => throw new NotImplementedException(); }
 }
 namespace Wellazo.Net.Web.Server { public partial class HttpServer { public HttpServer(string root, int port) => throw new NotImplementedException(); } }
 namespace Wellazo.Attributes { public static class EnumExtensions { public static string ToString2(this Enum e) => throw new NotImplementedException(); } }
 
 // ===================================================================== OWNER: exam (exam session and grading)
-namespace Wellazo.Exams {
-  public partial class ExamContext {
-    public ExamMode ExamMode { get; set; } public Student ExamStudent { get; set; } public ExamStatus ExamStatus { get; set; }
-    public QuestionBankInfo QuestionBank { get; set; } public bool IsTimeLimited { get; set; } public TimeSpan AllowTime { get; set; } public TimeSpan LeftTime { get; }
-    public string Id { get; set; } public string ExamStudentPath { get; } public Wellazo.IO.FileWatchers.FileChangedWatcher FileChangedWatcher { get; }
-    public GradeMethod GradeMethod { get; set; } public bool ShowScore { get; set; } public TimeSpan PassTime { get; }
-    public void CommitPaper(GradeMethod method, int seconds, bool force) => throw new NotImplementedException();
-    public void InitliazePaper(bool noShuffleOptions, bool localUnAnsweredQuestion) => throw new NotImplementedException();
-    public void StartExam() => throw new NotImplementedException();
-    public event EventHandler<EventArgs<ExamContext>> AfterCommitPaper;
-    public event EventHandler<EventArgs<ExamContext>> OnTimer;
-    public virtual System.Threading.Tasks.Task<bool> InitliazeDbConext() => throw new NotImplementedException();
-  }
-  public enum GradeMethod { None }
-  public class QuestionEventArgs : System.EventArgs { public Wellazo.Exams.DataAccess.Question Question { get; set; } }
-  public delegate void QuestionEventHandler(object sender, QuestionEventArgs e);
-}
-namespace Wellazo.Exams.Dratetra.Scores {
-  public class ScoreFactory { public IScore Create(Wellazo.Exams.DataAccess.QuestionType type) => throw new NotImplementedException(); public IScore Create(Wellazo.Exams.DataAccess.QuestionType type, object a, object b) => throw new NotImplementedException(); }
-  public interface IScore { void CheckEnvironment(string questionTypeNo); }
-}
-namespace ExpertPdf.RtfToPdf { public class PdfConverter { public PdfDocumentOptions PdfDocumentOptions { get; } public byte[] GetPdfBytesFromRtfString(string rtf) => throw new NotImplementedException(); } public class PdfDocumentOptions { public int TopMargin, RightMargin, LeftMargin, BottomMargin; } }
 
 // ===================================================================== OWNER: forms (WinForms screens)
 namespace Wellazo.Exams.Dratetra {

@@ -219,8 +219,8 @@ namespace Wellazo.Dratetra.Exams.Clients
                         var context = Wellazo.Exams.Dratetra.ExamClientHelper.InitliazeExamDbContext(base.QuestionBank,
                             times > 3);
 
+                        if (context == null) { System.Windows.Forms.Application.Exit(); return false; }
                         this.QuestionBankContext = new Wellazo.Exams.QuestionBankContext(context);
-                        if (context == null) System.Windows.Forms.Application.Exit();
                         PaperSolution = Singleton<Wellazo.Exams.Dratetra.GlobalVar>.Instance<ClientGlobalVar>().PaperSolution;
                         // ExamTimeSpan is treated as seconds. For example, 5400 gives 90 minutes
                         // and 0 seconds.
@@ -261,8 +261,6 @@ namespace Wellazo.Dratetra.Exams.Clients
 
 
 
-		public Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> Questions { get; set; } = new Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question>();
-
 		public int Step { get; set; }
 
 		public void NotifyAllowEnterChoice()
@@ -273,15 +271,13 @@ namespace Wellazo.Dratetra.Exams.Clients
 
 		public event EventHandler StepChanged;
 
-		public int Score { get; set; }
-
 		public Wellazo.Dratetra.Exams.Communications.Protocols.LoginMethodType LoginMethod {get;set;}
 
         /// <summary>
         /// Exam mode sends the score to the exam server. Practice mode uploads only when
         /// LoginExcise is set and otherwise reports success without sending.
         /// </summary>
-        public bool Commit(int s, IDictionary<string, int> itemScores)
+        public override bool Commit(int s, IDictionary<string, int> itemScores)
         {
             if (this.ExamMode == Wellazo.Exams.ExamMode.Exam)
                 return Singleton<Wellazo.Exams.Dratetra.GlobalVar>.Instance<ClientGlobalVar>().CommunicationHelper
