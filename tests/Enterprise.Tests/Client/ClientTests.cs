@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Enterprise.Tests.Client
 {
+    [Collection("Client")]
     public class ClientTests
     {
         /// <summary>
