@@ -165,9 +165,8 @@ namespace Wellazo.Dratetra.Exams.Clients
                     else if (questionInfo.Key.IsOperationType)
                     {
 
-                        // Operation questions print the grader's message line by line. A null
-                        // message makes StringReader throw.
-                        var reader = new StringReader(question.ErrorMessage);
+                        // Operation questions print the grader's message line by line.
+                        var reader = new StringReader(question.ErrorMessage ?? "");
                         string line = null;
                         while ((line = reader.ReadLine()) != null)
                         {
