@@ -160,3 +160,15 @@ namespace Enterprise.Tests.Client
         }
     }
 }
+
+namespace Enterprise.Tests.Client
+{
+    /// <summary>
+    /// The client tests share ExamHelper's static path mode and the OE simulator's static data path, so
+    /// they run alone.
+    /// </summary>
+    [CollectionDefinition("Client", DisableParallelization = true)]
+    public class ClientCollection
+    {
+    }
+}
