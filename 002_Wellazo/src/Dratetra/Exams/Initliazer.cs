@@ -62,10 +62,11 @@ namespace Wellazo.Dratetra.Exams
 
                     // The file check comes first, so InitliazeDbContext runs only on an existing
                     // file. Once more than three attempts have failed, the file is downloaded
-                    // again before each retry.
-                    if (!File.Exists(dbpath) || !InitliazeDbContext(questionBankInfo.Path, questionBankInfo.Password, global) || i > 3)
+                    // again and the count starts over.
+                    if (i > 3 || !File.Exists(dbpath) || !InitliazeDbContext(questionBankInfo.Path, questionBankInfo.Password, global))
                     {
                         Application.Run(new DownloadFile(questionBankInfo.Path));
+                        i = 0;
                     }
                     else
                     {
