@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Wellazo.DesignPatterns;
+using ClientGlobalVar = Wellazo.Dratetra.Exams.Clients.ClientGlobalVar;
 using Wellazo.Exams;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.Dratetra;
@@ -38,7 +39,7 @@ namespace Enterprise.Tests.Client
 
         private static ExamContext Context(params Question[] questions)
         {
-            Singleton<GlobalVar>.Instance<ClientTests.ClientGlobal>().ExamPath = Path.Combine(Path.GetTempPath(), "wexam-" + Path.GetRandomFileName());
+            Singleton<GlobalVar>.Instance<ClientGlobalVar>().ExamPath = Path.Combine(Path.GetTempPath(), "wexam-" + Path.GetRandomFileName());
             ExamHelper.SetUseQuestionNoPath((SubjectType)(-1));
             var context = new ExamContext { ExamStudent = new Student { ExamNo = "2401010009" }, ExamMode = ExamMode.Exercise };
             foreach (var q in questions)
@@ -96,7 +97,7 @@ namespace Enterprise.Tests.Client
         [Fact]
         public void EnvironmentCheckLooksForTheSimulatorsAndTheOfficeProgram()
         {
-            Singleton<GlobalVar>.Instance<ClientTests.ClientGlobal>();
+            Singleton<GlobalVar>.Instance<ClientGlobalVar>();
             var factory = Singleton<ScoreFactory>.Instance<ScoreFactory>();
             // ie.exe and oe.exe sit beside the client (and these tests).
             Assert.True(factory.Create(new QuestionType { No = 13, IsOperationType = true }, null, null).CheckEnvironment("13"));
