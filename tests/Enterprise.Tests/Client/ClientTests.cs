@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Enterprise.Tests.Client
 {
-    [Collection("ClientGlobalVar")]
+    [Collection("Client")]
     public class ClientTests
     {
         /// <summary>
