@@ -3,6 +3,7 @@
 // it answers the client's packages on the TCP port and serves files on the file port, and keeps what
 // clients send in its data folder.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -32,6 +33,7 @@ namespace ExamServer
         private readonly ExamPackageProcessor processor = new ExamPackageProcessor();
         private readonly List<SocketChannel> channels = new List<SocketChannel>();
         private readonly object scoresLock = new object();
+        private readonly ConcurrentDictionary<string, byte[]> answers = new ConcurrentDictionary<string, byte[]>();
 
         public ExamServer(int port, int filePort, string dataFolder, IList<Batch> batches)
         {
@@ -125,7 +127,7 @@ namespace ExamServer
                 IPackage package;
                 while ((package = channel.Read(this.processor)) != null)
                 {
-                    var response = this.Answer(package);
+                    var response = this.Answer(package, channel);
                     if (response != null)
                     {
                         response.RequestIdentity = package.Identity;
@@ -145,7 +147,7 @@ namespace ExamServer
         /// <summary>
         /// 对一个包的回复；心跳不回复（null）。
         /// </summary>
-        private ExamPackage Answer(IPackage package)
+        private ExamPackage Answer(IPackage package, SocketChannel channel)
         {
             switch (package)
             {
@@ -174,10 +176,22 @@ namespace ExamServer
                     var started = this.Batches.FirstOrDefault(o => o.ExamId == start.Id);
                     this.Log.WriteLine($"start exam {start.Id}: {(started == null ? "unknown" : started.ExamNo)}");
                     return new StartExamResponsePackage { Result = started == null ? ResponseResult.Failed : ResponseResult.Done };
+                case DownloadDataCommandPackage download:
+                    // The student's choice answers of his last heartbeat go back as one Xml chunk (empty: none kept).
+                    this.answers.TryGetValue(download.No ?? "", out var kept);
+                    channel.Write(new TransferPaperPackage
+                    {
+                        Content = kept ?? new byte[0],
+                        Postion = TransferPaperPackage.PositionType.Begin | TransferPaperPackage.PositionType.End,
+                        TranferFileType = TransferPaperPackage.FileType.Xml
+                    });
+                    this.Log.WriteLine($"paper data {download.No}: {kept?.Length ?? 0} answer(s)");
+                    return new ResponsePackage { Result = ResponseResult.Done };
                 case UploadAnswerPackage answer:
-                    var answers = Path.Combine(this.DataFolder, "answers");
-                    Directory.CreateDirectory(answers);
-                    File.WriteAllText(Path.Combine(answers, Path.GetFileName(answer.StudentNo) + ".txt"),
+                    this.answers[answer.StudentNo ?? ""] = answer.Answers ?? new byte[0];
+                    var answersFolder = Path.Combine(this.DataFolder, "answers");
+                    Directory.CreateDirectory(answersFolder);
+                    File.WriteAllText(Path.Combine(answersFolder, Path.GetFileName(answer.StudentNo) + ".txt"),
                         $"LeftTime={answer.LeftTime}\r\nAnswers={string.Join(",", answer.Answers ?? new byte[0])}\r\n");
                     return null;
                 case CommitPaperPackage commit:

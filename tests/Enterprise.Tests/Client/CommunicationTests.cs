@@ -84,6 +84,21 @@ namespace Enterprise.Tests.Client
             return condition();
         }
 
+        /// <summary>
+        /// The text of a file the server writes; empty while it is missing or being written.
+        /// </summary>
+        private static string ReadText(string file)
+        {
+            try
+            {
+                return File.ReadAllText(file);
+            }
+            catch (IOException)
+            {
+                return "";
+            }
+        }
+
         [Fact]
         public void InitliazeLoginConnectsAndKeepsTheServersSystemParameters()
         {
@@ -136,8 +151,37 @@ namespace Enterprise.Tests.Client
                 // The program sets the exam on GlobalVar; the heartbeat (every 5 s) reads it from there.
                 Global.ExamContext = context;
 
-                Assert.True(WaitFor(() => File.Exists(file)));
-                Assert.Contains("Answers=65,0\r\n", File.ReadAllText(file));
+                Assert.True(WaitFor(() => ReadText(file).Contains("Answers=65,0\r\n")));
+            }
+            finally
+            {
+                Global.ExamContext = null;
+            }
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task PaperDataFromTheServerRestoresTheChoiceAnswers()
+        {
+            var choice = new QuestionType { Name = "单项选择题" };
+            var first = new Question { StudentAnswer = "B" };
+            var second = new Question { StudentAnswer = "C" };
+            var context = new ClientExamContext { ExamStudent = Student, InitliazeComplete = true };
+            context.Questions.Add(choice, first);
+            context.Questions.Add(choice, second);
+            var file = Path.Combine(this.fixture.DataFolder, "answers", "B2401-2401010001.txt");
+            try
+            {
+                Global.ExamContext = context;
+                Assert.True(WaitFor(() => ReadText(file).Contains("Answers=66,67\r\n")));
+                // No more heartbeats; the answers are lost on this machine.
+                context.InitliazeComplete = false;
+                first.StudentAnswer = second.StudentAnswer = null;
+
+                await Global.CommunicationHelper.DownloadPaperData(Student);
+
+                Assert.True(WaitFor(() => second.IsDone));
+                Assert.Equal(new[] { "B", "C" }, new[] { first.StudentAnswer, second.StudentAnswer });
+                Assert.True(first.IsDone);
             }
             finally
             {
