@@ -62,7 +62,7 @@ namespace Enterprise.Tests.Client
         }
     }
 
-    [Collection("ClientGlobalVar")]
+    [Collection("Client")]
     public class CommunicationTests : IClassFixture<ExamServerFixture>
     {
         private readonly ExamServerFixture fixture;
