@@ -208,6 +208,59 @@ namespace Enterprise.Tests.Client
         }
 
         [Fact]
+        public void ForceClosedFromTheServerHandsThePaperIn()
+        {
+            var choice = new QuestionType { Name = "单项选择题" };
+            var context = new ClientExamContext { Id = "2401010004", ExamStudent = Student, ExamMode = ExamMode.Exam, GradeMethod = GradeMethod.All, IsTimeLimited = false };
+            context.Questions.Add(choice, new Question { QuestionType = choice, StudentAnswer = "2", Answer = "2", Score = 2 });
+            try
+            {
+                Global.ExamContext = context;
+
+                this.fixture.Server.Execute("forceclose");
+
+                // The client hands in 10 s after the command.
+                Assert.True(WaitFor(() => context.ExamStatus == ExamStatus.Completed, 20));
+                Assert.StartsWith("Score=2\r\n", File.ReadAllText(Path.Combine(this.fixture.DataFolder, "commits", "2401010004.txt")));
+            }
+            finally
+            {
+                Global.ExamContext = null;
+            }
+        }
+
+        [Fact]
+        public void ExamFolderIsBackedUpWhenItChanged()
+        {
+            Global.ExamPath = Path.Combine(Path.GetTempPath(), "wexam-" + Path.GetRandomFileName());
+            var context = new ClientExamContext { ExamStudent = new Student { BatchNo = "B2401", ExamNo = "2401010003" }, ExamMode = ExamMode.Exam, IsTimeLimited = false };
+            var backup = Path.Combine(this.fixture.DataFolder, "datas", "2401010003.zip");
+            context.StartExam();
+            try
+            {
+                File.WriteAllText(Path.Combine(context.ExamStudentPath, "answer.txt"), "my answer");
+
+                Assert.True(WaitFor(() =>
+                {
+                    Global.CommunicationHelper.UploadPaper(context);
+                    return File.Exists(backup);
+                }));
+                using (var zip = new ZipFile(backup))
+                    Assert.NotNull(zip.GetEntry("answer.txt"));
+
+                // Nothing changed since: nothing is sent.
+                File.Delete(backup);
+                Global.CommunicationHelper.UploadPaper(context);
+                Assert.False(File.Exists(backup));
+            }
+            finally
+            {
+                context.ExamStatus = ExamStatus.Completed;
+                context.FileChangedWatcher.Dispose();
+            }
+        }
+
+        [Fact]
         public void CommitPaperReachesTheServerInAnExamAndStaysLocalInPractice()
         {
             var mode = Global.ExamMode;
