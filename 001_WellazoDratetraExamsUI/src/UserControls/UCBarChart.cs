@@ -39,13 +39,15 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             var max = bars.Max(o => o.Value);
             var width = (float)(Width - 10) / bars.Count;
             var height = Height - 30;
-            for (int i = 0; i < bars.Count; i++)
+            using (var format = new StringFormat { Alignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
             {
-                var h = max > 0 && bars[i].Value > 0 ? (float)(height * bars[i].Value / max) : 0;
-                var x = 5 + i * width;
-                g.FillRectangle(Brushes.SteelBlue, x + width * 0.2f, 10 + height - h, width * 0.6f, h);
-                g.DrawString(bars[i].Key, Font, Brushes.Black, new RectangleF(x, Height - 20, width, 20),
-                    new StringFormat { Alignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter });
+                for (int i = 0; i < bars.Count; i++)
+                {
+                    var h = max > 0 && bars[i].Value > 0 ? (float)(height * bars[i].Value / max) : 0;
+                    var x = 5 + i * width;
+                    g.FillRectangle(Brushes.SteelBlue, x + width * 0.2f, 10 + height - h, width * 0.6f, h);
+                    g.DrawString(bars[i].Key, Font, Brushes.Black, new RectangleF(x, Height - 20, width, 20), format);
+                }
             }
         }
     }
