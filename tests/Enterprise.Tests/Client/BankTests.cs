@@ -24,7 +24,7 @@ namespace Enterprise.Tests.Client
         /// <summary>
         /// Builds the sample bank into &lt;app&gt;/db/&lt;random&gt;.db and returns its file name.
         /// </summary>
-        private static string BuildSampleBank()
+        internal static string BuildSampleBank()
         {
             Directory.CreateDirectory(Path.Combine(BaseDirectory, "db"));
             string file = "bank-" + Path.GetRandomFileName() + ".db";

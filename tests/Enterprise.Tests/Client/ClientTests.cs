@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Enterprise.Tests.Client
 {
-    [Collection("Client")]
+    [Collection("ClientGlobalVar")]
     public class ClientTests
     {
         /// <summary>

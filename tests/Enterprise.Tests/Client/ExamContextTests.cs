@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Enterprise.Tests.Client
 {
-    [Collection("Client")]
+    [Collection("ClientGlobalVar")]
     public class ExamContextTests
     {
         private const string Found = "/**********found**********/";
@@ -168,7 +168,7 @@ namespace Enterprise.Tests.Client
     /// The client tests share ExamHelper's static path mode and the OE simulator's static data path, so
     /// they run alone.
     /// </summary>
-    [CollectionDefinition("Client", DisableParallelization = true)]
+    [CollectionDefinition("ClientGlobalVar", DisableParallelization = true)]
     public class ClientCollection
     {
     }

@@ -241,6 +241,7 @@ namespace Wellazo.Dratetra.Exams.Clients
                         else
                         Questions = algorithm.Extract(this.SetNo);
 
+                        InitliazeComplete = true;
                         return true;
                     }
                     catch (Exception exc)

@@ -11,24 +11,19 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
 {
     public class WebApiCommu
     {
-        public string BaseUrl { get; protected set; }
+        public string BaseUrl => $"http://{Settings.Default.SeverHost}:{Wellazo.Exams.Dratetra.GlobalVar.Instance<ClientGlobalVar>().FilePort}";
 
         public HttpClient HttpClient { get; set; } = new HttpClient();
-        public WebApiCommu()
-        {
-            // Built once here; changing SeverHost or FilePort later does not affect an existing
-            // instance.
-            BaseUrl = $"http://{Settings.Default.SeverHost}:{Settings.Default.FilePort}";
-        }
-
         public ExciseScore[] GetExciseScore(string id, string subjectid)
 	    {
             try
             {
                 var webRequest = WebRequest.Create(BaseUrl + "/api/exam/"+id+ "?subject="+subjectid);
-                var resp = webRequest.GetResponseAsync().Result;
-                var reader = new System.IO.StreamReader(resp.GetResponseStream());
-                return JsonSerializer.Create().Deserialize(reader, typeof(ExciseScore[])) as ExciseScore[];
+                using (var resp = webRequest.GetResponseAsync().Result)
+                {
+                    var reader = new System.IO.StreamReader(resp.GetResponseStream());
+                    return JsonSerializer.Create().Deserialize(reader, typeof(ExciseScore[])) as ExciseScore[];
+                }
             }
             catch(Exception)
             {
@@ -49,7 +44,7 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                 // false.
                 return response.StatusCode == HttpStatusCode.OK;
             }
-            catch (SystemException){ return false;  }
+            catch (Exception){ return false;  }
             
         }
     }
