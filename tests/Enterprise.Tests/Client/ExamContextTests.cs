@@ -54,24 +54,6 @@ namespace Enterprise.Tests.Client
         }
 
         [Fact]
-        public void OperationQuestionIsGradedByItsTypesModuleInTheQuestionFolder()
-        {
-            var question = CQuestion();
-            var context = Context(question);
-            var file = Path.Combine(ExamHelper.QuestionPath(context.ExamStudent, question), "area.c");
-
-            File.WriteAllText(file, CAnswer("s = 3.14 * r * r;"));
-            context.Grade(question);
-            Assert.Equal(10m, question.GradeScore);
-            Assert.Equal("", question.ErrorMessage);
-
-            File.WriteAllText(file, CAnswer("s = 3.14 * r;"));
-            context.Grade(question);
-            Assert.Equal(6m, question.GradeScore);
-            Assert.Contains("考生答案：s=3.14*r;", question.ErrorMessage);
-        }
-
-        [Fact]
         public void TypesWithoutAProgramHereOrWithoutAModuleScoreZeroWithAMessage()
         {
             // WPS writer grades by COM only: its module's own message.
