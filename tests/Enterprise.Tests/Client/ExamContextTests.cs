@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Enterprise.Tests.Client
 {
-    [Collection("ClientGlobalVar")]
+    [Collection("Client")]
     public class ExamContextTests
     {
         private const string Found = "/**********found**********/";
@@ -150,7 +150,7 @@ namespace Enterprise.Tests.Client
     /// The client tests share ExamHelper's static path mode and the OE simulator's static data path, so
     /// they run alone.
     /// </summary>
-    [CollectionDefinition("ClientGlobalVar", DisableParallelization = true)]
+    [CollectionDefinition("Client", DisableParallelization = true)]
     public class ClientCollection
     {
     }

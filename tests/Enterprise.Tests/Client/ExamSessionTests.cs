@@ -26,7 +26,7 @@ namespace Enterprise.Tests.Client
     /// ports), the sample bank opened, a paper drawn as 015's Main_OnStartExam draws it, answered, each
     /// operation question graded as the exam bar grades it, and the paper handed in.
     /// </summary>
-    [Collection("ClientGlobalVar")]
+    [Collection("Client")]
     public class ExamSessionTests
     {
         private const int Port = 17450, FilePort = 17451;
