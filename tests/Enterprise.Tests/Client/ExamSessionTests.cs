@@ -102,11 +102,11 @@ namespace Enterprise.Tests.Client
 
                 context.CommitPaper(context.GradeMethod, 0, false);
 
+                // Three choice questions (2 each), Excel, PowerPoint and OE (10 each); C wrong and IE unanswered.
                 Assert.Equal(ExamStatus.Completed, context.ExamStatus);
-                var total = questions.SelectMany(o => o.Value).Sum(o => o.GradeScore);
-                Assert.Equal((int)total, context.Score);
+                Assert.Equal(36, context.Score);
                 var commit = File.ReadAllLines(Path.Combine(data, "commits", Student.ExamNo + ".txt"));
-                Assert.Contains("Score=" + context.Score, commit);
+                Assert.Contains("Score=36", commit);
                 Assert.Contains(Of(3).Id + "=10", commit);
                 Assert.Contains(Of(44).Id + "=0", commit);
                 global.CommunicationHelper.Dispose();
