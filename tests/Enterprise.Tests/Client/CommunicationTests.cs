@@ -84,6 +84,21 @@ namespace Enterprise.Tests.Client
             return condition();
         }
 
+        /// <summary>
+        /// The text of a file the server writes; empty while it is missing or being written.
+        /// </summary>
+        private static string ReadText(string file)
+        {
+            try
+            {
+                return File.ReadAllText(file);
+            }
+            catch (IOException)
+            {
+                return "";
+            }
+        }
+
         [Fact]
         public void InitliazeLoginConnectsAndKeepsTheServersSystemParameters()
         {
@@ -136,8 +151,37 @@ namespace Enterprise.Tests.Client
                 // The program sets the exam on GlobalVar; the heartbeat (every 5 s) reads it from there.
                 Global.ExamContext = context;
 
-                Assert.True(WaitFor(() => File.Exists(file)));
-                Assert.Contains("Answers=65,0\r\n", File.ReadAllText(file));
+                Assert.True(WaitFor(() => ReadText(file).Contains("Answers=65,0\r\n")));
+            }
+            finally
+            {
+                Global.ExamContext = null;
+            }
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task PaperDataFromTheServerRestoresTheChoiceAnswers()
+        {
+            var choice = new QuestionType { Name = "单项选择题" };
+            var first = new Question { StudentAnswer = "B" };
+            var second = new Question { StudentAnswer = "C" };
+            var context = new ClientExamContext { ExamStudent = Student, InitliazeComplete = true };
+            context.Questions.Add(choice, first);
+            context.Questions.Add(choice, second);
+            var file = Path.Combine(this.fixture.DataFolder, "answers", "B2401-2401010001.txt");
+            try
+            {
+                Global.ExamContext = context;
+                Assert.True(WaitFor(() => ReadText(file).Contains("Answers=66,67\r\n")));
+                // No more heartbeats; the answers are lost on this machine.
+                context.InitliazeComplete = false;
+                first.StudentAnswer = second.StudentAnswer = null;
+
+                await Global.CommunicationHelper.DownloadPaperData(Student);
+
+                Assert.True(WaitFor(() => second.IsDone));
+                Assert.Equal(new[] { "B", "C" }, new[] { first.StudentAnswer, second.StudentAnswer });
+                Assert.True(first.IsDone);
             }
             finally
             {
@@ -160,6 +204,59 @@ namespace Enterprise.Tests.Client
             finally
             {
                 Global.ExamContext = null;
+            }
+        }
+
+        [Fact]
+        public void ForceClosedFromTheServerHandsThePaperIn()
+        {
+            var choice = new QuestionType { Name = "单项选择题" };
+            var context = new ClientExamContext { Id = "2401010004", ExamStudent = Student, ExamMode = ExamMode.Exam, GradeMethod = GradeMethod.All, IsTimeLimited = false };
+            context.Questions.Add(choice, new Question { QuestionType = choice, StudentAnswer = "2", Answer = "2", Score = 2 });
+            try
+            {
+                Global.ExamContext = context;
+
+                this.fixture.Server.Execute("forceclose");
+
+                // The client hands in 10 s after the command.
+                Assert.True(WaitFor(() => context.ExamStatus == ExamStatus.Completed, 20));
+                Assert.StartsWith("Score=2\r\n", File.ReadAllText(Path.Combine(this.fixture.DataFolder, "commits", "2401010004.txt")));
+            }
+            finally
+            {
+                Global.ExamContext = null;
+            }
+        }
+
+        [Fact]
+        public void ExamFolderIsBackedUpWhenItChanged()
+        {
+            Global.ExamPath = Path.Combine(Path.GetTempPath(), "wexam-" + Path.GetRandomFileName());
+            var context = new ClientExamContext { ExamStudent = new Student { BatchNo = "B2401", ExamNo = "2401010003" }, ExamMode = ExamMode.Exam, IsTimeLimited = false };
+            var backup = Path.Combine(this.fixture.DataFolder, "datas", "2401010003.zip");
+            context.StartExam();
+            try
+            {
+                File.WriteAllText(Path.Combine(context.ExamStudentPath, "answer.txt"), "my answer");
+
+                Assert.True(WaitFor(() =>
+                {
+                    Global.CommunicationHelper.UploadPaper(context);
+                    return File.Exists(backup);
+                }));
+                using (var zip = new ZipFile(backup))
+                    Assert.NotNull(zip.GetEntry("answer.txt"));
+
+                // Nothing changed since: nothing is sent.
+                File.Delete(backup);
+                Global.CommunicationHelper.UploadPaper(context);
+                Assert.False(File.Exists(backup));
+            }
+            finally
+            {
+                context.ExamStatus = ExamStatus.Completed;
+                context.FileChangedWatcher.Dispose();
             }
         }
 
