@@ -38,6 +38,8 @@ namespace Enterprise.Tests.Client
             this.Server = new Server(Port, FilePort, this.DataFolder, new List<Batch> { Student1 });
             this.Server.Start();
             this.Global = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
+            // A connection of its own, as a started program has (another test class may have closed the last one).
+            this.Global.CommunicationHelper = new Wellazo.Dratetra.Exams.Clients.Communications.CommunicationHelper();
             this.Connected = new Initliazer(new IPEndPoint(IPAddress.Loopback, Port)).InitliazeLogin(this.Global);
         }
 

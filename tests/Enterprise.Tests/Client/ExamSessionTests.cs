@@ -41,6 +41,8 @@ namespace Enterprise.Tests.Client
             {
                 server.Start();
                 var global = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
+                // A connection of its own, as a started program has (another test class may have closed the last one).
+                global.CommunicationHelper = new Wellazo.Dratetra.Exams.Clients.Communications.CommunicationHelper();
                 global.ExamPath = Path.Combine(Path.GetTempPath(), "wexam-" + Path.GetRandomFileName());
                 var initliazer = new Initliazer(new IPEndPoint(IPAddress.Loopback, Port));
                 Assert.True(initliazer.InitliazeLogin(global));
