@@ -140,7 +140,6 @@ namespace Wellazo.Exams.Dratetra {
   public class ChoiceFrm : System.Windows.Forms.Form { public ChoiceFrm(Wellazo.Dratetra.Exams.Clients.ExamContext context, Wellazo.Exams.DataAccess.QuestionType type) { } }
   public class FrmGrade : System.Windows.Forms.Form { public FrmGrade(Wellazo.Dratetra.Exams.Clients.ExamContext context, int score) { } }
   public class FrmAnalyse : System.Windows.Forms.Form { public FrmAnalyse(string analyse) { } public static FrmAnalyse Instance { get; set; } }
-  internal class QuestionTypeIcon { internal static System.Resources.ResourceManager ResourceManager { get; } }
 }
 namespace Wellazo.Exams.Dratetra.UI.Forms {
   public class FrmQuestionWithoutAttachment : System.Windows.Forms.Form { public FrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> questions, Wellazo.Exams.ExamContext context, bool a, object b = null) { } }
@@ -159,7 +158,6 @@ namespace Wellazo.Exams.Dratetra.UserControls {
 namespace Wellazo.Exams {
   public interface IQuestionFileHelper { string ExeDefaultPath(IQuestionType type); System.Drawing.Image Query(IQuestionType type, bool over = false, bool noattach = false); }
 }
-namespace Wellazo.Exams.UI.Forms.UserControls { internal class UCOperationResource { internal static System.Drawing.Bitmap _2 => throw new NotImplementedException(); internal static System.Drawing.Bitmap _4 => throw new NotImplementedException(); internal static System.Drawing.Bitmap 工具箱 => throw new NotImplementedException(); internal static System.Drawing.Bitmap 考生文件夹 => throw new NotImplementedException(); internal static System.Drawing.Bitmap 原始素材 => throw new NotImplementedException(); } }
 namespace Wellazo.Exams.UI.Forms {
   public interface IExamBarFrm { bool AutoHide { get; } int Height { get; } void Commit(Wellazo.Exams.DataAccess.Question q); }
   public class FileChecker { public string StudentPath { get; set; } public IDictionary<string, System.Diagnostics.Process> CheckFile(string path) => throw new NotImplementedException(); }
