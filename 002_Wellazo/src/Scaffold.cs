@@ -135,8 +135,6 @@ namespace ExpertPdf.RtfToPdf { public class PdfConverter { public PdfDocumentOpt
 // ===================================================================== OWNER: forms (WinForms screens)
 namespace Wellazo.Exams.Dratetra {
   public class FrmLogin : System.Windows.Forms.Form { public FrmLogin(Wellazo.Exams.DataAccess.PaperSolution solution) { } }
-  public class QuestionTypeEventArgs : System.EventArgs { public Wellazo.Exams.DataAccess.QuestionType QuestionType { get; set; } public System.Windows.Forms.Button Button { get; set; } }
-  public delegate void QuestionTypeEventHandler(object sender, QuestionTypeEventArgs e);
   public class ChoiceFrm : System.Windows.Forms.Form { public ChoiceFrm(Wellazo.Dratetra.Exams.Clients.ExamContext context, Wellazo.Exams.DataAccess.QuestionType type) { } }
   public class FrmGrade : System.Windows.Forms.Form { public FrmGrade(Wellazo.Dratetra.Exams.Clients.ExamContext context, int score) { } }
   public class FrmAnalyse : System.Windows.Forms.Form { public FrmAnalyse(string analyse) { } public static FrmAnalyse Instance { get; set; } }
@@ -155,39 +153,13 @@ namespace Wellazo.Exams.Dratetra.UserControls {
     public void UpdateTree(Wellazo.Exams.DataAccess.Subject[] subjects, Wellazo.Exams.DataAccess.QuestionType[] types) => throw new NotImplementedException();
   }
 }
-namespace Wellazo.Exams {
-  public interface IQuestionFileHelper { string ExeDefaultPath(IQuestionType type); System.Drawing.Image Query(IQuestionType type, bool over = false, bool noattach = false); }
-}
-namespace Wellazo.Exams.UI.Forms {
-  public interface IExamBarFrm { bool AutoHide { get; } int Height { get; } void Commit(Wellazo.Exams.DataAccess.Question q); }
-  public class FileChecker { public string StudentPath { get; set; } public IDictionary<string, System.Diagnostics.Process> CheckFile(string path) => throw new NotImplementedException(); }
-}
-namespace Wellazo.Windows.Forms {
-  public static class ExtendedMessageBox { public static System.Windows.Forms.DialogResult Show(IntPtr owner, string text, string caption, System.Windows.Forms.MessageBoxButtons buttons, int timeoutMs) => throw new NotImplementedException(); }
-}
-namespace Wellazo.Windows.Text { public static class RichTextHelper { public static void InsertImage(this System.Windows.Forms.RichTextBox box, System.Drawing.Image image) => throw new NotImplementedException(); public static System.Windows.Forms.RichTextBox AppendString(this System.Windows.Forms.RichTextBox rich, string text, System.Drawing.Color color, System.Windows.Forms.RichTextBox temp) => throw new NotImplementedException(); public static System.Windows.Forms.RichTextBox AppendRtf(this System.Windows.Forms.RichTextBox rich, string rtf, System.Windows.Forms.RichTextBox temp, System.Drawing.Color color) => throw new NotImplementedException(); } }
-namespace Wellazo.Windows.SDKs {
-  public static class NativeMethods {
-    public enum SPI : uint { GET_WORK_AREA, SPI_GETWORKAREA, SET_WORK_AREA, SPI_SETWORKAREA, GET_DESKTOP_WALLPAPER, SET_DESKTOP_WALLPAPER }
-    public struct RECT { public int Left, Top, Right, Bottom; }
-    public static bool SystemParametersInfo(SPI action, uint p, ref RECT r, uint f) => throw new NotImplementedException();
-    public static bool SystemParametersInfo(SPI action, int p, ref RECT r, int f) => throw new NotImplementedException();
-    public static bool SystemParametersInfo(SPI action, uint p, System.Text.StringBuilder s, int f) => throw new NotImplementedException();
-    public static bool SystemParametersInfo(SPI action, int p, System.Text.StringBuilder s, int f) => throw new NotImplementedException();
-  }
-}
 namespace Wellazo.Dratetra.Exams.Clients.UI.Forms {
   public class Process : System.Windows.Forms.Form { public void SetProcess(int value) => throw new NotImplementedException(); }
   public class SetServer : System.Windows.Forms.Form { public System.Net.IPEndPoint ServerIpEndPoint { get; } }
   public class DownloadFile : System.Windows.Forms.Form { public DownloadFile(string path) { } }
   public class ChoiceQuestionBank : System.Windows.Forms.Form { public ChoiceQuestionBank(List<Wellazo.Exams.QuestionBankInfo> subjects) { } public Wellazo.Exams.QuestionBankInfo Subject { get; } public static Wellazo.Exams.QuestionBankInfo Show(List<Wellazo.Exams.QuestionBankInfo> subjects) => throw new NotImplementedException(); }
-  public class ClientWinFormStarter : Wellazo.Dratetra.Exams.UI.IWinFormStarter { public void StartAction(Action a) => throw new NotImplementedException(); public System.Windows.Forms.Form StartSpeicalExamFormWithQuestionType(object questions, int setNo) => throw new NotImplementedException(); public System.Windows.Forms.Form StartFrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> q, Wellazo.Exams.ExamMode mode, bool b) => throw new NotImplementedException(); public void StartNoteForm(Wellazo.Exams.DataAccess.Question q) => throw new NotImplementedException(); }
+  public class ClientWinFormStarter : Wellazo.Dratetra.Exams.UI.IWinFormStarter { public void StartAction(Action a) => throw new NotImplementedException(); public System.Windows.Forms.Form StartSpeicalExamFormWithQuestionType(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> questions, int setNo) => throw new NotImplementedException(); public System.Windows.Forms.Form StartFrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> q, Wellazo.Exams.ExamMode mode, bool b) => throw new NotImplementedException(); public void StartNoteForm(Wellazo.Exams.DataAccess.Question q) => throw new NotImplementedException(); }
 }
-namespace Wellazo.Dratetra.Exams.UI {
-  public static class WinFormStartHelper { public static IWinFormStarter WinFormStarter { get; set; } }
-  public interface IWinFormStarter { void StartAction(Action a); System.Windows.Forms.Form StartSpeicalExamFormWithQuestionType(object questions, int setNo); System.Windows.Forms.Form StartFrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> q, Wellazo.Exams.ExamMode mode, bool b); void StartNoteForm(Wellazo.Exams.DataAccess.Question q); }
-}
-namespace Wellazo.Dratetra.Exams.UI.Forms { public class ExamForm : System.Windows.Forms.Form { } }
 
 // ===================================================================== OWNER: wpf (WPF windows and controls, 015)
 namespace Wellazo.Dratetra.Exams.UI {

@@ -491,7 +491,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
         {
             foreach (var kvp in Wellazo.Exams.Dratetra.QuestionTypeHeper.GetExecuteButtons(qs))
             {
-                if (qs.IsOperationType && (BuildAllExeButton =true) && !string.IsNullOrEmpty(kvp.Name)  && this.ExecuteMenuItemMappings.ContainsKey(kvp.Name)==false)
+                if (qs.IsOperationType && BuildAllExeButton && !string.IsNullOrEmpty(kvp.Name)  && this.ExecuteMenuItemMappings.ContainsKey(kvp.Name)==false)
                     ExecuteMenuItemMappings.Add(kvp.Name, kvp.Value);
             }
         }
