@@ -116,13 +116,14 @@ namespace Wellazo.Exams {
     public string Id { get; set; } public string ExamStudentPath { get; } public Wellazo.IO.FileWatchers.FileChangedWatcher FileChangedWatcher { get; }
     public GradeMethod GradeMethod { get; set; } public bool ShowScore { get; set; } public TimeSpan PassTime { get; }
     public void CommitPaper(GradeMethod method, int seconds, bool force) => throw new NotImplementedException();
+    public void Grade(Wellazo.Exams.DataAccess.Question question) => throw new NotImplementedException(); public int Score { get; set; }
     public void InitliazePaper(bool noShuffleOptions, bool localUnAnsweredQuestion) => throw new NotImplementedException();
     public void StartExam() => throw new NotImplementedException();
     public event EventHandler<EventArgs<ExamContext>> AfterCommitPaper;
     public event EventHandler<EventArgs<ExamContext>> OnTimer;
     public virtual System.Threading.Tasks.Task<bool> InitliazeDbConext() => throw new NotImplementedException();
   }
-  public enum GradeMethod { None }
+  public enum GradeMethod { All, None }
   public class QuestionEventArgs : System.EventArgs { public Wellazo.Exams.DataAccess.Question Question { get; set; } }
   public delegate void QuestionEventHandler(object sender, QuestionEventArgs e);
 }
@@ -133,33 +134,6 @@ namespace Wellazo.Exams.Dratetra.Scores {
 namespace ExpertPdf.RtfToPdf { public class PdfConverter { public PdfDocumentOptions PdfDocumentOptions { get; } public byte[] GetPdfBytesFromRtfString(string rtf) => throw new NotImplementedException(); } public class PdfDocumentOptions { public int TopMargin, RightMargin, LeftMargin, BottomMargin; } }
 
 // ===================================================================== OWNER: forms (WinForms screens)
-namespace Wellazo.Exams.Dratetra {
-  public class FrmLogin : System.Windows.Forms.Form { public FrmLogin(Wellazo.Exams.DataAccess.PaperSolution solution) { } }
-  public class ChoiceFrm : System.Windows.Forms.Form { public ChoiceFrm(Wellazo.Dratetra.Exams.Clients.ExamContext context, Wellazo.Exams.DataAccess.QuestionType type) { } }
-  public class FrmGrade : System.Windows.Forms.Form { public FrmGrade(Wellazo.Dratetra.Exams.Clients.ExamContext context, int score) { } }
-  public class FrmAnalyse : System.Windows.Forms.Form { public FrmAnalyse(string analyse) { } public static FrmAnalyse Instance { get; set; } }
-}
-namespace Wellazo.Exams.Dratetra.UI.Forms {
-  public class FrmQuestionWithoutAttachment : System.Windows.Forms.Form { public FrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> questions, Wellazo.Exams.ExamContext context, bool a, object b = null) { } }
-  public class ExamBarFrm : System.Windows.Forms.Form, Wellazo.Exams.UI.Forms.IExamBarFrm { public ExamBarFrm(System.Windows.Forms.Form owner, Wellazo.Exams.DataAccess.PaperSolution solution, Wellazo.Exams.ExamContext context) { } public bool ShowProcess { get; set; } public bool AutoHide { get; set; } public void Commit(Wellazo.Exams.DataAccess.Question q) => throw new NotImplementedException(); }
-  public class Splash : System.Windows.Forms.Form { }
-  public class NoteFrm : System.Windows.Forms.Form { public NoteFrm(string note) { } public bool IsModified { get; } public string Note { get; } }
-  public class GradeRuleForms : System.Windows.Forms.Form { public GradeRuleForms(Wellazo.Exams.DataAccess.Question q) { } }
-}
-namespace Wellazo.Exams.Dratetra.UserControls {
-  public class KnowledgeTree : System.Windows.Forms.UserControl {
-    public event EventHandler<Wellazo.EventArgs<TreeViewItem>> NodeClick;
-    public void InitliazeTree(IDictionary<Wellazo.Exams.DataAccess.Subject, Wellazo.Collections.Trees.Tree<Wellazo.Exams.DataAccess.Knowledge>> trees, Wellazo.Exams.DataAccess.QuestionType[] types) => throw new NotImplementedException();
-    public void UpdateTree(Wellazo.Exams.DataAccess.Subject[] subjects, Wellazo.Exams.DataAccess.QuestionType[] types) => throw new NotImplementedException();
-  }
-}
-namespace Wellazo.Dratetra.Exams.Clients.UI.Forms {
-  public class Process : System.Windows.Forms.Form { public void SetProcess(int value) => throw new NotImplementedException(); }
-  public class SetServer : System.Windows.Forms.Form { public System.Net.IPEndPoint ServerIpEndPoint { get; } }
-  public class DownloadFile : System.Windows.Forms.Form { public DownloadFile(string path) { } }
-  public class ChoiceQuestionBank : System.Windows.Forms.Form { public ChoiceQuestionBank(List<Wellazo.Exams.QuestionBankInfo> subjects) { } public Wellazo.Exams.QuestionBankInfo Subject { get; } public static Wellazo.Exams.QuestionBankInfo Show(List<Wellazo.Exams.QuestionBankInfo> subjects) => throw new NotImplementedException(); }
-  public class ClientWinFormStarter : Wellazo.Dratetra.Exams.UI.IWinFormStarter { public void StartAction(Action a) => throw new NotImplementedException(); public System.Windows.Forms.Form StartSpeicalExamFormWithQuestionType(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> questions, int setNo) => throw new NotImplementedException(); public System.Windows.Forms.Form StartFrmQuestionWithoutAttachment(Wellazo.Collections.GroupDictionary<Wellazo.Exams.DataAccess.QuestionType, Wellazo.Exams.DataAccess.Question> q, Wellazo.Exams.ExamMode mode, bool b) => throw new NotImplementedException(); public void StartNoteForm(Wellazo.Exams.DataAccess.Question q) => throw new NotImplementedException(); }
-}
 
 // ===================================================================== OWNER: wpf (WPF windows and controls, 015)
 namespace Wellazo.Dratetra.Exams.UI {
