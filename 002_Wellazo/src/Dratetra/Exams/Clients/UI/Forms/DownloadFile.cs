@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
+using Wellazo.DesignPatterns;
 using Wellazo.Dratetra.Exams.Clients.Properties;
 
 namespace Wellazo.Dratetra.Exams.Clients.UI.Forms
@@ -36,9 +37,9 @@ namespace Wellazo.Dratetra.Exams.Clients.UI.Forms
         }
 
         /// <summary>
-        /// 题库的地址：http://服务器:文件端口/db/文件名。
+        /// 题库的地址：http://服务器:文件端口/db/文件名（文件端口为服务器在系统参数中给出的）。
         /// </summary>
-        private Uri Address => new Uri($"http://{Settings.Default.SeverHost}:{Settings.Default.FilePort}/db/{Uri.EscapeDataString(FileName)}");
+        private Uri Address => new Uri($"http://{Settings.Default.SeverHost}:{Singleton<Wellazo.Exams.Dratetra.GlobalVar>.Instance<ClientGlobalVar>().FilePort}/db/{Uri.EscapeDataString(FileName)}");
 
         protected override void OnShown(EventArgs e)
         {

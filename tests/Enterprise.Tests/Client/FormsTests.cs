@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using Wellazo.Dratetra.Exams.Clients.UI.Forms;
+using Wellazo.Exams;
+using Xunit;
+
+namespace Enterprise.Tests.Client
+{
+    /// <summary>
+    /// The client's WinForms screens, opened under Xvfb and driven as a user would.
+    /// </summary>
+    [Collection("Client")]
+    public class FormsTests
+    {
+        /// <summary>
+        /// Answers the message boxes and dialogs a step opens: records each one's text and clicks the
+        /// button named (Mono's MessageBoxForm keeps its text in msgbox_text), or closes it.
+        /// </summary>
+        private class Dialogs : IDisposable
+        {
+            private readonly Timer timer = new Timer { Interval = 100 };
+            private readonly Func<Form, bool> isDialog;
+
+            public List<string> Texts { get; } = new List<string>();
+
+            public Dialogs(string button = "OK", Func<Form, bool> isDialog = null)
+            {
+                this.isDialog = isDialog ?? (f => f.Modal);
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(this.isDialog).ToList())
+                    {
+                        var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string;
+                        Texts.Add(text ?? form.Text);
+                        var target = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
+                        if (target != null)
+                            target.PerformClick();
+                        else
+                            form.Close();
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void SetServerReturnsTheEndPointTypedAndRefusesANonAddress()
+        {
+            using (var form = new SetServer())
+            {
+                form.Show();
+                Application.DoEvents();
+                var ip = Find<TextBox>(form, "txtIp");
+                var port = Find<TextBox>(form, "txtPort");
+
+                ip.Text = "server";
+                using (var dialogs = new Dialogs())
+                {
+                    Find<Button>(form, "BtnOk").PerformClick();
+                    Assert.Equal(new[] { "请输入正确的IP地址及端口号。" }, dialogs.Texts);
+                }
+                Assert.Null(form.ServerIpEndPoint);
+                Assert.True(form.Visible);
+
+                ip.Text = "127.0.0.1";
+                port.Text = "7010";
+                Find<Button>(form, "BtnOk").PerformClick();
+                Assert.Equal(new IPEndPoint(IPAddress.Loopback, 7010), form.ServerIpEndPoint);
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void ChoiceQuestionBankReturnsTheBankPicked()
+        {
+            var banks = new List<QuestionBankInfo>
+            {
+                new QuestionBankInfo { Name = "计算机基础及MS Office应用", Path = "a.db" },
+                new QuestionBankInfo { Name = "C语言程序设计", Path = "c.db" },
+            };
+            QuestionBankInfo picked;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<ChoiceQuestionBank>().FirstOrDefault();
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    Find<ListBox>(form, "listSubjects").SelectedIndex = 1;
+                    Find<Button>(form, "BtnOk").PerformClick();
+                };
+                timer.Start();
+                picked = ChoiceQuestionBank.Show(banks);
+            }
+            Assert.Same(banks[1], picked);
+        }
+    }
+}
