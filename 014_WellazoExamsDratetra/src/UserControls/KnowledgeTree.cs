@@ -34,6 +34,8 @@ namespace Wellazo.Exams.Dratetra.UserControls
                 item.NodeClick += Item_NodeClick;
                 PanelTrees.Controls.Add(item);
             }
+            // 各节点记下所选题型（SelectQuestionTypes），点击节点时交给练习窗口。
+            UpdateTree(trees.Keys.ToArray(), questionTypes);
         }
 
         /// <summary>
@@ -43,8 +45,9 @@ namespace Wellazo.Exams.Dratetra.UserControls
         {
             foreach (var item in Items)
             {
-                item.Visible = subjects.Contains(item.Subject);
-                if (item.Visible)
+                var shown = subjects.Contains(item.Subject);
+                item.Visible = shown;
+                if (shown)
                 {
                     item.UpdateQuestionCount(questionTypes);
                     item.UpdateSubItemQustionCount(questionTypes);

@@ -21,7 +21,7 @@ namespace Enterprise.Tests.Client
         /// <summary>
         /// Builds the sample bank into &lt;app&gt;/db/&lt;random&gt;.db and returns its file name.
         /// </summary>
-        private static string BuildSampleBank()
+        internal static string BuildSampleBank()
         {
             Directory.CreateDirectory(Path.Combine(BaseDirectory, "db"));
             string file = "bank-" + Path.GetRandomFileName() + ".db";
@@ -42,7 +42,7 @@ namespace Enterprise.Tests.Client
         /// Initliazer itself takes the client's ClientGlobalVar, whose WPF members (App, ShowLoginWindowAction)
         /// cannot be loaded under Mono.
         /// </summary>
-        private static ExamDbContext Open(string path)
+        internal static ExamDbContext Open(string path)
         {
             return new ExamDbContext(new SQLiteConnection(new SQLiteConnectionStringBuilder { BinaryGUID = false, DataSource = path }.ToString())) { UpdateDatabase = false };
         }

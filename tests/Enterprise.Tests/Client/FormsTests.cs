@@ -6,6 +6,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Wellazo.Dratetra.Exams.Clients.UI.Forms;
 using Wellazo.Exams;
+using Wellazo.Exams.DataAccess;
+using Wellazo.Exams.Dratetra;
+using Wellazo.Exams.Dratetra.UserControls;
 using Xunit;
 
 namespace Enterprise.Tests.Client
@@ -108,6 +111,46 @@ namespace Enterprise.Tests.Client
                 picked = ChoiceQuestionBank.Show(banks);
             }
             Assert.Same(banks[1], picked);
+        }
+    
+        [Fact]
+        public void KnowledgeFrmShowsASubjectTreeAndANodeClickNamesTheNode()
+        {
+            using (var db = BankTests.Open(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", BankTests.BuildSampleBank())))
+            {
+                var choice = db.Set<QuestionType>().Where(o => !o.IsOperationType).ToArray();
+                using (var form = new KnowledgeFrm(db))
+                {
+                    // As KnowledgeFrm.InitliazeKnowledgeForm loads it.
+                    form.PrevLoad(choice);
+                    form.Show();
+                    Application.DoEvents();
+                    var items = Find<KnowledgeTree>(form, "knowledgeTree").Controls.Find("PanelTrees", false).Single().Controls.OfType<TreeViewItem>().ToList();
+                    Assert.Equal(new[] { "C语言程序设计", "计算机基础及MS Office应用" }, items.Select(o => o.Subject.Name).ToArray());
+                }
+
+                // A node's 开始练习 raises the tree's NodeClick with that node (KnowledgeFrm then opens
+                // the WPF-hosting ExciseModeFrm, which Mono cannot show).
+                var tree = new KnowledgeTree { Dock = DockStyle.Fill };
+                using (var host = new Form())
+                {
+                    host.Controls.Add(tree);
+                    tree.InitliazeTree(Knowledge.KnowledgeTree(db, db.Solutions.First()), choice);
+                    host.Show();
+                    Application.DoEvents();
+                    TreeViewItem clicked = null;
+                    tree.NodeClick += (s, e) => clicked = e.Argument;
+                    var button = tree.Controls.Find("BtnBegin", true).OfType<Button>().First(b => b.Visible && b.Enabled);
+                    Control item = button;
+                    while (!(item is TreeViewItem))
+                        item = item.Parent;
+                    button.PerformClick();
+                    Assert.Same(item, clicked);
+                    // The practice window takes the node and the question types chosen for the tree.
+                    Assert.NotNull(clicked.Node.Value.Name);
+                    Assert.Equal(choice, clicked.SelectQuestionTypes);
+                }
+            }
         }
     }
 }
