@@ -4,6 +4,9 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
+using Wellazo.DesignPatterns;
+using Wellazo.Dratetra.Exams.Clients;
+using ExamContext = Wellazo.Dratetra.Exams.Clients.ExamContext;
 using Wellazo.Dratetra.Exams.Clients.UI.Forms;
 using Wellazo.Exams;
 using Wellazo.Exams.DataAccess;
@@ -53,6 +56,13 @@ namespace Enterprise.Tests.Client
             {
                 timer.Dispose();
             }
+        }
+
+        private static ClientGlobalVar Global => Singleton<GlobalVar>.Instance<ClientGlobalVar>();
+
+        private static Wellazo.Exams.DataAccess.Contexts.ExamDbContext SampleBank()
+        {
+            return BankTests.Open(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", BankTests.BuildSampleBank()));
         }
 
         private static T Find<T>(Control parent, string name) where T : Control
@@ -116,7 +126,7 @@ namespace Enterprise.Tests.Client
         [Fact]
         public void KnowledgeFrmShowsASubjectTreeAndANodeClickNamesTheNode()
         {
-            using (var db = BankTests.Open(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", BankTests.BuildSampleBank())))
+            using (var db = SampleBank())
             {
                 var choice = db.Set<QuestionType>().Where(o => !o.IsOperationType).ToArray();
                 using (var form = new KnowledgeFrm(db))
@@ -150,6 +160,61 @@ namespace Enterprise.Tests.Client
                     Assert.NotNull(clicked.Node.Value.Name);
                     Assert.Equal(choice, clicked.SelectQuestionTypes);
                 }
+            }
+        }
+    
+        [Fact]
+        public void ChoiceFrmRecordsTheOptionPickedAsItsBitValue()
+        {
+            using (var db = SampleBank())
+            {
+                var type = db.Set<QuestionType>().Single(o => o.No == 1);
+                var context = new ExamContext { ExamStudent = new Student { ExamNo = "2401010001" } };
+                foreach (var question in db.Questions.Where(o => o.QuestionType.No == 1).OrderBy(o => o.SourceNo).ToList())
+                    context.Questions.Add(type, question);
+                var second = context.Questions[type][1];
+
+                // As GeneralExamForm's 开始作答 opens it for the choice type.
+                using (var form = new ChoiceFrm(context, type))
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Find<Button>(form, "BtnNext").PerformClick();
+                    var options = Find<FlowLayoutPanel>(form, "panelItems").Controls.OfType<RadioButton>().ToList();
+                    Assert.StartsWith("A、", options[0].Text);
+                    options[2].Checked = true;
+                    Find<Button>(form, "BtnFinish").PerformClick();
+                }
+                Assert.Equal("4", second.StudentAnswer);
+                Assert.True(second.IsDone);
+                Assert.Null(context.Questions[type][0].StudentAnswer);
+            }
+        }
+
+        [Fact]
+        public void NoteFormSavesAnEditedNoteToTheBank()
+        {
+            using (var db = SampleBank())
+            {
+                Global.DbContext = db;
+                var question = db.Questions.First();
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var form = Application.OpenForms.OfType<Wellazo.Exams.Dratetra.UI.Forms.NoteFrm>().FirstOrDefault();
+                        if (form == null)
+                            return;
+                        timer.Stop();
+                        Find<TextBox>(form, "txtNote").Text = "注意绝对引用";
+                        Find<Button>(form, "BtnSave").PerformClick();
+                    };
+                    timer.Start();
+                    // As ChapterExciseMain's 笔记 opens it.
+                    new ClientWinFormStarter().StartNoteForm(question);
+                }
+                using (var reopened = BankTests.Open(new System.Data.SQLite.SQLiteConnectionStringBuilder(db.Database.Connection.ConnectionString).DataSource))
+                    Assert.Equal("注意绝对引用", reopened.Questions.Single(o => o.Id == question.Id).Note);
             }
         }
     }
