@@ -62,7 +62,7 @@ namespace Enterprise.Tests.Client
 
         private static Wellazo.Exams.DataAccess.Contexts.ExamDbContext SampleBank()
         {
-            return BankTests.Open(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", BankTests.BuildSampleBank()));
+            return BankTests.OpenSampleBank();
         }
 
         private static T Find<T>(Control parent, string name) where T : Control
@@ -213,7 +213,7 @@ namespace Enterprise.Tests.Client
                     // As ChapterExciseMain's 笔记 opens it.
                     new ClientWinFormStarter().StartNoteForm(question);
                 }
-                using (var reopened = BankTests.Open(new System.Data.SQLite.SQLiteConnectionStringBuilder(db.Database.Connection.ConnectionString).DataSource))
+                using (var reopened = BankTests.Reopen(db))
                     Assert.Equal("注意绝对引用", reopened.Questions.Single(o => o.Id == question.Id).Note);
             }
         }
