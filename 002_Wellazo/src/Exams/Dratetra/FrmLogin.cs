@@ -65,12 +65,17 @@ namespace Wellazo.Exams.Dratetra
                 return;
             }
             context.StartExam();
+            this.ShowNext(ExamForm(context), closeParent: true);
+        }
 
-            // 有附件题型的试卷在 GeneralExamForm 里作答，其余只有选择题。
-            Form examForm = Solution.WithAttachmentQuestionType.Any()
-                ? new GeneralExamForm(Solution, context)
-                : (Form)new FrmQuestionWithoutAttachment(context.Questions, context, GlobalVar.ShowScore);
-            this.ShowNext(examForm, closeParent: true);
+        /// <summary>
+        /// 有附件题型的试卷在 GeneralExamForm 里作答，其余只有选择题。
+        /// </summary>
+        private Form ExamForm(Wellazo.Dratetra.Exams.Clients.ExamContext context)
+        {
+            if (Solution.WithAttachmentQuestionType.Any())
+                return new GeneralExamForm(Solution, context);
+            return new FrmQuestionWithoutAttachment(context.Questions, context, GlobalVar.ShowScore);
         }
     }
 }
