@@ -65,7 +65,9 @@ namespace Wellazo.Exams.Dratetra
                 return;
             }
             context.StartExam();
-            this.ShowNext(ExamForm(context), closeParent: true);
+            // 模式显示：考试窗口关闭后本窗口才关闭，打开它的 LoginWindow 一直等到考试结束。
+            this.ShowNext(ExamForm(context), showParentOnClosed: false, modal: true);
+            Close();
         }
 
         /// <summary>
