@@ -26,7 +26,7 @@ namespace Enterprise.Tests.Client
         /// Answers the message boxes and dialogs a step opens: records each one's text and clicks the
         /// button named (Mono's MessageBoxForm keeps its text in msgbox_text), or closes it.
         /// </summary>
-        private class Dialogs : IDisposable
+        internal class Dialogs : IDisposable
         {
             private readonly Timer timer = new Timer { Interval = 100 };
             private readonly Func<Form, bool> isDialog;
@@ -216,6 +216,21 @@ namespace Enterprise.Tests.Client
                 using (var reopened = BankTests.Reopen(db))
                     Assert.Equal("注意绝对引用", reopened.Questions.Single(o => o.Id == question.Id).Note);
             }
+        }
+    
+        [Fact]
+        public void FileCheckerListsTheStudentFilesStillOpen()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "student-" + System.IO.Path.GetRandomFileName());
+            var open = System.IO.Path.Combine(folder, "1", "book.xlsx");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(open));
+            System.IO.File.WriteAllText(open, "x");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "closed.docx"), "x");
+            // As UCOperation checks the student folder before grading.
+            var checker = new Wellazo.Exams.UI.Forms.FileChecker { StudentPath = folder };
+            using (new System.IO.FileStream(open, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
+                Assert.Equal(new[] { open }, checker.CheckFile(folder).Keys.ToArray());
+            Assert.Empty(checker.CheckFile(folder));
         }
     }
 }
