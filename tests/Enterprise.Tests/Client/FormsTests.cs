@@ -19,29 +19,26 @@ namespace Enterprise.Tests.Client
     /// <summary>
     /// The client's WinForms screens, opened under Xvfb and driven as a user would.
     /// </summary>
-    [Collection("Client")]
+    [Collection("ClientGlobalVar")]
     public class FormsTests
     {
         /// <summary>
-        /// Answers the message boxes and dialogs a step opens: records each one's text and clicks the
-        /// button named (Mono's MessageBoxForm keeps its text in msgbox_text), or closes it.
+        /// Answers the message boxes a step opens: records each one's text (Mono's MessageBoxForm keeps it
+        /// in msgbox_text) and clicks the button named, or closes it.
         /// </summary>
         internal class Dialogs : IDisposable
         {
             private readonly Timer timer = new Timer { Interval = 100 };
-            private readonly Func<Form, bool> isDialog;
-
             public List<string> Texts { get; } = new List<string>();
 
-            public Dialogs(string button = "OK", Func<Form, bool> isDialog = null)
+            public Dialogs(string button = "OK")
             {
-                this.isDialog = isDialog ?? (f => f.Modal);
                 timer.Tick += (s, e) =>
                 {
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(this.isDialog).ToList())
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageBoxForm").ToList())
                     {
                         var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string;
-                        Texts.Add(text ?? form.Text);
+                        Texts.Add(text);
                         var target = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
                         if (target != null)
                             target.PerformClick();
