@@ -19,7 +19,7 @@ namespace Enterprise.Tests.Client
     /// <summary>
     /// The client's WinForms screens, opened under Xvfb and driven as a user would.
     /// </summary>
-    [Collection("ClientGlobalVar")]
+    [Collection("Client")]
     public class FormsTests
     {
         /// <summary>
@@ -62,7 +62,7 @@ namespace Enterprise.Tests.Client
             return BankTests.OpenSampleBank();
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
         }
@@ -228,6 +228,40 @@ namespace Enterprise.Tests.Client
             using (new System.IO.FileStream(open, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
                 Assert.Equal(new[] { open }, checker.CheckFile(folder).Keys.ToArray());
             Assert.Empty(checker.CheckFile(folder));
+        }
+    
+        [Fact]
+        public void FrmGradeGradesThePaperAndListsEachScoreAndMessage()
+        {
+            using (var db = SampleBank())
+            {
+                Global.ExamPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wexam-" + System.IO.Path.GetRandomFileName());
+                var choices = db.Questions.Where(o => o.QuestionType.No == 1).OrderBy(o => o.SourceNo).Take(2).ToList();
+                var excel = db.Questions.First(o => o.QuestionType.No == 3);
+                var context = new ExamContext { ExamStudent = new Student { ExamNo = "2401010001" }, ExamMode = ExamMode.Practice };
+                foreach (var question in choices.Concat(new[] { excel }))
+                {
+                    question.Score = question == excel ? 10 : 2;
+                    context.Questions.Add(question.QuestionType, question);
+                }
+                choices[0].StudentAnswer = choices[0].Answer;
+                choices[1].StudentAnswer = choices[1].Answer == "1" ? "2" : "1";
+
+                // As GeneralExamForm's 评分 opens it.
+                using (var form = new FrmGrade(context, 100))
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    var rows = Find<ListView>(form, "listGrade").Items.Cast<ListViewItem>().Select(o => o.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text).ToArray()).ToList();
+                    Assert.Equal(3, rows.Count);
+                    Assert.Equal(new[] { "2", "2" }, rows[0].Skip(2).Take(2));
+                    Assert.Equal(new[] { "2", "0" }, rows[1].Skip(2).Take(2));
+                    // The Excel question's folder holds no answer file: its module's message, no score.
+                    Assert.Equal(new[] { "Excel 操作题", "10", "0" }, rows[2].Skip(1).Take(3));
+                    Assert.NotEqual("", rows[2][4]);
+                    Assert.Equal("得分：2（满分 100）", Find<Label>(form, "lblTotal").Text);
+                }
+            }
         }
     }
 }

@@ -1,32 +1,72 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
+using System.Net;
 using System.Windows.Forms;
 using Wellazo.Collections;
 using Wellazo.DesignPatterns;
 using Wellazo.Dratetra.Exams;
 using Wellazo.Dratetra.Exams.Clients;
+using Wellazo.Dratetra.Exams.Clients.Communications;
 using Wellazo.Dratetra.Exams.Clients.UI.Forms;
 using Wellazo.Exams;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.Dratetra;
 using Wellazo.Exams.Dratetra.UI.Forms;
 using Xunit;
+using Batch = ExamServer.Batch;
 using ClientExamContext = Wellazo.Dratetra.Exams.Clients.ExamContext;
+using Server = ExamServer.ExamServer;
 
 namespace Enterprise.Tests.Client
 {
     /// <summary>
-    /// The screens that talk to the exam server stand-in (ExamServerFixture) or grade through the ExamContext,
+    /// The exam server stand-in on loopback ports of the forms tests, and the client connected to it through
+    /// Initliazer.InitliazeLogin with a CommunicationHelper of its own (the shared ClientGlobalVar keeps one;
+    /// the one it had is put back afterwards).
+    /// </summary>
+    public class FormsServerFixture : IDisposable
+    {
+        public const int Port = 17450, FilePort = 17451;
+
+        private readonly CommunicationHelper previous;
+
+        public FormsServerFixture()
+        {
+            this.DataFolder = Path.Combine(Path.GetTempPath(), "examserver-" + Path.GetRandomFileName());
+            this.Server = new Server(Port, FilePort, this.DataFolder, new List<Batch> { ExamServerFixture.Student1 });
+            this.Server.Start();
+            this.Global = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
+            this.previous = this.Global.CommunicationHelper;
+            this.Global.CommunicationHelper = new CommunicationHelper();
+            Assert.True(new Initliazer(new IPEndPoint(IPAddress.Loopback, Port)).InitliazeLogin(this.Global));
+        }
+
+        public Server Server { get; }
+
+        public string DataFolder { get; }
+
+        public ClientGlobalVar Global { get; }
+
+        public void Dispose()
+        {
+            this.Global.CommunicationHelper.Dispose();
+            this.Global.CommunicationHelper = this.previous;
+            this.Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The screens that talk to the exam server stand-in (FormsServerFixture) or grade through the ExamContext,
     /// opened under Xvfb and driven as a user would.
     /// </summary>
-    [Collection("ClientGlobalVar")]
-    public class ServerFormsTests : IClassFixture<ExamServerFixture>
+    [Collection("Client")]
+    public class ServerFormsTests : IClassFixture<FormsServerFixture>
     {
-        private readonly ExamServerFixture fixture;
+        private readonly FormsServerFixture fixture;
 
-        public ServerFormsTests(ExamServerFixture fixture)
+        public ServerFormsTests(FormsServerFixture fixture)
         {
             this.fixture = fixture;
         }
@@ -56,7 +96,7 @@ namespace Enterprise.Tests.Client
             ServeSampleBank();
             using (var form = new DownloadFile("SampleBank.db"))
                 form.ShowDialog();
-            Assert.True(new Initliazer(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, ExamServerFixture.Port)).InitliazeDbContext("SampleBank.db", null, Global));
+            Assert.True(new Initliazer(new IPEndPoint(IPAddress.Loopback, FormsServerFixture.Port)).InitliazeDbContext("SampleBank.db", null, Global));
             Global.QuestionBank = new QuestionBankInfo { Path = "SampleBank.db", ExamId = Student.CurrentExamId, Id = ExamServerFixture.Student1.SubjectId, BatchNo = "B2401" };
             Global.Student = Student;
             Global.ExamPath = Path.Combine(Path.GetTempPath(), "wexam-" + Path.GetRandomFileName());
@@ -96,6 +136,96 @@ namespace Enterprise.Tests.Client
                 Assert.Equal(new[] { "服务器处理失败。" }, dialogs.Texts);
             }
             Assert.Null(Global.ExamContext);
+        }
+    
+        [Fact]
+        public void FrmLoginStartsTheExamOnTheServerAndDrawsATimedPaper()
+        {
+            OpenSampleBank();
+            Global.ExamContext = null;
+            Exception shown;
+            using (var login = new FrmLogin(Global.PaperSolution) { Visible = false })
+                shown = Record.Exception(() => login.ShowDialog());
+
+            var context = Assert.IsType<ClientExamContext>(Global.ExamContext);
+            Assert.Equal(ExamMode.Exam, context.ExamMode);
+            Assert.Equal(ExamStatus.Begin, context.ExamStatus);
+            Assert.True(context.InitliazeComplete);
+            Assert.Equal(TimeSpan.FromSeconds(5400), context.AllowTime);
+            Assert.Equal(new[] { 1, 3, 4, 44, 13, 1413 }, context.Questions.Keys.Select(o => o.No).ToArray());
+            // The next screen is GeneralExamForm, whose UCOperation hosts two WPF controls through
+            // ElementHost (WindowsFormsIntegration), which Mono does not have.
+            Assert.Contains("WindowsFormsIntegration", shown.ToString());
+            context.CommitPaper(GradeMethod.None, 0, true);
+        }
+
+        [Fact]
+        public void ExamBarCountsDownGradesAQuestionAndHandsInToTheServer()
+        {
+            OpenSampleBank();
+            var choices = Global.DbContext.Questions.Where(o => o.QuestionType.No == 1).OrderBy(o => o.SourceNo).Take(2).ToList();
+            // As FrmLogin builds the exam: the number the server files the commit under.
+            var context = new ClientExamContext { ExamMode = ExamMode.Exam, ExamStudent = Student, Id = "B2401-2401010001", AllowTime = TimeSpan.FromMinutes(90) };
+            foreach (var question in choices)
+            {
+                question.Score = 2;
+                context.Questions.Add(question.QuestionType, question);
+            }
+            choices[0].StudentAnswer = choices[0].Answer;
+            context.InitliazePaper(noShuffleOptions: false, localUnAnsweredQuestion: true);
+            context.StartExam();
+            var commit = Path.Combine(this.fixture.DataFolder, "commits", "B2401-2401010001.txt");
+            File.Delete(commit);
+
+            // As GeneralExamForm opens it.
+            using (var owner = new Form())
+            using (var bar = new ExamBarFrm(owner, Global.PaperSolution, context))
+            {
+                bar.Show();
+                Application.DoEvents();
+                Assert.StartsWith("剩余时间：01:", FormsTests.Find<Label>(bar, "lblTime").Text);
+
+                using (var dialogs = new FormsTests.Dialogs())
+                {
+                    // UCOperation's 评分 for the current question.
+                    bar.Commit(choices[0]);
+                    Assert.Equal(new[] { "得分：2/2\r\n" }, dialogs.Texts);
+                }
+                using (var dialogs = new FormsTests.Dialogs("Yes"))
+                {
+                    FormsTests.Find<Button>(bar, "BtnCommit").PerformClick();
+                    Assert.Equal(new[] { "确定要交卷吗？" }, dialogs.Texts);
+                }
+            }
+            Assert.Equal(ExamStatus.Completed, context.ExamStatus);
+            Assert.Equal($"Score=2\r\n{choices[0].Id}=2\r\n{choices[1].Id}=0\r\n", File.ReadAllText(commit));
+        }
+
+        [Fact]
+        public void ChoiceOnlyPracticeHandsInAndShowsTheScore()
+        {
+            OpenSampleBank();
+            var type = Global.DbContext.Set<QuestionType>().Single(o => o.No == 1);
+            var questions = Global.DbContext.Questions.Where(o => o.QuestionType.No == 1).OrderBy(o => o.SourceNo).Take(2).ToList()
+                .ToGroupDictionary(o => o.QuestionType, o => o);
+            foreach (var question in questions[type])
+                question.Score = 2;
+            var right = (int)Math.Log(int.Parse(questions[type][0].Answer), 2);
+
+            // As ChapterExcise opens it for practice without attachments.
+            var form = new ClientWinFormStarter().StartFrmQuestionWithoutAttachment(questions, ExamMode.Practice, true);
+            form.Show();
+            Application.DoEvents();
+            FormsTests.Find<FlowLayoutPanel>(form, "panelItems").Controls.OfType<RadioButton>().ElementAt(right).Checked = true;
+            var finish = FormsTests.Find<Button>(form, "BtnFinish");
+            Assert.Equal("交卷", finish.Text);
+            using (var dialogs = new FormsTests.Dialogs())
+            {
+                finish.PerformClick();
+                Assert.Equal(new[] { "得分：2" }, dialogs.Texts);
+            }
+            Assert.True(form.IsDisposed);
+            Assert.Equal(ExamStatus.Completed, ((ClientExamContext)Global.ExamContext).ExamStatus);
         }
     }
 }
