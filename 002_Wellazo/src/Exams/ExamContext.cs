@@ -192,6 +192,7 @@ namespace Wellazo.Exams
                 ExamStatus = ExamStatus.Completed;
                 Clock.Stop();
                 timer?.Dispose();
+                FileChangedWatcher?.Dispose();
             }
             AfterCommitPaper?.Invoke(this, new EventArgs<ExamContext>(this));
         }
