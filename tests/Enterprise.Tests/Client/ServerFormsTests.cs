@@ -23,14 +23,12 @@ namespace Enterprise.Tests.Client
 {
     /// <summary>
     /// The exam server stand-in on loopback ports of the forms tests, and the client connected to it through
-    /// Initliazer.InitliazeLogin with a CommunicationHelper of its own (the shared ClientGlobalVar keeps one;
-    /// the one it had is put back afterwards).
+    /// Initliazer.InitliazeLogin with a CommunicationHelper of its own (the shared ClientGlobalVar keeps one);
+    /// afterwards the ClientGlobalVar gets a fresh, unconnected one for the next tests.
     /// </summary>
     public class FormsServerFixture : IDisposable
     {
-        public const int Port = 17450, FilePort = 17451;
-
-        private readonly CommunicationHelper previous;
+        public const int Port = 17460, FilePort = 17461;
 
         public FormsServerFixture()
         {
@@ -38,7 +36,6 @@ namespace Enterprise.Tests.Client
             this.Server = new Server(Port, FilePort, this.DataFolder, new List<Batch> { ExamServerFixture.Student1 });
             this.Server.Start();
             this.Global = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
-            this.previous = this.Global.CommunicationHelper;
             this.Global.CommunicationHelper = new CommunicationHelper();
             Assert.True(new Initliazer(new IPEndPoint(IPAddress.Loopback, Port)).InitliazeLogin(this.Global));
         }
@@ -52,7 +49,7 @@ namespace Enterprise.Tests.Client
         public void Dispose()
         {
             this.Global.CommunicationHelper.Dispose();
-            this.Global.CommunicationHelper = this.previous;
+            this.Global.CommunicationHelper = new CommunicationHelper();
             this.Server.Dispose();
         }
     }
