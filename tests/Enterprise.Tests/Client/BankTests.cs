@@ -45,7 +45,7 @@ namespace Enterprise.Tests.Client
         /// </summary>
         private static bool Open(string file, ClientGlobalVar global) => new Initliazer(new IPEndPoint(IPAddress.Loopback, 0)).InitliazeDbContext(file, null, global);
 
-        private static ExamDbContext OpenSampleBank()
+        internal static ExamDbContext OpenSampleBank()
         {
             var global = new ClientGlobalVar();
             Assert.True(Open(BuildSampleBank(), global));
@@ -55,7 +55,7 @@ namespace Enterprise.Tests.Client
         /// <summary>
         /// A second context on the file the first one writes (Initliazer opens a .tmp copy of the bank).
         /// </summary>
-        private static ExamDbContext Reopen(ExamDbContext db) => new ExamDbContext(new SQLiteConnection(db.Database.Connection.ConnectionString)) { UpdateDatabase = false };
+        internal static ExamDbContext Reopen(ExamDbContext db) => new ExamDbContext(new SQLiteConnection(db.Database.Connection.ConnectionString)) { UpdateDatabase = false };
 
         [Fact]
         public void SampleBankOpens()
