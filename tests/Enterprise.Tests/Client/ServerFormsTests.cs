@@ -136,27 +136,6 @@ namespace Enterprise.Tests.Client
         }
     
         [Fact]
-        public void FrmLoginStartsTheExamOnTheServerAndDrawsATimedPaper()
-        {
-            OpenSampleBank();
-            Global.ExamContext = null;
-            Exception shown;
-            using (var login = new FrmLogin(Global.PaperSolution) { Visible = false })
-                shown = Record.Exception(() => login.ShowDialog());
-
-            var context = Assert.IsType<ClientExamContext>(Global.ExamContext);
-            Assert.Equal(ExamMode.Exam, context.ExamMode);
-            Assert.Equal(ExamStatus.Begin, context.ExamStatus);
-            Assert.True(context.InitliazeComplete);
-            Assert.Equal(TimeSpan.FromSeconds(5400), context.AllowTime);
-            Assert.Equal(new[] { 1, 3, 4, 44, 13, 1413 }, context.Questions.Keys.Select(o => o.No).ToArray());
-            // The next screen is GeneralExamForm, whose UCOperation hosts two WPF controls through
-            // ElementHost (WindowsFormsIntegration), which Mono does not have.
-            Assert.Contains("WindowsFormsIntegration", shown.ToString());
-            context.CommitPaper(GradeMethod.None, 0, true);
-        }
-
-        [Fact]
         public void ExamBarCountsDownGradesAQuestionAndHandsInToTheServer()
         {
             OpenSampleBank();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Data.Entity;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -119,6 +120,7 @@ namespace Enterprise.Tests.Client
                     global.KnowledgeTrees = Knowledge.KnowledgeTree(global.DbContext, global.PaperSolution);
                     global.QuestionTypeQuestionCount = global.DbContext.Set<SolutionQuestionType>().ToDictionary(o => o, o => o.TotalCount);
                     global.QuestionTypeScores = global.PaperSolution.SolutionQuestiontypes.GroupBy(o => o.QuestionType).ToDictionary(o => o.Key, k => k.Sum(x => x.Score));
+                    new KnowledgeFrm(global.DbContext).PrevLoad();
                     var operationTypes = global.DbContext.Set<QuestionType>().Where(o => o.IsOperationType).ToList();
                     foreach (var item in operationTypes)
                     {
