@@ -239,7 +239,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             // change.
             if (ff.IsModified)
             {
-                CurrentQuestion.Note = CurrentQuestion.Note ?? ff.Note;
+                CurrentQuestion.Note = ff.Note;
                 Singleton<GlobalVar>.Instance<GlobalVar>().DbContext.SaveChanges();
             }
         }
