@@ -17,7 +17,7 @@ namespace Wellazo.Exams
     /// <summary>
     /// 一次考试或练习的上下文：试卷、计时、评分和交卷。
     /// </summary>
-    public partial class ExamContext
+    public class ExamContext
     {
         public ExamMode ExamMode { get; set; }
 

@@ -5,7 +5,7 @@ namespace Wellazo.Dratetra.Exam.Configuration
     /// <summary>
     /// 客户端定制配置，app.config 中的 customConfig 节：标题、考试服务器列表、演示视频及下载地址、各功能按钮是否显示。
     /// </summary>
-    public partial class CustomInfoConfiguration : ConfigurationSection
+    public class CustomInfoConfiguration : ConfigurationSection
     {
         /// <summary>
         /// 未配置时使用的缺省配置。

@@ -8,7 +8,7 @@ namespace Wellazo.Net.Web.Server
     /// <summary>
     /// 本机网页服务（echarts 等页面）：在本机的 port 端口上以 GET 提供 root 文件夹里的文件。
     /// </summary>
-    public partial class HttpServer : IDisposable
+    public class HttpServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
         private readonly string root;
