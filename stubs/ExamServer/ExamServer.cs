@@ -62,7 +62,8 @@ namespace ExamServer
         }
 
         /// <summary>
-        /// 执行一条控制台命令：countdown &lt;秒数&gt; 给所有考生加时，forceclose 让所有考生强制交卷。
+        /// 执行一条控制台命令：countdown &lt;秒数&gt; 给所有考生加时，forceclose 让所有考生强制交卷，
+        /// allowchoice 让所有考生可以再次进入选择题。
         /// 返回给控制台的说明。
         /// </summary>
         public string Execute(string command)
@@ -74,8 +75,10 @@ namespace ExamServer
                     return $"countdown {seconds}s sent to {this.Push(new DelayPackage { Seconds = seconds })} client(s)";
                 case "forceclose":
                     return $"forceclose sent to {this.Push(new CommandPackage(CommandType.ForceClosed))} client(s)";
+                case "allowchoice":
+                    return $"allowchoice sent to {this.Push(new CommandPackage(CommandType.AllowContinueChoice))} client(s)";
                 default:
-                    return "commands: countdown <seconds> | forceclose | quit";
+                    return "commands: countdown <seconds> | forceclose | allowchoice | quit";
             }
         }
 
@@ -158,7 +161,8 @@ namespace ExamServer
                         Title = "考试服务器（替身）",
                         FilePort = this.FilePort,
                         LoginExcise = true,
-                        ExciseFunction = ExciseFunction.ShowDemo | ExciseFunction.UsePractice | ExciseFunction.ViewAnalysis | ExciseFunction.ViewAnswer,
+                        // 不带 UsePractice：带上它时 LoginWindow 跳过练习/考试的选择，直接进入考试登录。
+                        ExciseFunction = ExciseFunction.ShowDemo | ExciseFunction.ViewAnalysis | ExciseFunction.ViewAnswer,
                         ShowScore = true,
                         StatusInterval = 1,
                         UploadInterval = 60,

@@ -3,7 +3,7 @@ using System;
 namespace Wellazo.Exams
 {
     /// <summary>
-    /// 考试方式。正式考试在各处分别写作 Exam、Normal 和 Formal，三者是同一个值。
+    /// 考试方式。正式考试在各处分别写作 Exam 和 Normal，两者是同一个值。
     /// </summary>
     [Flags]
     public enum ExamMode
@@ -13,7 +13,6 @@ namespace Wellazo.Exams
         /// </summary>
         Exam = 1,
         Normal = Exam,
-        Formal = Exam,
         /// <summary>
         /// 练习（服务器给出的非考试方式）。
         /// </summary>
@@ -26,5 +25,9 @@ namespace Wellazo.Exams
         /// 教学演示。
         /// </summary>
         Tutorial = 8,
+        /// <summary>
+        /// 整卷练习（综合练习、模拟考试中抽一套题，不计时）。
+        /// </summary>
+        Formal = 16,
     }
 }

@@ -40,6 +40,8 @@ namespace Enterprise.Tests.Client
             this.Global = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
             // A connection of its own, as a started program has (another test class may have closed the last one).
             this.Global.CommunicationHelper = new Wellazo.Dratetra.Exams.Clients.Communications.CommunicationHelper();
+            // A host saved by an earlier run that is not the server chosen now: the HTTP requests go to the chosen one.
+            Wellazo.Dratetra.Exams.Clients.Properties.Settings.Default.SeverHost = "127.0.0.2";
             this.Connected = new Initliazer(new IPEndPoint(IPAddress.Loopback, Port)).InitliazeLogin(this.Global);
         }
 
@@ -192,9 +194,11 @@ namespace Enterprise.Tests.Client
         }
 
         [Fact]
-        public void CountDownFromTheServerAddsTimeToTheExam()
+        public void CountDownAndAllowChoiceFromTheServerReachTheExam()
         {
-            var context = new ClientExamContext { AllowTime = TimeSpan.FromMinutes(10) };
+            var context = new ClientExamContext { AllowTime = TimeSpan.FromMinutes(10), Step = 1 };
+            var stepChanged = false;
+            context.StepChanged += (s, e) => stepChanged = true;
             try
             {
                 Global.ExamContext = context;
@@ -202,6 +206,10 @@ namespace Enterprise.Tests.Client
                 this.fixture.Server.Execute("countdown 120");
 
                 Assert.True(WaitFor(() => context.AllowTime == TimeSpan.FromMinutes(12)));
+
+                // GeneralExamForm opens the choice part again on StepChanged.
+                Assert.StartsWith("allowchoice sent to 1 ", this.fixture.Server.Execute("allowchoice"));
+                Assert.True(WaitFor(() => stepChanged && context.Step == 0));
             }
             finally
             {

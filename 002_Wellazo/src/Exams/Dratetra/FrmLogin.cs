@@ -12,7 +12,7 @@ using Wellazo.Windows.Forms;
 namespace Wellazo.Exams.Dratetra
 {
     /// <summary>
-    /// 考试登录：向服务器登录当前考生的考试，抽取试卷，开始计时，打开考试窗口。
+    /// 考试登录：向服务器登录当前考生的考试，抽取试卷，解压试题素材，开始计时，打开考试窗口。
     /// 服务器拒绝时显示它的说明并关闭。
     /// </summary>
     public partial class FrmLogin : Form
@@ -64,6 +64,8 @@ namespace Wellazo.Exams.Dratetra
                 Close();
                 return;
             }
+            // 正式考试的 GeneralExamForm 不解压：先给试卷编号并解压操作题的素材。
+            context.ExtractQuestionFiles();
             context.StartExam();
             // 模式显示：考试窗口关闭后本窗口才关闭，打开它的 LoginWindow 一直等到考试结束。
             this.ShowNext(ExamForm(context), showParentOnClosed: false, modal: true);

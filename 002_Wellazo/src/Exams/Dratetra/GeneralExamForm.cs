@@ -88,26 +88,12 @@ namespace Wellazo.Exams.Dratetra
             this.ucOperation1.StudentExamPath = ExamHelper.StudentPath(this.ExamContext.ExamStudent);
             this.ucOperation1.ExtractAll = true;
             var globalVar = Singleton<GlobalVar>.Instance<ClientGlobalVar>();
-            // Question files are unpacked here only outside Normal mode. In Normal mode this form
-            // unpacks nothing.
+            // Question files are unpacked here only outside Normal mode. In Normal mode FrmLogin
+            // unpacked them before this form opened.
             if (examContext.ExamMode != ExamMode.Normal)
             {
                 //解压出题文件
-                foreach (var questiontype in this.ExamContext.Questions)
-                {
-                    // Numbering restarts for each question type, so the third question of any type
-                    // gets GetQuestionNo(question, 3).
-                    var ii = 1;
-                    foreach (var question in questiontype.Value)
-                    {
-                        question.QuestionNo = ExamHelper.GetQuestionNo(question, ii);
-                        ii++;
-                        // Only operation-type questions have zip files to unpack. FileNames keeps
-                        // what ExtractZip returns.
-                        if (question.QuestionType.IsOperationType)
-                            question.FileNames = QuestionHelper.ExtractZip(question, ExamHelper.QuestionPath(examContext.ExamStudent, question), true);
-                    }
-                }
+                this.ExamContext.ExtractQuestionFiles();
             }
             var flag = this.ExamContext.Questions.GetEnumerator().MoveNext();
             //显示题面后追加显示答案.

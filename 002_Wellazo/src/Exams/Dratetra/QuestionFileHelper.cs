@@ -143,7 +143,7 @@ namespace Wellazo.Exams.Dratetra
                 Wellazo.Dratetra.Exams.Clients.ClientGlobalVar clientVar = Singleton<GlobalVar>.Instance<Wellazo.Dratetra.Exams.Clients.ClientGlobalVar>();
                 // For example, bank B, subject S and source number 12 give ".../videos/B/S/12".
                 // Any null along the chain throws, and the method returns null.
-                return $"http://{Settings.Default.SeverHost}:{Settings.Default.FilePort}/videos/{clientVar.QuestionBank.Name}/{q.Subject.Name}/{q.SourceNo}";
+                return $"http://{Settings.Default.SeverHost}:{clientVar.FilePort}/videos/{clientVar.QuestionBank.Name}/{q.Subject.Name}/{q.SourceNo}";
             }
             catch (Exception e)
             {

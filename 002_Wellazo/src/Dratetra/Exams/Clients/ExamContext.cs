@@ -261,6 +261,28 @@ namespace Wellazo.Dratetra.Exams.Clients
 
 
 
+		/// <summary>
+		/// 给试卷编号并解压操作题的素材：正式考试由 FrmLogin 在打开考试窗口前调用，其他方式由 GeneralExamForm 调用。
+		/// </summary>
+		public void ExtractQuestionFiles()
+		{
+			foreach (var questiontype in this.Questions)
+			{
+				// Numbering restarts for each question type, so the third question of any type
+				// gets GetQuestionNo(question, 3).
+				var ii = 1;
+				foreach (var question in questiontype.Value)
+				{
+					question.QuestionNo = Wellazo.Exams.Dratetra.ExamHelper.GetQuestionNo(question, ii);
+					ii++;
+					// Only operation-type questions have zip files to unpack. FileNames keeps
+					// what ExtractZip returns.
+					if (question.QuestionType.IsOperationType)
+						question.FileNames = Wellazo.Exams.Dratetra.QuestionHelper.ExtractZip(question, Wellazo.Exams.Dratetra.ExamHelper.QuestionPath(this.ExamStudent, question), true);
+				}
+			}
+		}
+
 		public int Step { get; set; }
 
 		public void NotifyAllowEnterChoice()

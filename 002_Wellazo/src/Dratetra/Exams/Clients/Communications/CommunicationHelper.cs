@@ -60,6 +60,10 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
 
         public bool InitliazeCommunication(ClientGlobalVar globalVar, IPEndPoint iPEndPoint)
         {
+            // The HTTP URLs are built from the settings' host: it is the server chosen at start, as
+            // the reconfigure dialog below sets it.
+            Clients.Properties.Settings.Default.SeverHost = iPEndPoint.Address.ToString();
+            Clients.Properties.Settings.Default.SeverPort = iPEndPoint.Port;
             var channel = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             var conn = new SocketChannel(channel, CommunicationMode.Aggreance, null, null)
             {
