@@ -1,16 +1,20 @@
 -- 样例题库的数据（SQLite），表结构见 002_Wellazo/src/Exams/DataAccess/Contexts/ExamDbContext.sql：
--- 先执行那个脚本，再执行本脚本，即得一个题库 .db。一个试卷方案、两个科目的知识点、选择题和
+-- 先执行那个脚本，再执行本脚本，即得一个题库 .db。一个试卷方案、两个科目的知识点（科目根 → 部分 → 章节：
+-- 章节练习在科目下列出根以下第二层，即各章节）、选择题和
 -- Excel、PowerPoint、C、IE、OE 操作题各一道（规则 XML 在 Answer，素材压缩包在 SourceAttach），套号 1、2。
 -- 选择题：Answer 为正确选项的位值（第 i 个选项为 1 << i），SourceAttach 为 UTF-8 的 JSON 字符串数组（各选项的 RTF）。
 BEGIN;
 INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000001', '计算机基础及MS Office应用', '00', NULL);
-INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000011', '计算机基础', '01', '00000002-0000-0000-0000-000000000001');
-INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000012', 'Excel 电子表格', '02', '00000002-0000-0000-0000-000000000001');
-INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000013', 'PowerPoint 演示文稿', '03', '00000002-0000-0000-0000-000000000001');
-INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000014', '因特网应用', '04', '00000002-0000-0000-0000-000000000001');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000101', '基础知识', '01', '00000002-0000-0000-0000-000000000001');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000102', 'MS Office 应用', '02', '00000002-0000-0000-0000-000000000001');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000011', '计算机基础', '01', '00000002-0000-0000-0000-000000000101');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000012', 'Excel 电子表格', '02', '00000002-0000-0000-0000-000000000102');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000013', 'PowerPoint 演示文稿', '03', '00000002-0000-0000-0000-000000000102');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000014', '因特网应用', '04', '00000002-0000-0000-0000-000000000101');
 INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000002', 'C语言程序设计', '00', NULL);
-INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000021', '数据类型与表达式', '01', '00000002-0000-0000-0000-000000000002');
-INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000022', '函数', '02', '00000002-0000-0000-0000-000000000002');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000201', 'C 语言基础', '01', '00000002-0000-0000-0000-000000000002');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000021', '数据类型与表达式', '01', '00000002-0000-0000-0000-000000000201');
+INSERT INTO Knowledge (Id, Name, SourceCode, Parent_Id) VALUES ('00000002-0000-0000-0000-000000000022', '函数', '02', '00000002-0000-0000-0000-000000000201');
 INSERT INTO Subject (Id, Name, OldCode, Root_Id) VALUES ('00000001-0000-0000-0000-000000000001', '计算机基础及MS Office应用', '01', '00000002-0000-0000-0000-000000000001');
 INSERT INTO Subject (Id, Name, OldCode, Root_Id) VALUES ('00000001-0000-0000-0000-000000000002', 'C语言程序设计', '02', '00000002-0000-0000-0000-000000000002');
 INSERT INTO QuestionType (Id, Name, No, OldCode, IsOperationType, ExamStartButtomText, ExeFileName, DifferentBySubjet, Difficulty, "Order") VALUES ('00000003-0000-0000-0000-000000000001', '单项选择题', 1, '01', 0, NULL, NULL, 0, 1, 1);

@@ -71,6 +71,8 @@ namespace Enterprise.Tests.Client
                 Assert.Equal(2, global.MaxSetNo);
                 Assert.Equal(5, solution.WithAttachmentQuestionType.Count());
                 Assert.Equal(new[] { 1, 3, 4, 44, 13, 1413 }, db.Set<QuestionType>().OrderBy(o => o.Order).Select(o => o.No).ToArray());
+                // UCSearch searches the types ticked (IsChecked): all of them until the search settings untick one.
+                Assert.All(db.Set<QuestionType>().ToList(), o => Assert.True(o.IsChecked));
             }
         }
 
@@ -120,7 +122,11 @@ namespace Enterprise.Tests.Client
 
                 var office = trees.Single(o => o.Key.OldCode == "01").Value;
                 var choice = db.Set<QuestionType>().Single(o => o.No == 1);
-                Assert.Equal(new[] { "计算机基础", "Excel 电子表格", "PowerPoint 演示文稿", "因特网应用" }, office.Root.Children.Select(o => o.Value.Name).ToArray());
+                // ChapterExcise lists, under the subject, the nodes two levels below the Root: the chapters, with
+                // their choice questions (a chapter without any is left out).
+                var chapters = office.Root.Children.OrderBy(o => o.Value.SourceCode).SelectMany(o => o.Children.OrderBy(x => x.Value.SourceCode))
+                    .Where(o => o.Value.TotalCount.Where(x => !x.Key.IsOperationType).Sum(x => x.Value) > 0);
+                Assert.Equal(new[] { "计算机基础 2", "因特网应用 1", "Excel 电子表格 1" }, chapters.Select(o => $"{o.Value.Name} {o.Value.TotalCount[choice]}").ToArray());
                 // The root counts its whole subtree: 4 choice questions and 4 operation questions.
                 Assert.Equal(4, office.Root.Value.TotalCount[choice]);
                 Assert.Equal(8, office.Root.Value.TotalCount.Values.Sum());

@@ -202,6 +202,10 @@ namespace Enterprise.Tests.Client
             }
             Assert.True(form.IsDisposed);
             Assert.Equal(ExamStatus.Completed, ((ClientExamContext)Global.ExamContext).ExamStatus);
+            // Posted with its question type: LoginWindow's merge sets the questions' scores and adds no whole-paper history.
+            var posted = Assert.Single(Global.WebApiCommu.GetExciseScore(Student.CurrentExamId, ExamServerFixture.Student1.SubjectId));
+            Assert.Equal(type.Id.ToString(), posted.QuestionTypeId);
+            Assert.Equal($"{questions[type][0].Id}=2;{questions[type][1].Id}=0", posted.ItemsScore);
         }
     }
 }

@@ -48,10 +48,10 @@ namespace Wellazo.Exams.DataAccess
         public int Difficulty { get; set; }
 
         /// <summary>
-        /// 搜索时是否选中（界面状态，不存库）。
+        /// 搜索时是否选中（界面状态，不存库）：每个题型都搜索，直到搜索设置取消勾选。
         /// </summary>
         [NotMapped]
-        public bool IsChecked { get; set; }
+        public bool IsChecked { get; set; } = true;
 
         public int Order { get; set; }
     }

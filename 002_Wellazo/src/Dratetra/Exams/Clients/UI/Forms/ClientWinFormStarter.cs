@@ -31,7 +31,6 @@ namespace Wellazo.Dratetra.Exams.Clients.UI.Forms
         {
             var context = NewContext(questions, ExamMode.Tutorial);
             context.SetNo = setNo;
-            context.QuestionType = questions.Keys.First();
             return new GeneralExamForm(GlobalVar.PaperSolution, context);
         }
 
@@ -65,6 +64,8 @@ namespace Wellazo.Dratetra.Exams.Clients.UI.Forms
                 PaperSolution = GlobalVar.PaperSolution,
                 QuestionBank = GlobalVar.QuestionBank,
                 ExamStudent = GlobalVar.Student,
+                // 只有一个题型的练习按题记分（提交时带上题型），不作为整卷记录。
+                QuestionType = questions.Count == 1 ? questions.Keys.First() : null,
             };
             GlobalVar.ExamContext = context;
             // 与 LoginWindow.Main_OnStartExam 相同的顺序：初始化试卷，放入试题，开始计时。
