@@ -8,18 +8,18 @@ namespace Wellazo.Wpf
     /// 从当前窗口切换到下一个窗口（WPF 窗口或 WinForms 窗体）。
     /// The current window is hidden while the next one shows. Sync shows the next one modally and
     /// returns when it closes; Async returns at once. When the next one closes, the current one is
-    /// closed (closeCurrent) or shown again.
+    /// shown again, or closed when the caller passes closeCurrent.
     /// </summary>
     public static class WindowHelper
     {
-        public static void ShowNext(this Window current, object next, bool closeCurrent = true, DispatchNextWindowMethod dispatchNextWindowMethod = DispatchNextWindowMethod.Async)
+        public static void ShowNext(this Window current, object next, bool closeCurrent = false, DispatchNextWindowMethod dispatchNextWindowMethod = DispatchNextWindowMethod.Async)
         {
             if (current.IsVisible)
                 current.Hide();
             ShowNext(next, dispatchNextWindowMethod, closeCurrent ? (System.Action)current.Close : current.Show);
         }
 
-        public static void ShowNext(this Form current, object next, bool closeCurrent = true, DispatchNextWindowMethod dispatchNextWindowMethod = DispatchNextWindowMethod.Async)
+        public static void ShowNext(this Form current, object next, bool closeCurrent = false, DispatchNextWindowMethod dispatchNextWindowMethod = DispatchNextWindowMethod.Async)
         {
             if (current.Visible)
                 current.Hide();

@@ -273,6 +273,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
             ucMyExcise.OnMyCollectionClick += UcMyExcises_OnMyCollectionClick;
             ucMyExcise.OnNoteClick += UcMyExcises_OnNoteClick;
+            ucMyExcise.OnChartClick += UcMyExcises_OnChartClick;
             // Removing the handler before adding it keeps a single subscription if Initliaze runs
             // again.
             ucComprehensiveExcise.OnStartExam -= UcComprehensiveExcise_OnStartExam;
@@ -482,6 +483,15 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                 act();
             }
         }
+        /// <summary>
+        /// 练习一组试题（如我的收藏、笔记），与章节练习开始练习相同。
+        /// </summary>
+        public void StartExcise(List<Question> questions)
+        {
+            if (CurrentUserControl != null) CurrentUserControl.Visibility = Visibility.Collapsed;
+            ucChapterExcise_OnStartExcise(this, new Wellazo.EventArgs<List<Question>>(questions));
+        }
+
         private void ucChapterExcise_OnStartExcise(object sender, Wellazo.EventArgs<List<Question>> e)
         {
             ucChapterExcise.Visibility = Visibility.Collapsed;

@@ -65,6 +65,11 @@ namespace Enterprise.Tests.Client
             Assert.Equal(1, customSection.Servers.Count);
             Assert.Equal("127.0.0.1:7000", customSection.Servers.Cast<ServerConfigurationElement>().First().Url);
             Assert.False(string.IsNullOrEmpty(customSection.Title));
+            // A button whose element is missing stays hidden (OperationQuestionMenu, the practice page); the client
+            // shows those whose function works.
+            Assert.All(new[] { customSection.BtnNote, customSection.BtnCollection, customSection.OneQuestionGrade, customSection.ExamResource, customSection.CustomServices }, o => Assert.True(o.IsShow));
+            Assert.False(customSection.BtnHelper.IsShow);
+            Assert.False(customSection.TutorialVideo.IsShow);
         }
 
         [Fact]

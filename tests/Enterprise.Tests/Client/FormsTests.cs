@@ -216,6 +216,29 @@ namespace Enterprise.Tests.Client
         }
     
         [Fact]
+        public void APracticeWindowOpenedFromTheHostComesBackToItWhenItCloses()
+        {
+            // As EarmarkedExcise opens its special practice over a WinForms host: WindowHelper.ShowNext(MainForm, f).
+            using (var host = new Form())
+            using (var practice = new Form())
+            {
+                host.Show();
+                // WindowHelper.ShowNext(host, practice) with its defaults (called by reflection: its other overload
+                // names WPF's Window, which the tests do not reference).
+                typeof(Wellazo.Wpf.WindowHelper).GetMethod("ShowNext", new[] { typeof(Form), typeof(object), typeof(bool), typeof(Wellazo.Windows.DispatchNextWindowMethod) })
+                    .Invoke(null, new[] { host, practice, Type.Missing, Type.Missing });
+                Application.DoEvents();
+                Assert.False(host.Visible);
+                Assert.True(practice.Visible);
+
+                practice.Close();
+                Application.DoEvents();
+                Assert.False(host.IsDisposed);
+                Assert.True(host.Visible);
+            }
+        }
+
+        [Fact]
         public void FileCheckerListsTheStudentFilesStillOpen()
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "student-" + System.IO.Path.GetRandomFileName());
