@@ -240,7 +240,7 @@ namespace Wellazo.Dratetra.ExamClient
                     {
                         Visible = false,//这个窗口只是用来执行登录考试的次数
                     };
-                    WindowHelper.ShowNext(this, login, dispatchNextWindowMethod: DispatchNextWindowMethod.Sync);
+                    WindowHelper.ShowNext(this, login, closeCurrent: true, dispatchNextWindowMethod: DispatchNextWindowMethod.Sync);
 
                 }
             }

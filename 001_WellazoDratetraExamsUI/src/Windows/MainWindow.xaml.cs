@@ -2,12 +2,14 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
+using Wellazo.Collections;
 using Wellazo.DesignPatterns;
 using Wellazo.Dratetra.Exams.Clients;
 using Wellazo.Dratetra.Exams.UI.UserControls;
 using Wellazo.Exams.DataAccess;
 using Wellazo.Exams.DataAccess.Contexts;
 using Wellazo.Exams.Dratetra;
+using Wellazo.Wpf;
 
 namespace Wellazo.Dratetra.Exams.UI.Windows
 {
@@ -65,15 +67,18 @@ namespace Wellazo.Dratetra.Exams.UI.Windows
         }
 
         /// <summary>
-        /// 我的收藏、笔记：练习满足条件的选择题，与章节练习开始一组试题相同；没有时提示。
+        /// 我的收藏、笔记：只有选择题时与章节练习开始一组试题相同；有操作题时按题型分组，与专项练习开始一套题相同，
+        /// 在 GeneralExamForm 里练习，关闭后回到本窗口；没有时提示。
         /// </summary>
         private void StartExcise(Expression<Func<Question, bool>> predicate)
         {
-            var list = ucMain.ExamDbContext.Questions.Where(o => !o.QuestionType.IsOperationType).Where(predicate).OrderBy(o => o.SourceNo).ToList();
+            var list = ucMain.ExamDbContext.Questions.Where(predicate).OrderBy(o => o.SourceNo).ToList();
             if (list.Count == 0)
                 MessageBox.Show("没有试题，请重新选择。");
-            else
+            else if (list.All(o => !o.QuestionType.IsOperationType))
                 ucMain.StartExcise(list);
+            else
+                this.ShowNext(WinFormStartHelper.WinFormStarter.StartSpeicalExamFormWithQuestionType(list.ToGroupDictionary(o => o.QuestionType, o => o), 0));
         }
 
         public bool ShowQCRImage { get => ucMain.ShowQCRImage; set => ucMain.ShowQCRImage = value; }

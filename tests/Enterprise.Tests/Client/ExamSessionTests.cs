@@ -83,9 +83,11 @@ namespace Enterprise.Tests.Client
                 context.StartExam();
                 var questions = context.Questions;
 
-                // Each type numbered after the types before it in the solution (2 + 1 choice questions), as
-                // UCOperation's question buttons need; every operation question's files are there.
+                // Each (subject, type) row numbered after the rows before it in the solution (2 + 1 choice questions
+                // under two subjects), one number per question, as UCOperation's question buttons and FrmGrade need;
+                // every operation question's files are there.
                 Question Of(int no) => questions.Single(o => o.Key.No == no).Value.Single();
+                Assert.Equal(Enumerable.Range(1, 8), questions.SelectMany(o => o.Value).Select(o => o.QuestionNo).OrderBy(o => o));
                 Assert.Equal(new[] { 4, 5, 6, 7, 8 }, new[] { 3, 4, 44, 13, 1413 }.Select(o => Of(o).QuestionNo));
                 foreach (var name in new[] { "test.xlsx", "test.pptx", "area.c", Path.Combine("101H00202_WEBSITE", "index.html"), "OEFile.data" })
                     Assert.True(File.Exists(Path.Combine(ExamHelper.StudentPath(Student), name)), name);

@@ -73,7 +73,11 @@ namespace Wellazo.Exams.Dratetra
             }
             if (examContext.ExamMode == ExamMode.Tutorial)
             {
-                this.ucOperation1.BuildQuestionTypeButtons(examContext.QuestionType); //建立题型按钮
+                // 专项练习只有一个题型；我的收藏、笔记可有几个题型（QuestionType 为空），每个所练的题型一个按钮。
+                if (examContext.QuestionType == null)
+                    this.ucOperation1.BuildQuestionTypeButtons(examContext.Questions);
+                else
+                    this.ucOperation1.BuildQuestionTypeButtons(examContext.QuestionType); //建立题型按钮
             }
             else
             {

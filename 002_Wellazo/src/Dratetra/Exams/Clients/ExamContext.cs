@@ -268,13 +268,11 @@ namespace Wellazo.Dratetra.Exams.Clients
 		{
 			foreach (var questiontype in this.Questions)
 			{
-				// Numbering restarts for each question type, so the third question of any type
-				// gets GetQuestionNo(question, 3).
-				var ii = 1;
+				// Numbering restarts for each subject of a question type (GetQuestionNo adds the
+				// solution rows before that subject's row), so the third question gets GetQuestionNo(question, 3).
 				foreach (var question in questiontype.Value)
 				{
-					question.QuestionNo = Wellazo.Exams.Dratetra.ExamHelper.GetQuestionNo(question, ii);
-					ii++;
+					question.QuestionNo = Wellazo.Exams.Dratetra.ExamHelper.GetQuestionNo(question, questiontype.Value.TakeWhile(q => q != question).Count(q => q.Subject.Id == question.Subject.Id) + 1);
 					// Only operation-type questions have zip files to unpack. FileNames keeps
 					// what ExtractZip returns.
 					if (question.QuestionType.IsOperationType)
