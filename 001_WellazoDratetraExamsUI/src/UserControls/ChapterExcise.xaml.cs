@@ -176,7 +176,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                         {
                             list[i].QuestionNo = i + 1;
                         }
-                        list[i].Score = list[i].Score == 0 && i < scoredic.Count ? (decimal)scoredic[i] : 0;
+                        list[i].Score = list[i].Score == 0 && i < scoredic.Count ? (decimal)scoredic[i] : list[i].Score;
                     }
                     var grdict = new GroupDictionary<QuestionType, Question>();
                     foreach (var item in list)
@@ -197,7 +197,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
                         else
                             this.MainWindow?.ShowNext(frm);
                     }
-                    else
+                    else if (this.MainForm != null)
                     {
                         MainForm.DialogResult = WinForm.DialogResult.Abort;
                         MainForm.Close();
