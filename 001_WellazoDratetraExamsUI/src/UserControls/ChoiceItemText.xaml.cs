@@ -21,11 +21,11 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         //
         // 摘要:
         //     当前选择项的IsChecked属性
-        public bool IsChecked { get => (bool)GetValue(IsCheckedPorperty); set => SetValue(IsCheckedPorperty, value); }
+        public bool IsChecked { get => (bool?)GetValue(IsCheckedPorperty) == true; set => SetValue(IsCheckedPorperty, value); }
         //
         // 摘要:
         //     定义IsChecked属性的依赖项属性
-        public static DependencyProperty IsCheckedPorperty { get; } = DependencyProperty.Register(nameof(IsChecked), typeof(bool), typeof(ChoiceItemText), new PropertyMetadata(false));
+        public static DependencyProperty IsCheckedPorperty { get; } = RadioButton.IsCheckedProperty;
 
         //
         // 摘要:
