@@ -208,7 +208,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
 
                 // The i-th unscored question takes the i-th solution score for its type, in Order.
                 // With scores [5, 10] and three unscored questions, the results are 5, 10, 0.
-                qs[i].Score = i < qsc.Count && qs[i].Score == 0 ? (decimal)qsc[i] : 0;
+                qs[i].Score = qs[i].Score != 0 ? qs[i].Score : (i < qsc.Count ? (decimal)qsc[i] : 0);
             }
             var qps = new Collections.GroupDictionary<QuestionType, Question>();
             qps.Add(qs.First().QuestionType, qs);
