@@ -83,6 +83,7 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
             set
             {
                 questionList = value;
+                wpQuestionTypeButtons.Children.Clear();
                 // Value must not be null. Each key gets one button labelled with the type's summed
                 // GradeScore, e.g. a type with scores 5 and 10 shows 15分.
                 foreach (var q in value.Keys)
