@@ -22,10 +22,9 @@ namespace Wellazo.Dratetra.Exams.UI.UserControls
         public UCMyExcises()
         {
             InitializeComponent();
-            // GetFullPath resolves against the current working directory, not the application base
-            // directory. The image is found only when the process runs from the folder that holds
-            // ui_images.
-            imgLogo2.Source = new BitmapImage(new Uri(Path.GetFullPath("ui_images/logo2.png")));
+            // The path is resolved against the application base directory, so the image is found
+            // whatever the current working directory is.
+            imgLogo2.Source = new BitmapImage(new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ui_images/logo2.png")));
         }
 
         public Boolean ShowExpriseDate
