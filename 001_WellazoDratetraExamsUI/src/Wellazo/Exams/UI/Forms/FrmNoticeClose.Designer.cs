@@ -59,8 +59,13 @@ namespace Wellazo.Exams.UI.Forms
             {
                 foreach (var n in Process)
                 {
-                    if (p.ProcessName.ToLower() == n.ToLower() || (p.ProcessName + ".exe").ToLower() == n.ToLower())
-                        p.Kill();
+                    try
+                    {
+                        if (p.ProcessName.ToLower() == n.ToLower() || (p.ProcessName + ".exe").ToLower() == n.ToLower())
+                            p.Kill();
+                    }
+                    catch (InvalidOperationException) { }
+                    catch (System.ComponentModel.Win32Exception) { }
                 }
             }
         }
