@@ -94,9 +94,9 @@ namespace Wellazo.Exams.UI
                     if (firstIndex < 0)
                         return allLibPath;
                     var nextIndex = allLibPath.IndexOf("\"", firstIndex + 1);
-                    // Expects the value to start with the quote; then length nextIndex - 1 is
-                    // exactly the quoted path. Example: "C:\a.exe" "%1" gives C:\a.exe.
-                    return allLibPath.Substring(firstIndex + 1, nextIndex - 1);
+                    // A quoted program path is returned without its quotes ("C:\a.exe" "%1" gives
+                    // C:\a.exe); an unquoted one is the text before the first quote.
+                    return firstIndex > 0 ? allLibPath.Substring(0, firstIndex).Trim() : allLibPath.Substring(1, nextIndex - 1);
                 }
                 else
                 {
