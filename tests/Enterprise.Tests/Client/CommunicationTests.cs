@@ -169,22 +169,25 @@ namespace Enterprise.Tests.Client
             var choice = new QuestionType { Name = "单项选择题" };
             var first = new Question { StudentAnswer = "B" };
             var second = new Question { StudentAnswer = "C" };
+            // A second choice type: its answers follow the first type's in the bytes.
+            var third = new Question { StudentAnswer = "D" };
             var context = new ClientExamContext { ExamStudent = Student, InitliazeComplete = true };
             context.Questions.Add(choice, first);
             context.Questions.Add(choice, second);
+            context.Questions.Add(new QuestionType { Name = "多项选择题" }, third);
             var file = Path.Combine(this.fixture.DataFolder, "answers", "B2401-2401010001.txt");
             try
             {
                 Global.ExamContext = context;
-                Assert.True(WaitFor(() => ReadText(file).Contains("Answers=66,67\r\n")));
+                Assert.True(WaitFor(() => ReadText(file).Contains("Answers=66,67,68\r\n")));
                 // No more heartbeats; the answers are lost on this machine.
                 context.InitliazeComplete = false;
-                first.StudentAnswer = second.StudentAnswer = null;
+                first.StudentAnswer = second.StudentAnswer = third.StudentAnswer = null;
 
                 await Global.CommunicationHelper.DownloadPaperData(Student);
 
-                Assert.True(WaitFor(() => second.IsDone));
-                Assert.Equal(new[] { "B", "C" }, new[] { first.StudentAnswer, second.StudentAnswer });
+                Assert.True(WaitFor(() => third.IsDone));
+                Assert.Equal(new[] { "B", "C", "D" }, new[] { first.StudentAnswer, second.StudentAnswer, third.StudentAnswer });
                 Assert.True(first.IsDone);
             }
             finally

@@ -389,6 +389,8 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                 }
                 catch (Exception exp)
                 {
+                    if (Directory.Exists(path))
+                        FileSystemInfoHelper.DeleteForce(new DirectoryInfo(path));
                     Directory.Move(path+"~", path);
                     return false;
                 }
@@ -495,12 +497,12 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                     if (arg.TranferFileType == TransferPaperPackage.FileType.Xml)
                     {
                         var answers =
-                            this.ExamContext.Questions.Where(o => !o.Key.IsOperationType).Select(o => o.Value).FirstOrDefault()?.
+                            this.ExamContext.Questions.Where(o => !o.Key.IsOperationType).SelectMany(o => o.Value).
                                 ToArray();
                         if (answers == null)
                             return;
 
-                        // Byte i restores question i of the first non-operation group only. A 0
+                        // Byte i restores question i of all non-operation groups in order. A 0
                         // clears the answer and leaves IsDone unchanged. Extra bytes or questions
                         // beyond the shorter length are ignored.
                         for (var i = 0; i < Math.Min(arg.Content.Length, answers.Length); i++)
@@ -531,6 +533,8 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                             }
                             catch (Exception exp)
                             {
+                                if (Directory.Exists(path))
+                                    FileSystemInfoHelper.DeleteForce(new DirectoryInfo(path));
                                 Directory.Move(path + "~", path);
                                 return;
                             }
