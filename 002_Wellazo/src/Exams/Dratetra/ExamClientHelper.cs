@@ -25,14 +25,17 @@ namespace Wellazo.Exams.Dratetra
         /// </summary>
         public static ExamDbContext InitliazeDbContext(string file, string password, Wellazo.Dratetra.Exams.Clients.ClientGlobalVar global)
         {
-            Process process;
+            Process process = null;
             try
             {
                 process = new Process();
                 process.Show();
                 string path = System.IO.Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "db", file);
                 if (!File.Exists (path))
+                {
+                    process.Close ();
                     return null;
+                }
                 
                 // The context opens a copy, so the downloaded file itself is never held open. A
                 // leftover copy is overwritten.
@@ -71,6 +74,8 @@ namespace Wellazo.Exams.Dratetra
             }
             catch (Exception)
             {
+                if (process != null)
+                    process.Close ();
                 return null;
 
             }
