@@ -223,7 +223,7 @@ namespace Wellazo.Exams.Dratetra
             CurrentQuestionTypeButton = args.Button;
             this.ucOperation1.InitQuestionNos(ExamContext.Questions.Where(o => o.Key.IsOperationType).SelectMany(o => o.Value));
             if (args.QuestionType.IsOperationType)
-                this.ucOperation1.ShowQuestion(CurrentQuestion = this.ExamContext.Questions[args.QuestionType].FirstOrDefault());
+                this.ucOperation1.ShowQuestion(CurrentQuestion = this.ExamContext.Questions.TryGetValue(args.QuestionType, out var typeQuestions) ? typeQuestions.FirstOrDefault() : null);
             // The menu is enabled only for operation-type questions.
             this.menuStrip.Enabled = CurrentQuestionType.IsOperationType;
         }
