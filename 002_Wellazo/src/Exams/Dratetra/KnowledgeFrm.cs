@@ -34,7 +34,9 @@ namespace Wellazo.Exams.Dratetra
         {
             if (DbContext != null)
             {
-                var questiontypes = Singleton<GlobalVar>.Instance<ClientGlobalVar>().PaperSolution.SolutionQuestiontypes.FirstOrDefault(o => !o.QuestionType.IsOperationType).QuestionType;
+                var questiontypes = Singleton<GlobalVar>.Instance<ClientGlobalVar>().PaperSolution.SolutionQuestiontypes.FirstOrDefault(o => !o.QuestionType.IsOperationType)?.QuestionType;
+                if (questiontypes == null)
+                    return;
                 //通过数据库的方式,在知识点表里面取出所有的数据.
                 knowledgeTree.InitliazeTree(Singleton<GlobalVar>.Instance<ClientGlobalVar>().KnowledgeTrees, new QuestionType[] { questiontypes });
             }
