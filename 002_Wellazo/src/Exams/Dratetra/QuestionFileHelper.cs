@@ -377,7 +377,7 @@ namespace Wellazo.Exams.Dratetra
                         if (value < 0)
                             return text;
                         int last = text.IndexOf("\"", value + 1);
-                        return text.Substring(value + 1, last - 1);
+                        return value > 0 ? text.Substring(0, value).Trim() : text.Substring(1, last - 1);
                     }
                     else
                         return qt.ExeFileName;
