@@ -88,13 +88,13 @@ namespace LorreLio.Com
                     // The 1-based alias is used only when it is within the sheet count; otherwise
                     // the answer text stays as constructed and is compared against the expected
                     // name.
-                    if (!(excel.Worksheets.Count < this.SheetNameAlias))
+                    if (this.SheetNameAlias > 0 && !(excel.Worksheets.Count < this.SheetNameAlias))
                     {
                         ks_answer.KsAnswerTxt = (worksheet = (Excel.Worksheet)excel.Worksheets[this.SheetNameAlias]).Name;
                     }
                     // The expected name is matched case-insensitively; a mismatch still returns
                     // the student's name in the answer text, alongside the error.
-                    if (!ks_answer.KsAnswerTxt.Equals(this.SheetName, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(ks_answer.KsAnswerTxt, this.SheetName, StringComparison.OrdinalIgnoreCase))
                     {
                         ks_answer.ErrInfo = string.Concat("没有按照题目要求将工作表命名为'", this.SheetName, "',考生作答为：", ks_answer.KsAnswerTxt);
                     }
