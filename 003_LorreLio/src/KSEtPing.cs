@@ -129,6 +129,7 @@ namespace LorreLio
                 // 开始评分
                 m_PingInfo = new ArrayList();
                 int spGroupCount = 0;
+                bool groupFailed = false;
                 foreach (ParseParam.ScorePointGroup spGroup in spGroups)
                 {
                     //组
@@ -355,8 +356,9 @@ namespace LorreLio
                         this.m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}" + "\r\n", spGroupCount, ex.Message);
                         groupPingRtn.Add("评分程序发生异常，请卸载其他MS OFFICE版本，安装MS OFFICE 2016和WPS OFFICE教育专版。");
                         // Unexpected failures mark the whole result as -1, but later groups are
-                        // still graded. A later group can then add to -1.
+                        // still graded. The result is set to -1 again after all groups finish.
                         d_GetScore = -1;
+                        groupFailed = true;
                     }
                     finally
                     {
@@ -365,6 +367,11 @@ namespace LorreLio
                         // here. It runs once per group, because each group opens its own Excel.
                         CloseApp();
                     }
+                }
+
+                if (groupFailed)
+                {
+                    d_GetScore = -1;
                 }
 
                 this.m_GradingMessage += ReplaceMessage(this.m_PingInfo, m_AllGM);
