@@ -4,7 +4,6 @@ using System.Text;
 using RalvaLin.Utils;
 using Fos = System.IO;
 using Pt = PowerPoint;
-using Ms = Office;
 using SXEL = System.Xml.Linq.XElement;
 using SysaTix.ParseParam;
 
@@ -221,6 +220,7 @@ namespace SysaTix.Com
                 }
                 if (objOpvbTextRange.HasTextFrame == Pt.MsoTriState.msoTrue)
                 {
+                    Pt.TextRange objFound = null;
                     switch (objFindEnum)
                     {
                         case KsWppSlideFindEnum.Font:
@@ -230,19 +230,22 @@ namespace SysaTix.Com
                             // Find starts at the beginning (After 0) with match-case and
                             // whole-word both off. The font is read from the first occurrence
                             // only, not from the whole frame.
-                            value = objOpvbTextRange.TextFrame.TextRange.Find(this.Find,
-                                0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse).Font.Name;
+                            objFound = objOpvbTextRange.TextFrame.TextRange.Find(this.Find,
+                                0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse);
+                            value = objFound == null ? "" : objFound.Font.Name;
                             break;
                         case KsWppSlideFindEnum.SlidePartFontBold:
-                            value = objOpvbTextRange.TextFrame.TextRange.Find(this.Find,
-                                0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse).Font.Bold.Equals(Ms.MsoTriState.msoTrue) ? "true" : "false";
+                            objFound = objOpvbTextRange.TextFrame.TextRange.Find(this.Find,
+                                0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse);
+                            value = objFound == null ? "" : (objFound.Font.Bold.Equals(Pt.MsoTriState.msoTrue) ? "true" : "false");
                             break;
                         case KsWppSlideFindEnum.FontFarEast:
                             value = objOpvbTextRange.TextFrame.TextRange.Font.NameFarEast;
                             break;
                         case KsWppSlideFindEnum.SlidePartFontFarEast:
-                            value = objOpvbTextRange.TextFrame.TextRange.Find(this.Find,
-                                0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse).Font.NameFarEast;
+                            objFound = objOpvbTextRange.TextFrame.TextRange.Find(this.Find,
+                                0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse);
+                            value = objFound == null ? "" : objFound.Font.NameFarEast;
                             break;
                         case KsWppSlideFindEnum.Points:
                             // Font.Size is returned in points as formatted by the current culture,
@@ -261,18 +264,20 @@ namespace SysaTix.Com
                             // Lowering Find does not change which text matches, because match-case
                             // is off. Paragraphs(-1, -1) returns the paragraphs that hold the
                             // found text, so their indent level is reported.
-                            value = objOpvbTextRange.TextFrame.TextRange.Find(this.Find.ToLower(), 0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse).Paragraphs(-1, -1).IndentLevel.ToString();
+                            objFound = objOpvbTextRange.TextFrame.TextRange.Find(this.Find.ToLower(), 0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse);
+                            value = objFound == null ? "" : objFound.Paragraphs(-1, -1).IndentLevel.ToString();
                             break;
                         case KsWppSlideFindEnum.NumberStyle:
                             // A style is reported only when the bullet type's integer value is 2.
                             // Otherwise the value stays empty, so the "not found" description
                             // below is also set.
-                            if (Convert.ToInt32(objOpvbTextRange.TextFrame.TextRange.Find(this.Find.ToLower(), 0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse).ParagraphFormat.Bullet.Type) == 2)
+                            objFound = objOpvbTextRange.TextFrame.TextRange.Find(this.Find.ToLower(), 0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse);
+                            if (objFound != null && Convert.ToInt32(objFound.ParagraphFormat.Bullet.Type) == 2)
                             {
                                 value = Convert.ToInt32(objOpvbTextRange.TextFrame.TextRange.Find(this.Find.ToLower(), 0,
                                     Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse).ParagraphFormat.Bullet.Style).ToString();
                             }
-                            else
+                            else if (objFound != null)
                             {
                                 retVal.ErrInfo = "未设置项目符号列表";
                             }
@@ -280,7 +285,8 @@ namespace SysaTix.Com
                         case KsWppSlideFindEnum.Alignment:
                             // Alignment is returned as the integer value of the enum, not its
                             // name.
-                            value = Convert.ToInt32(objOpvbTextRange.TextFrame.TextRange.Find(this.Find.ToLower(), 0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse).ParagraphFormat.Alignment).ToString();
+                            objFound = objOpvbTextRange.TextFrame.TextRange.Find(this.Find.ToLower(), 0, Pt.MsoTriState.msoFalse, Pt.MsoTriState.msoFalse);
+                            value = objFound == null ? "" : Convert.ToInt32(objFound.ParagraphFormat.Alignment).ToString();
                             break;
                         default:
                             break;
