@@ -22,9 +22,9 @@ namespace ZenvoVia.ParseParam
                 // Marshal.GetTypeFromCLSID gives the same type on Windows; without COM (Mono) it throws,
                 // where creating Type.GetTypeFromCLSID's type would abort the runtime.
                 app = (Application)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("73A4C9C1-D68D-11D0-98BF-00A0C90DC8D9")));
-                // Low automation security keeps macros and VBA in opened files from raising
-                // prompts in the hidden instance.
-                app.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
+                // Force-disabled automation security keeps macros and VBA in opened files from
+                // running or raising prompts in the hidden instance.
+                app.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityForceDisable;
                 app.Visible = false;
             }
             return app;

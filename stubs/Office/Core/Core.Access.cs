@@ -4,6 +4,7 @@ namespace Microsoft.Office.Core
 {
     public enum MsoAutomationSecurity
     {
-        msoAutomationSecurityLow
+        msoAutomationSecurityLow,
+        msoAutomationSecurityForceDisable
     }
 }
