@@ -371,7 +371,6 @@ namespace  ZenvoVia.ParseParam
                                 + this.OldMacroName + "’、‘" + this.MacroName + "’同时存在";
                         }
 
-                        ksAnswer.KsAnswerTxt = parser.IsExistOfSysObj(AccessSysObjTypeEnu.Macro, "Autoexec").ToString();
                         break;
                     case AccessMacroEnum.IsExistMacro:
                         // The result is the bool written as "True" or "False".
