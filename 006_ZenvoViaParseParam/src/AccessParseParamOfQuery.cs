@@ -283,7 +283,9 @@ namespace ZenvoVia.ParseParam
                                     // Both sides are upper-cased, so the match ignores case. The
                                     // +1 skips the "(". With table "T1" and the example above, the
                                     // text from start up to the next ")" is "A,B".
-                                    int start = ksResult.ToUpper().IndexOf(tableName.ToUpper() + "(") + tableName.Length + 1;
+                                    int pos = ksResult.ToUpper().IndexOf(tableName.ToUpper() + "(");
+                                    if (pos < 0) throw new InvalidOperationException();
+                                    int start = pos + tableName.Length + 1;
                                     int length = ksResult.Substring(start).IndexOf(")");
                                     ksInsertField = ksResult.Substring(start, length);
                                 }
