@@ -1461,7 +1461,7 @@ namespace ZenvoVia.ParseParam
                                     TextBox tb_Cl = c as TextBox;
                                     if (tb_Cl != null)
                                     {
-                                        return tb_Cl.Text;
+                                        return tb_Cl.ControlSource;
                                     }
                                     Label lb_Cl = c as Label;
                                     if (lb_Cl != null)
@@ -2040,7 +2040,7 @@ namespace ZenvoVia.ParseParam
                             TextBox tb_Cl = control as TextBox;
                             if (tb_Cl != null)
                             {
-                                return tb_Cl.Text;
+                                return tb_Cl.ControlSource;
                             }
                             Label lb_Cl = control as Label;
                             if (lb_Cl != null)
