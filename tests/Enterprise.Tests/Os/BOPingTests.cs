@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using BrabeRix;
 using IE.BLL;
 using IE.Model;
@@ -114,6 +115,17 @@ namespace Enterprise.Tests.Os
             Assert.Equal(1f, ping.Ping());
             Assert.Contains("【资源管理器 - 搜索方式（使用自然语言搜索）】", ping.GradingMessage);
             Assert.Contains("错误信息：未设置-屏幕保护程序", ping.ShowErr);
+        }
+
+        [Fact]
+        public void ParentalTimeRangeReadsTheDaysOwnHours()
+        {
+            // 24 hours a day from Sunday (0): each day's hours hold its own number.
+            string week = string.Concat(new[] { "0", "1", "2", "3", "4", "5", "6" }.Select(d => string.Concat(Enumerable.Repeat(d, 24))));
+            string dir = Folder("OsFile.data", "<WinOs><UserAccount Name='u' SID='9'/><ParentCtrl ParentID='9' PcTimeControlRange='" + week + "'/></WinOs>");
+            BOPing ping = new BOPing { TestPath = dir, GetTotalScore = 1, AnsCont = "<QuestItem><Group>"
+                + Point("WinOs", "PropKey='PcTimeControlRange' Define1='u' Define2='2'", week.Substring(48, 24)) + "</Group></QuestItem>" };
+            Assert.Equal(1f, ping.Ping());
         }
 
         [Fact]

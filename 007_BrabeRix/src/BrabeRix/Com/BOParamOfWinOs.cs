@@ -675,11 +675,11 @@ namespace BrabeRix.Com
                                         // Convert.ToInt32 throws on a non-numeric entry in
                                         // Define2.
                                         int retIndex = Convert.ToInt32(str.Replace("7", "0"));
-                                        // Each day is a 24-character slice starting at index*7.
-                                        // For example, day "2" reads characters 14 to 37. testStr
-                                        // must be at least index*7+24 characters long, or
+                                        // Each day is a 24-character slice starting at index*24.
+                                        // For example, day "2" reads characters 48 to 71. testStr
+                                        // must be at least index*24+24 characters long, or
                                         // Substring throws.
-                                        retModel.KsAnswerTxt += testStr.Substring(retIndex * 7, 24) + ",";
+                                        retModel.KsAnswerTxt += testStr.Substring(retIndex * 24, 24) + ",";
                                     }
                                     retModel.KsAnswerTxt = retModel.KsAnswerTxt.Trim(',');
                                 }
@@ -1754,8 +1754,8 @@ namespace BrabeRix.Com
                 if (propEnum == BOWinOsEnum.DefaultPrinter)
                 {
                     xeLst = winOsUtils.FindNodes("PrintManager", "");
-                    // Assumes at least one PrintManager node. With none, indexing [0] throws.
-                    string printSID = winOsUtils.GetAttributeVal(xeLst[0], "DefaultPrinterSID", "");
+                    // With no PrintManager node the default SID is blank.
+                    string printSID = (xeLst.Count == 0) ? "" : winOsUtils.GetAttributeVal(xeLst[0], "DefaultPrinterSID", "");
 
                     List<XElement> printlst = new List<XElement>();
                     // A blank default SID skips the lookup, so the answer becomes "false".
@@ -2261,8 +2261,11 @@ namespace BrabeRix.Com
             else if (propEnum == BOWinOsEnum.DefaultInputLang)
             {
                 List<XElement> xeLst = winOsUtils.FindNodes("TextServiceInputLangGeneral", "");
-                // Assumes at least one TextServiceInputLangGeneral node. With none, indexing [0]
-                // throws.
+                if (xeLst.Count == 0)
+                {
+                    retModel.ErrInfo = "未设置-文本服务和输入语言-常规";
+                    return retModel;
+                }
                 retModel.KsAnswerTxt = winOsUtils.GetAttributeVal(xeLst[0], "DefaultIndex", "");
                 retModel.KsAnswerDescription = "文本服务和输入语言-常规-默认输入语言";
             }
@@ -2357,8 +2360,11 @@ namespace BrabeRix.Com
             else if (propEnum == BOWinOsEnum.CloseCapsLockType)
             {
                 List<XElement> xeLst = winOsUtils.FindNodes("TextServiceInputLangAdvKey", "");
-                // Assumes at least one TextServiceInputLangAdvKey node. With none, indexing [0]
-                // throws.
+                if (xeLst.Count == 0)
+                {
+                    retModel.ErrInfo = "未设置-文本服务和输入语言-高级键设置";
+                    return retModel;
+                }
                 retModel.KsAnswerTxt = winOsUtils.GetAttributeVal(xeLst[0], "CloseCapsLockType", "");
                 retModel.KsAnswerDescription = "要关闭 Caps Lock";
             }
