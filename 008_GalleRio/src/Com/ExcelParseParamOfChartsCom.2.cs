@@ -39,9 +39,9 @@ namespace GalleRio.Com
                         }
                         if (Define1.Contains("线性方向"))
                         {
-                            // Unlike the other parts, this one appends no trailing "|", so the
-                            // next part joins directly onto the variant value.
-                            info += fillObj.Fill.GradientStyle + "|" + fillObj.Fill.GradientVariant;
+                            // Like the other parts, this one appends a trailing "|", so the
+                            // next part stays separate from the variant value.
+                            info += fillObj.Fill.GradientStyle + "|" + fillObj.Fill.GradientVariant + "|";
                         }
                         if (Define1.Contains("填充类型"))
                         {
@@ -78,7 +78,7 @@ namespace GalleRio.Com
                             {
                                 if (Define1.ToUpper().Contains("线条类型"))
                                 {
-                                    lineDefine += string.Format("类型:{0}|", fillObj.Fill.GradientStyle.ToString());
+                                    lineDefine += string.Format("类型:{0}|", fillObj.Format.Line.Style.ToString());
                                 }
                                 if (Define1.ToUpper().Contains("线条短划线类型"))
                                 {
