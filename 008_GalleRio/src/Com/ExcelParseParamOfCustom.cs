@@ -27,8 +27,7 @@ namespace GalleRio.Com
             // only have an OpenXML reader (Subtotal) throw here.
             int ParseType = 1;
             // The answer comes from the built check, not from this object; a Custom element whose
-            // WepType is itself "Custom" builds another Custom and recurses until the stack runs
-            // out.
+            // WepType is itself "Custom" ends in the "not supported" exception.
             return ParseFindParam(WepType, ParseType, xeFindParams).GetKsAnswer(obj, scoringResourcePath);
         }
 
@@ -322,8 +321,13 @@ namespace GalleRio.Com
                     throw new PingException("[Custom]不存在OpenXML解析方式");
                 }
 
-                // A nested Custom keeps the same element, so its WepType must differ from "Custom"
-                // or GetKsAnswer recurses without end.
+                if (ReferenceEquals(xmlElement5, xeFindParams))
+                {
+                    throw new PingException("暂不支持题型'" + WepType + "'的解析");
+                }
+
+                // A nested Custom keeps the same element, so one built from this object's own
+                // element is refused above.
                 ExcelParseParamOfCustom iFindParseParam = new ExcelParseParamOfCustom();
                 iFindParseParam.xeFindParams = xmlElement5;
                 return iFindParseParam;
