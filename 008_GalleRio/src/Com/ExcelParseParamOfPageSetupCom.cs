@@ -157,12 +157,12 @@ namespace GalleRio.Com
                         // the answer stays unset.
                         if (Define1.ToUpper().Contains("H"))
                         {
-                            ar.KsAnswerTxt = sheetObj.HPageBreaks + 1;
-                            Microsoft.Office.Interop.Excel.HPageBreaks hPageBreaks = (Microsoft.Office.Interop.Excel.HPageBreaks)sheetObj.HPageBreaks[1];
+                            ar.KsAnswerTxt = ((int)sheetObj.HPageBreaks.Count + 1).ToString();
+                            Microsoft.Office.Interop.Excel.HPageBreaks hPageBreaks = (Microsoft.Office.Interop.Excel.HPageBreaks)sheetObj.HPageBreaks;
                         }
                         else if (Define1.ToUpper().Contains("V"))
                         {
-                            ar.KsAnswerTxt = sheetObj.VPageBreaks + 1;
+                            ar.KsAnswerTxt = ((int)sheetObj.VPageBreaks.Count + 1).ToString();
                         }
                         break;
                     //url:   
