@@ -124,7 +124,7 @@ namespace GalleRio.Com
                     // Any failure while resolving yields the raw formula text instead of a list.
                     return new KsAnswerOfString()
                     {
-                        KsAnswerTxt = fndRange.Validation.Formula1.ToString()
+                        KsAnswerTxt = strValidation
                     };
                 }
             }
