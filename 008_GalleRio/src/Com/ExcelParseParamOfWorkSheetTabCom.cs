@@ -163,8 +163,9 @@ namespace GalleRio.Com
                                 break;
                             case WorkSheetTabEnu.DisplayHeadings:
                                
-                                // Unlike gridlines, no sheet is activated here, so the value
-                                // reflects whatever sheet is currently active in the first window.
+                                // As with gridlines, the target sheet is activated first so the
+                                // value read from the first window reflects the requested sheet.
+                                sheet.Activate();
                                 cmAns.KsAnswerTxt = workBook.Windows[1].DisplayHeadings.ToString();
                                 break;
                             case WorkSheetTabEnu.DisplayWorkbookTabs:
