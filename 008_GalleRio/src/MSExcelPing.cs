@@ -185,6 +185,7 @@ namespace GalleRio
                 m_PingInfo = new ArrayList();
 
                 int groupNum = 0;
+                bool groupFailed = false;
                 /* 遍历每组 */
                 foreach (ScorePointGroup sPointGroup in lstAns)
                 {
@@ -465,9 +466,8 @@ namespace GalleRio
                         }
 
                         // Any unexpected failure while opening or grading a group marks the whole
-                        // result as -1. Later groups still run, and their scores are still added
-                        // to retTotlaScore.
-                        retTotlaScore = -1;
+                        // result as -1. Later groups still run, but the final result stays -1.
+                        groupFailed = true;
                     }
                     finally
                     {
@@ -478,6 +478,11 @@ namespace GalleRio
                     }
                 }
                 #endregion
+
+                if (groupFailed)
+                {
+                    retTotlaScore = -1;
+                }
 
                 // Appended rather than assigned, so calling Ping twice on one object accumulates
                 // messages. m_ShowErr also accumulates.
