@@ -68,6 +68,7 @@ namespace GalleRio.OpenXML
                 // The cast throws if the relationship points to a part that is not a worksheet,
                 // for example a chartsheet. The catch turns that into "无效属性信息".
                 sp = (WorksheetPart)(wbPart.GetPartById(theSheet.Id));
+                uint sheetIndex = (uint)wbPart.Workbook.Descendants<Sheet>().ToList().IndexOf(theSheet);
 
                 switch (kprop)
                 {
@@ -82,9 +83,9 @@ namespace GalleRio.OpenXML
                             {
                                 DefinedName dn = (DefinedName)(wbPart.Workbook.DefinedNames.ElementAt(ij));
                                 string dnName = (string)(dn.Name);
-                                // Only the first defined name called "_xlnm._FilterDatabase" is
-                                // used. Which sheet it belongs to is not checked.
-                                if (dnName != "_xlnm._FilterDatabase")
+                                // Only the first defined name called "_xlnm._FilterDatabase" that
+                                // belongs to the located sheet is used.
+                                if (dnName != "_xlnm._FilterDatabase" || (dn.LocalSheetId != null && dn.LocalSheetId.Value != sheetIndex))
                                     continue;
 
                                 Qds = dn.Text;
@@ -127,7 +128,7 @@ namespace GalleRio.OpenXML
                                 string dnName = (string)(dn.Name);
                                 // Same as the filter range, but for the advanced filter criteria
                                 // name.
-                                if (dnName != "_xlnm.Criteria")
+                                if (dnName != "_xlnm.Criteria" || (dn.LocalSheetId != null && dn.LocalSheetId.Value != sheetIndex))
                                     continue;
 
                                 Qds = dn.Text;

@@ -1,4 +1,6 @@
 using System.IO;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
 using GalleRio;
 using Xunit;
 
@@ -66,6 +68,26 @@ namespace Enterprise.Tests.Excel
             Assert.Equal(-1f, ping.Ping());
             Assert.StartsWith("第 1 组，评分程序发生异常", ping.ShowErr);
             Assert.Contains("评分程序发生异常，请卸载所有的MS OFFICE版本", ping.GradingMessage);
+        }
+
+        [Fact]
+        public void FilterRangeIsTheRequestedSheets()
+        {
+            string dir = ExcelWorkbookBuilder.NewFolderWith("test.xlsx");
+            using (var doc = SpreadsheetDocument.Open(Path.Combine(dir, "test.xlsx"), true))
+            {
+                var wb = doc.WorkbookPart;
+                var ws = wb.AddNewPart<WorksheetPart>();
+                ws.Worksheet = new Worksheet(new SheetData());
+                wb.Workbook.Sheets.Append(new Sheet { Name = "Sheet2", SheetId = 2, Id = wb.GetIdOfPart(ws) });
+                wb.Workbook.Append(new DefinedNames(
+                    new DefinedName { Name = "_xlnm._FilterDatabase", LocalSheetId = 0, Hidden = true, Text = "Sheet1!$A$1:$B$5" },
+                    new DefinedName { Name = "_xlnm._FilterDatabase", LocalSheetId = 1, Hidden = true, Text = "Sheet2!$A$1:$C$9" }));
+            }
+            string rules = "<QuestItem SubjectType=\"xls\"><ScorePointGroup FileName=\"test.xlsx\" ParseType=\"0\" OfficeType=\"2\">"
+                + Point("ParaFont", "PropKey=\"FilterDatabaseRange\" PropDesc=\"筛选区域\"", "A1:C9").Replace("Sheet1", "Sheet2") + "</ScorePointGroup></QuestItem>";
+            var ping = new MSExcelPing { TestPath = dir, AnsCont = rules, GetTotalScore = 10 };
+            Assert.Equal(10f, ping.Ping());
         }
     }
 }
