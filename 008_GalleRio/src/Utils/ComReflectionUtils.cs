@@ -221,14 +221,14 @@ namespace GalleRio.Utils
         /// <returns></returns>
         private static object ParseOneParam(string strParam)
         {
-            // Without a colon the text is passed as a string. The type prefix is found by Contains
-            // on the whole text, so a string value that contains "int", such as "string:print", is
-            // parsed as an int and throws.
+            // Without a colon the text is passed as a string. The int type is found by Contains
+            // on the text before the first colon, so a string value such as "string:print" stays
+            // a string.
             if (strParam.IndexOf(ComReflectionUtils.PARAMDATATYPE_SPLITTER) == -1)
             {
                 return strParam;
             }
-            else if (strParam.Contains(ComReflectionUtils.INTNAME))
+            else if (strParam.Substring(0, strParam.IndexOf(ComReflectionUtils.PARAMDATATYPE_SPLITTER)).Contains(ComReflectionUtils.INTNAME))
             {
                 // "int:5" gives the integer 5. Only the first colon splits the prefix from the
                 // value.
