@@ -322,14 +322,17 @@ namespace GalleRio.Utils
 
                         FileInfo fileInfo = new FileInfo(inprocServer32Value);
                         // The "_bak" name is rebuilt from the registered path, so it matches only
-                        // files renamed by UnloadOfficeAddin. If no backup exists, MoveTo throws
-                        // and the method returns false.
+                        // files renamed by UnloadOfficeAddin. If no backup exists, the add-in is
+                        // skipped.
                         if (!fileInfo.Exists)
                         {
                             string newName = fileInfo.Name.Replace(fileInfo.Extension, "_bak" + fileInfo.Extension);
                             string newPath = Path.Combine(fileInfo.Directory.FullName, newName);
                             fileInfo = new FileInfo(newPath);
-                            fileInfo.MoveTo(inprocServer32Value);
+                            if (fileInfo.Exists)
+                            {
+                                fileInfo.MoveTo(inprocServer32Value);
+                            }
                         }
                     }
                 }
@@ -355,13 +358,29 @@ namespace GalleRio.Utils
         /// <returns></returns>
         private static bool OfficeIsWin64()
         {
-            string wordKeyPath = @"SOFTWARE\Microsoft\Office\16.0\Word\InstallRoot";
-            RegistryKey wordKey = Registry.LocalMachine.OpenSubKey(wordKeyPath);
-
-            if (wordKey != null)
+            if (!Environment.Is64BitOperatingSystem)
             {
-                wordKey.Close();
-                return true;
+                return false;
+            }
+
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
+            using (RegistryKey officeRoot = baseKey.OpenSubKey(@"SOFTWARE\Microsoft\Office"))
+            {
+                if (officeRoot == null)
+                {
+                    return false;
+                }
+
+                foreach (string version in officeRoot.GetSubKeyNames())
+                {
+                    using (RegistryKey wordKey = officeRoot.OpenSubKey($@"{version}\Word\InstallRoot"))
+                    {
+                        if (wordKey != null)
+                        {
+                            return true;
+                        }
+                    }
+                }
             }
 
             return false;
