@@ -711,13 +711,14 @@ namespace FenlaFen.Com
                                 return model;
                             }
 
-                            // shapeType is not reset for each effect, so an effect on a shape of
-                            // another kind keeps the previous shape's label and can match again.
+                            // shapeType is reset for each effect, so an effect on a shape of
+                            // another kind has an empty label and matches nothing.
                             string shapeType = "";
                             string errDescription = "";
                             int hasFind = 0;
                             for (int i = 1; i <= cnt; i++)
                             {
+                                shapeType = "";
                                 if (item.TimeLine.MainSequence[i].Shape.HasTextFrame==MsoTriState.msoTrue && item.TimeLine.MainSequence[i].Shape.TextFrame.HasText == MsoTriState.msoTrue)//动画序列id和形状id比较，兼容调整动画顺序时动画序列和形状顺序不一致的情形
                                 {
                                     shapeType = item.TimeLine.MainSequence[i].Shape.TextFrame.TextRange.Text;//形状中是否含有文本
@@ -1059,10 +1060,10 @@ namespace FenlaFen.Com
             {
                 return false;
             }
-            // Spaces are removed only from the searched-for text, not from the source, and both
-            // sides are lowercased; "Sales Report" therefore matches "salesreport overview" but
-            // not "Sales Report".
-            return src.ToLower().Contains(containedTxt.Replace(" ", "").ToLower());
+            // Spaces are removed from both the searched-for text and the source, and both
+            // sides are lowercased; "Sales Report" therefore matches "salesreport overview" and
+            // "Sales Report".
+            return src.Replace(" ", "").ToLower().Contains(containedTxt.Replace(" ", "").ToLower());
         }
     }
 }
