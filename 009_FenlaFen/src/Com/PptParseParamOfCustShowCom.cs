@@ -138,9 +138,9 @@ namespace FenlaFen.Com
                         case PptCustShowEnum.ShowOptions_LoopContinueUntilEsc:
                             retobj.KsAnswerTxt = (oPreso.SlideShowSettings.LoopUntilStopped == MsoTriState.msoTrue) ? "true" : "false"; break;
                         case PptCustShowEnum.ShowOptions_ShowWithoutNarr:
-                            retobj.KsAnswerTxt = (oPreso.SlideShowSettings.ShowWithNarration == MsoTriState.msoTrue) ? "true" : "false"; break;
+                            retobj.KsAnswerTxt = (oPreso.SlideShowSettings.ShowWithNarration == MsoTriState.msoTrue) ? "false" : "true"; break;
                         case PptCustShowEnum.ShowOptions_ShowWithoutAnima:
-                            retobj.KsAnswerTxt = (oPreso.SlideShowSettings.ShowWithAnimation == MsoTriState.msoTrue) ? "true" : "false"; break;
+                            retobj.KsAnswerTxt = (oPreso.SlideShowSettings.ShowWithAnimation == MsoTriState.msoTrue) ? "false" : "true"; break;
                         case PptCustShowEnum.UsingTimingIfPresent:
                             // This is true only for the slide-timings mode. Manual and rehearsal
                             // modes give false.
