@@ -286,21 +286,22 @@ namespace FenlaFen.Com
                         }
                         //排序后，间距相同的两个数据索引相隔是一样的。
                         lstMarginMl.Sort();
-                        // The count starts at 2, and each sorted pair of gaps within 0.5 adds 1.
-                        // For example, gaps 10, 10.2 and 30 have one close pair (10 and 10.2), so
-                        // the result is 3. With no pictures the result is still 2.
+                        // The count starts at 2 and becomes one more than the longest run of
+                        // sorted neighbouring gaps within 0.5. For example, gaps 10, 10.2 and 30
+                        // have a run of two (10 and 10.2), so the result is 3. With no pictures
+                        // the result is still 2.
                         int maxCountMl = 2;
-                        for (int i = 0; i < lstMarginMl.Count; i++)
+                        int runMl = 1;
+                        for (int i = 1; i < lstMarginMl.Count; i++)
                         {
-                            for (int o = i + 1; o < lstMarginMl.Count; o++)
-                            {   
-                                // After sorting, lstMarginMl[o] is never below lstMarginMl[i], so
-                                // this only tests closeness, with a tolerance of 0.5 point.
-                                if (lstMarginMl[o] - lstMarginMl[i] < 0.5 )
-                                {
-                                    maxCountMl += 1;
-                                }
-                            }
+                            // After sorting, lstMarginMl[i] is never below lstMarginMl[i - 1], so
+                            // this only tests closeness, with a tolerance of 0.5 point.
+                            if (lstMarginMl[i] - lstMarginMl[i - 1] < 0.5)
+                                runMl += 1;
+                            else
+                                runMl = 1;
+                            if (runMl + 1 > maxCountMl)
+                                maxCountMl = runMl + 1;
                         }
                         ret.KsAnswerTxt = maxCountMl + "";
                         break;
