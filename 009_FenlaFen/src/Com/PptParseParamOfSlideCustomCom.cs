@@ -361,6 +361,10 @@ namespace FenlaFen.Com
 				{
 					throw new PingException("[Custom]不存在OpenXML解析方式");
 				}
+				if (xmlElementFindParams == this.xeFindParams)
+				{
+					throw new PingException("[Custom]不能以同一参数嵌套解析'" + WepType + "'");
+				}
 				// A nested SlideCustom shares the same element object, not a copy, so its own
 				// slide loop rewrites "SlideNum" on the element the outer loop is also using.
 				result = new PptParseParamOfSlideCustomCom
