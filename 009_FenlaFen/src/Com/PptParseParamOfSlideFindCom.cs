@@ -932,6 +932,10 @@ namespace FenlaFen.Com
                                 if (_slide.Shapes[i].Table.Cell(j, k).Shape.HasTextFrame == MsoTriState.msoTrue && _slide.Shapes[i].Table.Cell(j, k).Shape.TextFrame.HasText == MsoTriState.msoTrue)
                                 {
                                     TextRange _tRange = _slide.Shapes[i].Table.Cell(j, k).Shape.TextFrame.TextRange.Find(Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse);
+                                    if (_tRange == null)
+                                    {
+                                        continue;
+                                    }
                                     switch (objProp)
                                     {
                                         case PptSlideFindEnum.ParagraphFormatBulletStyle:
@@ -1721,7 +1725,7 @@ namespace FenlaFen.Com
                         {
                             TextRange matchRange = _slide.Shapes[i].Table.Cell(j, k).Shape.TextFrame.TextRange.Find(Find, 0, MsoTriState.msoFalse, MsoTriState.msoFalse);
                             // A cell with text is tested for a visible bullet on the found range.
-                            if (matchRange.ParagraphFormat.Bullet.Visible == MsoTriState.msoTrue)
+                            if (matchRange != null && matchRange.ParagraphFormat.Bullet.Visible == MsoTriState.msoTrue)
                             {
                                 msg = "在指定的幻灯片'" + slideNum + "'中找到'" + findText + "'并带有Bullet";
                                 return true;
@@ -1866,7 +1870,7 @@ namespace FenlaFen.Com
             {
                 // Only shapes whose OLE object exposes at least one verb are examined, and the
                 // ProgID must contain Find, compared case-insensitively.
-                if (shp.OLEFormat.ObjectVerbs.Count <= 0)
+                if (!IsOLEShape(shp) || shp.OLEFormat.ObjectVerbs.Count <= 0)
                     continue;
                 string _objType = shp.OLEFormat.ProgID.ToString();
                 if (!_objType.ToUpper().Contains(this.Find.ToUpper()))
@@ -1932,6 +1936,12 @@ namespace FenlaFen.Com
 
             }
             return _sbOLE.ToString().Trim('|');
+        }
+
+        private bool IsOLEShape(MSPowerPoint.Shape shp)
+        {
+            MsoShapeType _type = shp.Type == MsoShapeType.msoPlaceholder ? shp.PlaceholderFormat.ContainedType : shp.Type;
+            return _type == MsoShapeType.msoEmbeddedOLEObject || _type == MsoShapeType.msoLinkedOLEObject || _type == MsoShapeType.msoOLEControlObject;
         }
 
         #endregion
@@ -2042,7 +2052,7 @@ namespace FenlaFen.Com
             {
                 res = false;
                 //记录匹配的图形
-                string[] _findStr = Find.Split(new string[] { "####" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] _findStr = find.Split(new string[] { "####" }, StringSplitOptions.RemoveEmptyEntries);
 
                 //忽略大小写和非打印字符
                 string _text = GetShapeText(shape);
@@ -2858,12 +2868,11 @@ namespace FenlaFen.Com
         /// <returns></returns>
         private bool isEquals(List<double> vals, double numerError)
         {
-            // Fewer than three values always give false, so two shapes are never reported as
-            // equal. With three or more values, each neighbouring pair must differ by at most
-            // numerError in absolute size. For example, 2.0, 2.05 and 2.1 pass at a tolerance of
-            // 0.1.
+            // Fewer than two values always give false. With two or more values, each
+            // neighbouring pair must differ by at most numerError in absolute size. For
+            // example, 2.0, 2.05 and 2.1 pass at a tolerance of 0.1.
             bool _res = false;
-            if (vals.Count > 2)
+            if (vals.Count > 1)
             {
                 _res = true;
                 for (int i = 1; i < vals.Count; i++)
