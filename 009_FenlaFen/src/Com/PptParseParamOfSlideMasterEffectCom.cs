@@ -1650,7 +1650,7 @@ namespace FenlaFen.Com
                             {
                                 // An empty Define4 includes every shape. Otherwise the placeholder
                                 // type name must appear in Define4, compared in upper case.
-                                if (string.IsNullOrEmpty(Define4) || Define4.ToUpper().Contains(shp.PlaceholderFormat.Type.ToString().ToUpper()))
+                                if (string.IsNullOrEmpty(Define4) || (shp.Type == MsoShapeType.msoPlaceholder && Define4.ToUpper().Contains(shp.PlaceholderFormat.Type.ToString().ToUpper())))
                                 {
                                     if (Define4.Contains("#"))
                                     {
