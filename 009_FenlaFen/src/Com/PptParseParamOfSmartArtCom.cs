@@ -474,7 +474,7 @@ namespace FenlaFen.Com
                             string gstrKS = "";
                             // A link inside the presentation uses SubAddress, for example a slide
                             // reference. Otherwise the external Address is used.
-                            if (findTR.ActionSettings[mouseStrKF].Hyperlink.SubAddress != null)
+                            if (!String.IsNullOrEmpty(findTR.ActionSettings[mouseStrKF].Hyperlink.SubAddress))
                             {
                                 try
                                 {
