@@ -74,7 +74,7 @@ namespace FenlaFen.Com
 
                 if (pptEnum == PptTextEffectEnum.IsExists)
                 {
-                    // -1 scans every autoshape, and every placeholder that has a text frame, for
+                    // -1 scans every autoshape and placeholder that has a text frame for
                     // TextCharactor. The first hit stops the scan. With no hit, KsAnswerTxt keeps
                     // its default value.
                     if (this.ShapeNum == -1)
@@ -84,7 +84,7 @@ namespace FenlaFen.Com
                             //shapeType为占位符且文本不为空或判断文本框
                             if (
                                 (sh.Type == MsoShapeType.msoAutoShape ||
-                                (sh.Type == MsoShapeType.msoPlaceholder && sh.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)) &&
+                                sh.Type == MsoShapeType.msoPlaceholder) && sh.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue &&
                                 StringUtils.IsContainsString(sh.TextEffect.Text, this.TextCharactor))
                             {
                                 ksResult.KsAnswerTxt = "true";
