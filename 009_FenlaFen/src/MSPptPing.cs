@@ -127,6 +127,7 @@ namespace FenlaFen
                 //m_PingInfo 已获得信息   第一层  
                 //多个文件的评分点汇总到 m_PingInfo
                 int num1 = 0;
+                bool blGroupErr = false;
                 foreach (ScorePointGroup item in lsPointGroup)
                 {
                     ScorePointGroup spg = item;
@@ -148,6 +149,7 @@ namespace FenlaFen
                         {
                             //文件不存在则查找文件名相同的文件
                             int ind = spg.FileName.IndexOf(".");
+                            if (ind < 0) ind = spg.FileName.Length;
                             string fileName = spg.FileName.Substring(0, ind);
                             string extensionName = spg.FileName.Substring(ind);
                             DirectoryInfo folder = new DirectoryInfo(m_TestPath);
@@ -399,6 +401,7 @@ namespace FenlaFen
                         }
                         //更新为-1
                         dScore = -1;
+                        blGroupErr = true;
                     }
                     finally
                     {
@@ -407,6 +410,10 @@ namespace FenlaFen
                         m_PingInfo.Add(arrScorePointGroup);
                         CloseApp(spg.OfficeType);
                     }                 
+                }
+                if (blGroupErr)
+                {
+                    dScore = -1;
                 }
                 #region //替换评分信息 
 

@@ -91,5 +91,19 @@ namespace Enterprise.Tests.Ppt
             Assert.Contains("第 1 组，评分程序发生异常", ping.ShowErr);
             Assert.Contains("请卸载所有的MS OFFICE版本", ping.GradingMessage);
         }
+
+        [Fact]
+        public void AFailedGroupKeepsTheWholeScoreAtMinusOneAndANameWithoutExtensionIsFound()
+        {
+            // The first group fails (no PowerPoint); the second, on another file, earns its points.
+            string com = AnsCont("合并第1行的1-2列", "2", "1"), xml = AnsCont("合并第1行的1-2列", "2").Replace("test.pptx", "test2.pptx");
+            string ansCont = com.Replace("</QuestItem>", "") + xml.Substring(xml.IndexOf("<OpenXMLQuestItem"));
+            string dir = WritePptx("test.pptx");
+            File.Copy(Path.Combine(dir, "test.pptx"), Path.Combine(dir, "test2.pptx"));
+            Assert.Equal(-1f, new MSPptPing { TestPath = dir, AnsCont = ansCont, GetTotalScore = 10, AllGM = true }.Ping());
+
+            Ping(AnsCont("合并第1行的1-2列", "2").Replace("FileName=\"test.pptx\"", "FileName=\"test\""), out float score);
+            Assert.Equal(10f, score);
+        }
     }
 }
