@@ -103,7 +103,7 @@ namespace FenlaFen.OpenXML
                                        string strTmp = this.GetThemeNotRepeatNums(xmldoc);
                                        // Theme names equal to Find are excluded and duplicates are
                                        // dropped, so the count is of distinct other theme names.
-                                       if (!strTmp.Equals(@Find, StringComparison.OrdinalIgnoreCase) && !repeatNames.Contains(strTmp))
+                                       if (strTmp != null && !strTmp.Equals(@Find, StringComparison.OrdinalIgnoreCase) && !repeatNames.Contains(strTmp))
                                        {
                                           repeatNames.Add(strTmp);
                                        }
@@ -239,8 +239,8 @@ namespace FenlaFen.OpenXML
 
 
       /// <summary>
-      /// Returns the name attribute of the root theme element; a part without that element makes
-      /// the cast of null throw, which aborts the whole theme count.
+      /// Returns the name attribute of the root theme element; a part without that element returns
+      /// null, so the caller skips it.
       /// </summary>
       private string GetThemeNotRepeatNums(XmlDocument xmlDoc)
       {
@@ -251,6 +251,10 @@ namespace FenlaFen.OpenXML
          nsmgr.AddNamespace("a", @"http://schemas.openxmlformats.org/drawingml/2006/main");
 
          XmlNode node = xmlDoc.SelectSingleNode(xpath, nsmgr);
+         if (node == null)
+         {
+            return null;
+         }
          return ((XmlElement)node).GetAttribute(attribu);
 
       }
