@@ -742,12 +742,12 @@ namespace FenlaFen.OpenXML
                                                             break;
                                                         }
 
-                                                        // The reference gap is the one between the second
-                                                        // and third sorted shapes. At least three matched
+                                                        // The reference gap is the one between the first
+                                                        // and second sorted shapes. At least two matched
                                                         // shapes are needed, or the index throws and the
                                                         // outer catch reports "无效属性信息". The loop starts at
-                                                        // 2, so the reference is also compared with itself.
-                                                        long referVal = shapesHorizontalValue[2] - (shapesHorizontalValue[1] + shapesHWidthValue[1]);
+                                                        // 2, so every later gap is compared with the reference.
+                                                        long referVal = shapesHorizontalValue[1] - (shapesHorizontalValue[0] + shapesHWidthValue[0]);
                                                         for (int i = 2; i < number; i++)
                                                         {
                                                             long equalPost_3 = shapesHorizontalValue[i];
