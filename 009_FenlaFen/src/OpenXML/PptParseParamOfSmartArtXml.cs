@@ -97,11 +97,10 @@ namespace FenlaFen.OpenXML
                                     if (targetPart.DataModelRoot.PointList.ChildElements[i].Descendants<HyperlinkOnClick>().FirstOrDefault() != null)
                                     {
                                         string shapeText = targetPart.DataModelRoot.PointList.ChildElements[i].InnerText;
-                                        // The point text is trimmed and lower-cased, but Find is
-                                        // used as is, so a Find holding upper-case letters never
-                                        // matches here. This is a substring test, unlike the exact
-                                        // match used for node layout.
-                                        if (!string.IsNullOrEmpty(shapeText) && shapeText.Trim().ToLower().Contains(Find))
+                                        // The point text and Find are both lower-cased, so the
+                                        // match ignores case. This is a substring test, unlike the
+                                        // exact match used for node layout.
+                                        if (!string.IsNullOrEmpty(shapeText) && shapeText.Trim().ToLower().Contains(Find.ToLower()))
                                         {
                                             switch (pptSmartArtEnum)
                                             {
@@ -112,9 +111,10 @@ namespace FenlaFen.OpenXML
                                                     var relId = targetPart.DataModelRoot.PointList.ChildElements[i].Descendants<HyperlinkOnClick>().FirstOrDefault().Id.Value.ToString();
                                                     // The hyperlink Id is a relationship id in the
                                                     // diagram data part, so it is resolved through that
-                                                    // part. An external link target is not a part, and
-                                                    // GetPartById then throws into the outer catch.
-                                                    rtn.KsAnswerTxt = targetPart.GetPartById(relId).Uri.ToString();
+                                                    // part. An external link target is not a part, so it
+                                                    // is read from the part's hyperlink relationships.
+                                                    var hlRel = targetPart.HyperlinkRelationships.FirstOrDefault(r => r.Id == relId);
+                                                    rtn.KsAnswerTxt = hlRel != null ? hlRel.Uri.ToString() : targetPart.GetPartById(relId).Uri.ToString();
                                                     break;
                                             }
                                             // Returns on the first point that matches, even if a
@@ -364,6 +364,7 @@ namespace FenlaFen.OpenXML
                         // A missing entry makes the indexer return null and this line throw, which
                         // the caller's catch handles.
                         zip[imgaeUri].Extract(mem);
+                        mem.Position = 0;
                         using (System.Drawing.Image imgInTargetPack = System.Drawing.Image.FromStream(mem))
                         {
                             string width = imgInTargetPack.Width.ToString();
