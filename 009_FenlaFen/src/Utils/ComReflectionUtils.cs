@@ -245,7 +245,7 @@ namespace FenlaFen.Utils
             {
                 return strParam;
             }
-            else if (strParam.Contains(INTNAME))
+            else if (strParam.Substring(0, nIndex).Contains(INTNAME))
             {
                 // The tag is matched with Contains, so any text holding "int" before the value,
                 // such as "int:5", converts "5" to 5; a non-numeric value throws FormatException.
