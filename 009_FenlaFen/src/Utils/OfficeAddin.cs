@@ -61,10 +61,9 @@ namespace FenlaFen.Utils
 
                     foreach (var subKeyName in addinSubKeys)
                     {
-                        // A subkey with no FriendlyName value throws here, which the empty catch
-                        // turns into ending the whole listing early.
+                        // A subkey with no FriendlyName value is listed with an empty friendly name.
                         var valueKey = lmKey.OpenSubKey(string.Format("{0}\\{1}", addinKeyName, subKeyName));
-                        var friendlyName = valueKey.GetValue("FriendlyName").ToString();
+                        var friendlyName = valueKey.GetValue("FriendlyName", "").ToString();
                         valueKey.Close();
 
                         var clsidKeyName = string.Format("{0}\\CLSID", subKeyName);
@@ -75,8 +74,12 @@ namespace FenlaFen.Utils
                         {
                             continue;
                         }
-                        var addinID = valueKey.GetValue("").ToString();
+                        var addinID = Convert.ToString(valueKey.GetValue(""));
                         valueKey.Close();
+                        if (string.IsNullOrEmpty(addinID))
+                        {
+                            continue;
+                        }
 
                         // The CLSID's InprocServer32 default value holds the library path,
                         // sometimes wrapped in quotes.
@@ -321,10 +324,12 @@ namespace FenlaFen.Utils
                             var newName = fileInfo.Name.Replace(fileInfo.Extension, "_bak" + fileInfo.Extension);
                             var srcPath = Path.Combine(fileInfo.Directory.FullName, newName);
                             fileInfo = new FileInfo(srcPath);
-                            // Throws when neither the original nor the backup exists, for example
-                            // for a library that was never installed. That stops the remaining
-                            // add-ins and returns false.
-                            fileInfo.MoveTo(addinPath);
+                            // A library with neither the original nor the backup, for example one
+                            // that was never installed, is skipped.
+                            if (fileInfo.Exists)
+                            {
+                                fileInfo.MoveTo(addinPath);
+                            }
                         }
                     }
                 }
@@ -354,18 +359,29 @@ namespace FenlaFen.Utils
         /// <returns>是64位OFFICE返回true，否则返回false。</returns>
         private static bool OfficeIsWin64()
         {
-            // Treats Office as 64-bit only if a 16.0 Word InstallRoot key is visible in this
-            // process's default registry view. Other versions, and Office without Word, are
-            // treated as 32-bit.
-            var officeKeyName = "SOFTWARE\\Microsoft\\Office\\16.0\\Word\\InstallRoot";
-            var officeKey = Registry.LocalMachine.OpenSubKey(officeKeyName);
+            // Treats Office as 64-bit if any version's Word InstallRoot key is visible in the
+            // 64-bit registry view. Office without Word is treated as 32-bit.
+            var officeKeyName = "SOFTWARE\\Microsoft\\Office";
+            var baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
+            var officeKey = baseKey.OpenSubKey(officeKeyName);
+            var found = false;
             if (officeKey != null)
             {
+                foreach (var versionName in officeKey.GetSubKeyNames())
+                {
+                    var installRootKey = officeKey.OpenSubKey(versionName + "\\Word\\InstallRoot");
+                    if (installRootKey != null)
+                    {
+                        installRootKey.Close();
+                        found = true;
+                        break;
+                    }
+                }
                 officeKey.Close();
-                return true;
             }
+            baseKey.Close();
 
-            return false;
+            return found;
         }
     }
 }
