@@ -32,7 +32,7 @@ namespace RalvaLin.Utils
                 throw new Exception("[试题编号]定义的参数序号必须大于等于1");
 
             AnalyticalContent = (AnalyticalContent).Trim();
-            MarkEnd = MarkEnd.Trim().Trim();
+            MarkEnd = (MarkEnd ?? string.Empty).Trim().Trim();
             MarkStart = MarkStart.Trim().Trim();
             if (string.IsNullOrEmpty(MarkStart))
                 throw new Exception("[值标记]定义的值的开始标记或结束标记不能为空");
