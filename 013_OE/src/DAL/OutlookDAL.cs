@@ -145,7 +145,7 @@ namespace OE.DAL
             XmlNode contactNode = contactsNode.SelectSingleNode("Contact");
             // The element is inserted directly under Contacts, ahead of the first Contact there,
             // not inside a Group.
-            contactsNode.InsertBefore(xmlElement, contactNode);
+            contactsNode.InsertBefore(xmlDoc.ImportNode(xmlElement, true), contactNode);
             Common.CommonHelper.SaveFileBase64Encode(xmlDoc.OuterXml, Common.InitInfo.OEDataPath);
             return true;
         }
@@ -161,7 +161,7 @@ namespace OE.DAL
             XmlNode root = xmlDoc.SelectSingleNode(Common.InitInfo.RootName);
             XmlNode boxNode = root.SelectSingleNode(boxName);
             XmlNode mailNode = boxNode.SelectSingleNode("Mail");
-            boxNode.InsertBefore(xmlElement, mailNode);
+            boxNode.InsertBefore(xmlDoc.ImportNode(xmlElement, true), mailNode);
             Common.CommonHelper.SaveFileBase64Encode(xmlDoc.OuterXml, Common.InitInfo.OEDataPath);
             return true;
         }
@@ -297,7 +297,7 @@ namespace OE.DAL
             XmlNode contactsNode = root.SelectSingleNode("Contacts");
             XmlNode fromGroupNode = contactsNode.SelectSingleNode("Group[@Name='" + fromGroup + "']");
             XmlNode toGroupNode = contactsNode.SelectSingleNode("Group[@Name='" + toGroup + "']");
-            if (fromGroupNode != null && toGroupNode!= null)
+            if (fromGroupNode != null && toGroupNode!= null && fromGroupNode != toGroupNode)
             {
                 //把某联系人组下的联系人先都移动到Common组
                 while (fromGroupNode.ChildNodes.Count > 0)
