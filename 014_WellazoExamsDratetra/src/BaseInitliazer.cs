@@ -15,10 +15,10 @@ namespace Wellazo.Exams.Dratetra
             // 判断是不是在根目录
             if (System.IO.Path.GetPathRoot(installpath).ToLower()
                 ==
-                System.IO.Path.GetDirectoryName(installpath).ToLower())
+                (System.IO.Path.GetDirectoryName(installpath) ?? System.IO.Path.GetPathRoot(installpath)).ToLower())
             {
-                // A root install makes GetDirectoryName equal GetPathRoot (for example "C:\" for
-                // "C:\"), which is the case refused here.
+                // A root install makes GetDirectoryName return null (for example for "C:\"), which is
+                // taken as the root and is the case refused here.
                 MessageBox.Show("应用程序安装目录错误，不能安装在根目录下。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
