@@ -116,6 +116,8 @@ namespace Wellazo.Dratetra.ExamClient
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
+                this.Shutdown();
             }
         }
         
