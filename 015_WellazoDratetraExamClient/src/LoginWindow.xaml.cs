@@ -79,9 +79,9 @@ namespace Wellazo.Dratetra.ExamClient
 
         private void LoginWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            // When this flag is set, the mode choice is skipped and the exam sign-in panel is
+            // When this flag is not set, the mode choice is skipped and the exam sign-in panel is
             // shown straight away.
-            if(ClientGlobalVar.SystemParamterPackage.ExciseFunction.HasFlag(ExciseFunction.UsePractice))
+            if(!ClientGlobalVar.SystemParamterPackage.ExciseFunction.HasFlag(ExciseFunction.UsePractice))
             {
                 btnExam_Click(this, e);
             }
@@ -320,7 +320,7 @@ namespace Wellazo.Dratetra.ExamClient
                 }
             }
 
-            dbContext.SaveChangesAsync();
+            dbContext.SaveChanges();
         }
 
 

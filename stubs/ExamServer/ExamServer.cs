@@ -161,8 +161,7 @@ namespace ExamServer
                         Title = "考试服务器（替身）",
                         FilePort = this.FilePort,
                         LoginExcise = true,
-                        // 不带 UsePractice：带上它时 LoginWindow 跳过练习/考试的选择，直接进入考试登录。
-                        ExciseFunction = ExciseFunction.ShowDemo | ExciseFunction.ViewAnalysis | ExciseFunction.ViewAnswer,
+                        ExciseFunction = ExciseFunction.ShowDemo | ExciseFunction.UsePractice | ExciseFunction.ViewAnalysis | ExciseFunction.ViewAnswer,
                         ShowScore = true,
                         StatusInterval = 1,
                         UploadInterval = 60,
