@@ -145,11 +145,11 @@ namespace LorreLio
                         achieveFile = Path.Combine(m_TestPath, tmp_spGroup.FileName);
                         // When the exact name is missing, look for files with the same stem and
                         // extension that may have extra characters, such as spaces. The stem is
-                        // cut at the first '.', and a name with no '.' makes IndexOf return -1, so
-                        // Substring throws.
+                        // cut at the first '.'; a name with no '.' is all stem.
                         if (string.IsNullOrEmpty(tmp_spGroup.FileName) || !File.Exists(achieveFile))
                         {
                             int endIndex = tmp_spGroup.FileName.IndexOf(".");
+                            if (endIndex < 0) endIndex = tmp_spGroup.FileName.Length;
                             string strFileName = tmp_spGroup.FileName.Substring(0, endIndex);
                             string strFileExt = tmp_spGroup.FileName.Substring(endIndex);
                             DirectoryInfo di = new DirectoryInfo(m_TestPath);

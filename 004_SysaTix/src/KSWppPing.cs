@@ -178,6 +178,7 @@ namespace SysaTix
             if (string.IsNullOrEmpty(fileName) || !File.Exists(achieveFile))
             {
                 int endIndex = fileName.IndexOf(".");
+                if (endIndex < 0) endIndex = fileName.Length;
                 string strFileName = fileName.Substring(0, endIndex);
                 string strFileExt = fileName.Substring(endIndex);
                 FileInfo[] fis = new DirectoryInfo(m_TestPath).GetFiles(strFileName + "*" + strFileExt);

@@ -129,6 +129,7 @@ namespace MinoNex
                         {
                             #region 极限情况考虑(WPS打开加.doc，或文件名重复情况)
                             int idefind = spg.FileName.IndexOf(".");
+                            if (idefind < 0) idefind = spg.FileName.Length;
                             string spgFileFG = spg.FileName.Substring(0, idefind);
                             string spgFileExt = spg.FileName.Substring(idefind);
 

@@ -200,12 +200,13 @@ namespace GalleRio
                     {
                         #region  打开要进行评分的文件
                         strFileName = Path.Combine(m_TestPath, scorePointGroup.FileName);
-                        // Also entered when FileName is empty. The fallback below needs a file
-                        // name containing a '.'; the text before the first dot is used as a
-                        // wildcard prefix and the rest as the extension.
+                        // Also entered when FileName is empty. The text before the first dot
+                        // is used as a wildcard prefix and the rest as the extension; a name
+                        // without a dot is all prefix.
                         if (string.IsNullOrEmpty(scorePointGroup.FileName) || !File.Exists(strFileName))
                         {
                             int pSp = scorePointGroup.FileName.IndexOf(".");
+                            if (pSp < 0) pSp = scorePointGroup.FileName.Length;
                             string strF = scorePointGroup.FileName.Substring(0, pSp);
                             string strEx = scorePointGroup.FileName.Substring(pSp);
                             DirectoryInfo dFile = new DirectoryInfo(m_TestPath);
