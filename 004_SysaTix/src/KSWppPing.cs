@@ -113,6 +113,7 @@ namespace SysaTix
 
                 m_PingInfo = new ArrayList();
                 int spGroupCount = 0;
+                bool groupFailed = false;
                 foreach (ScorePointGroup spGroup in spGroups)
                 {
                     spGroupCount++;
@@ -152,12 +153,17 @@ namespace SysaTix
                         m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}\r\n", spGroupCount, ex.Message);
                         groupPingRtn.Add("评分程序发生异常，请卸载其他MS OFFICE版本，安装MS OFFICE 2016和WPS OFFICE教育专版。");
                         d_GetScore = -1;
+                        groupFailed = true;
                     }
                     finally
                     {
                         m_PingInfo.Add(groupPingRtn);
                         CloseApp();
                     }
+                }
+                if (groupFailed)
+                {
+                    d_GetScore = -1;
                 }
                 m_GradingMessage += KSWpsPing.ReplaceMessage(m_PingInfo, m_AllGM);
             }

@@ -109,6 +109,7 @@ namespace MinoNex
                 // failed. ReplaceMessage depends on this order and starts reading at index 2.
                 m_PingInfo = new ArrayList();
                 int spgCount = 0;
+                bool groupFailed = false;
                 foreach (ScorePointGroup spg in SPGroups)
                 {
                     string spgCompName = "";
@@ -343,8 +344,10 @@ namespace MinoNex
                         m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}\r\n", spgCount, ex.Message);
                         spgMsg.Add("评分程序发生异常，请卸载其他MS OFFICE版本，安装MS OFFICE 2016和WPS OFFICE教育专版。");
                         // Any other exception marks the whole result as -1. Later groups are still
-                        // graded and still write to the report.
+                        // graded and still write to the report; the result is set to -1 again after
+                        // all groups finish.
                         retScore = -1;
+                        groupFailed = true;
                     }
                     finally
                     {
@@ -353,6 +356,10 @@ namespace MinoNex
                         // the group succeeded or not.
                         CloseApp();
                     }
+                }
+                if (groupFailed)
+                {
+                    retScore = -1;
                 }
                 // Appended, not assigned, so calling Ping again on the same object adds a second
                 // report after the first.

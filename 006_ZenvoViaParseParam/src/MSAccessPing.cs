@@ -139,6 +139,7 @@ namespace ZenvoVia
                 // 开始评分
                 m_PingInfo = new ArrayList();
                 int spGroupCount = 0;
+                bool groupFailed = false;
                 foreach (ScorePointGroup spGroup in spGroups)
                 {
                     //组
@@ -342,8 +343,9 @@ namespace ZenvoVia
                         this.m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}" + "\r\n", spGroupCount, ex.Message);
                         groupPingRtn.Add("评分程序发生异常，请安装MS OFFICE 2016（含Access）。");
                         // Unexpected failures mark the whole result as -1, but later groups are
-                        // still graded. A later group can then add to -1.
+                        // still graded. The result is set to -1 again after all groups finish.
                         d_GetScore = -1;
+                        groupFailed = true;
                     }
                     finally
                     {
@@ -351,6 +353,11 @@ namespace ZenvoVia
                         // The readers share one hidden Access instance; it is quit once the group is graded.
                         ParseParam.AccessAppMng.CloseAccessApp();
                     }
+                }
+
+                if (groupFailed)
+                {
+                    d_GetScore = -1;
                 }
 
                 this.m_GradingMessage += RalvaLin.ProgPing.ReplaceMessage(this.m_PingInfo, m_AllGM);

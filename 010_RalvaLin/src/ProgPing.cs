@@ -109,6 +109,7 @@ namespace RalvaLin
                 // 开始评分
                 m_PingInfo = new ArrayList();
                 int spGroupCount = 0;
+                bool groupFailed = false;
                 foreach (ScorePointGroup spGroup in spGroups)
                 {
                     spGroupCount++;
@@ -230,11 +231,17 @@ namespace RalvaLin
                         this.m_ShowErr += string.Format("第 {0} 组，评分程序发生异常，详细信息如下：{1}" + "\r\n", spGroupCount, ex.Message);
                         groupPingRtn.Add("评分程序发生异常。");
                         d_GetScore = -1;
+                        groupFailed = true;
                     }
                     finally
                     {
                         this.m_PingInfo.Add(groupPingRtn);
                     }
+                }
+
+                if (groupFailed)
+                {
+                    d_GetScore = -1;
                 }
 
                 this.m_GradingMessage += ReplaceMessage(this.m_PingInfo, m_AllGM);
