@@ -67,9 +67,8 @@ namespace GalleRio.Utils
                     {
                         string name = names[i];
                         RegistryKey tempKey = officeKey.OpenSubKey($@"{addinsPath}\{name}");
-                        // A missing FriendlyName value throws here and aborts the whole listing,
-                        // not just this add-in.
-                        string friendlyName = tempKey.GetValue("FriendlyName").ToString();
+                        // A missing FriendlyName value is listed as an empty friendly name.
+                        string friendlyName = tempKey.GetValue("FriendlyName", "").ToString();
                         tempKey.Close();
 
                         string clsidPath = $@"{name}\CLSID";
@@ -84,8 +83,12 @@ namespace GalleRio.Utils
 
                         // The default value of the CLSID subkey holds the GUID string, braces
                         // included.
-                        string clsidValue = tempKey.GetValue("").ToString();
+                        string clsidValue = Convert.ToString(tempKey.GetValue(""));
                         tempKey.Close();
+                        if (string.IsNullOrEmpty(clsidValue))
+                        {
+                            continue;
+                        }
 
                         clsidPath = $@"CLSID\{clsidValue}\InprocServer32";
                         tempKey = classesKey.OpenSubKey(clsidPath);
@@ -188,8 +191,12 @@ namespace GalleRio.Utils
                             continue;
                         }
 
-                        string clsidValue = tempKey.GetValue("").ToString();
+                        string clsidValue = Convert.ToString(tempKey.GetValue(""));
                         tempKey.Close();
+                        if (string.IsNullOrEmpty(clsidValue))
+                        {
+                            continue;
+                        }
 
                         clsidPath = $@"CLSID\{clsidValue}\InprocServer32";
                         tempKey = classesKey.OpenSubKey(clsidPath);
@@ -297,8 +304,12 @@ namespace GalleRio.Utils
                             continue;
                         }
 
-                        string clsidValue = tempKey.GetValue("").ToString();
+                        string clsidValue = Convert.ToString(tempKey.GetValue(""));
                         tempKey.Close();
+                        if (string.IsNullOrEmpty(clsidValue))
+                        {
+                            continue;
+                        }
 
                         clsidPath = $@"CLSID\{clsidValue}\InprocServer32";
                         tempKey = classesKey.OpenSubKey(clsidPath);

@@ -185,8 +185,12 @@ namespace FenlaFen.Utils
                         {
                             continue;
                         }
-                        var addinID = valueKey.GetValue("").ToString();
+                        var addinID = Convert.ToString(valueKey.GetValue(""));
                         valueKey.Close();
+                        if (string.IsNullOrEmpty(addinID))
+                        {
+                            continue;
+                        }
 
                         clsidKeyName = string.Format("CLSID\\{0}\\InprocServer32", addinID);
                         valueKey = crKey.OpenSubKey(clsidKeyName);
@@ -293,8 +297,12 @@ namespace FenlaFen.Utils
                         {
                             continue;
                         }
-                        var addinID = valueKey.GetValue("").ToString();
+                        var addinID = Convert.ToString(valueKey.GetValue(""));
                         valueKey.Close();
+                        if (string.IsNullOrEmpty(addinID))
+                        {
+                            continue;
+                        }
 
                         clsidKeyName = string.Format("CLSID\\{0}\\InprocServer32", addinID);
                         valueKey = crKey.OpenSubKey(clsidKeyName);
