@@ -312,8 +312,8 @@ namespace FenlaFen.Com
                                     {
                                         continue;
                                     }
-                                    // A null sub-address falls back to the plain address.
-                                    _valReturn = kqAnswer.KsAnswerTxt = _tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress == null ? _tRange.ActionSettings[_mouseAction].Hyperlink.Address : _tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress;
+                                    // An empty sub-address falls back to the plain address.
+                                    _valReturn = kqAnswer.KsAnswerTxt = string.IsNullOrEmpty(_tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress) ? _tRange.ActionSettings[_mouseAction].Hyperlink.Address : _tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress;
                                     return kqAnswer;
                                 }
                                 catch//查找文字错误说明无超链接
@@ -351,7 +351,7 @@ namespace FenlaFen.Com
                         if (_tRange != null)
                         {
                             string _valReturn = string.Empty;
-                            kqAnswer.KsAnswerTxt = _valReturn = _tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress == null ? _tRange.ActionSettings[_mouseAction].Hyperlink.Address : _tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress;
+                            kqAnswer.KsAnswerTxt = _valReturn = string.IsNullOrEmpty(_tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress) ? _tRange.ActionSettings[_mouseAction].Hyperlink.Address : _tRange.ActionSettings[_mouseAction].Hyperlink.SubAddress;
                         }
                         else
                         {
