@@ -15,7 +15,7 @@ namespace Wellazo.Net.Web.Server
 
         public HttpServer(string root, int port)
         {
-            this.root = Path.GetFullPath(root);
+            this.root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, root));
             this.listener.Prefixes.Add($"http://localhost:{port}/");
             this.listener.Start();
             new Thread(this.Serve) { IsBackground = true }.Start();
