@@ -158,7 +158,6 @@ namespace GalleRio.Com
                         if (Define1.ToUpper().Contains("H"))
                         {
                             ar.KsAnswerTxt = ((int)sheetObj.HPageBreaks.Count + 1).ToString();
-                            Microsoft.Office.Interop.Excel.HPageBreaks hPageBreaks = (Microsoft.Office.Interop.Excel.HPageBreaks)sheetObj.HPageBreaks;
                         }
                         else if (Define1.ToUpper().Contains("V"))
                         {
