@@ -430,7 +430,6 @@ namespace Microsoft.Office.Interop.Access
         short Section { get; }
         byte SpecialEffect { get; }
         short TabIndex { get; }
-        string Text { get; }
         short Top { get; }
         short Width { get; }
     }

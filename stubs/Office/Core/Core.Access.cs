@@ -4,7 +4,6 @@ namespace Microsoft.Office.Core
 {
     public enum MsoAutomationSecurity
     {
-        msoAutomationSecurityLow,
         msoAutomationSecurityForceDisable
     }
 }
