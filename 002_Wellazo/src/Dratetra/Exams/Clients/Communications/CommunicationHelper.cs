@@ -499,8 +499,6 @@ namespace Wellazo.Dratetra.Exams.Clients.Communications
                         var answers =
                             this.ExamContext.Questions.Where(o => !o.Key.IsOperationType).SelectMany(o => o.Value).
                                 ToArray();
-                        if (answers == null)
-                            return;
 
                         // Byte i restores question i of all non-operation groups in order. A 0
                         // clears the answer and leaves IsDone unchanged. Extra bytes or questions
