@@ -1111,7 +1111,7 @@ namespace LorreLio
                 // Nested lists carry intLevel 1 from the top level, so the first nested level
                 // indents with 2 tabs. Each deeper recursion adds one more tab.
                 intLevel++;
-                if (ShowAll)
+                if (ShowAll && Msg.Count > 0)
                 {
                     if (Msg[0].ToString().ToUpper().Contains("And|".ToUpper()))
                     {

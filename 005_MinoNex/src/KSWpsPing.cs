@@ -1015,7 +1015,7 @@ namespace MinoNex
                 // Level 1 on entry becomes 2 here, so the top rule list gets two tabs. The tab
                 // string allows nesting up to 16 levels.
                 intLevel++;
-                if (ShowAll)
+                if (ShowAll && Msg.Count > 0)
                 {
                     if (Msg[0].ToString().ToUpper().Contains("And|".ToUpper()))
                     {

@@ -556,7 +556,7 @@ namespace GalleRio
             else
             {
                 intLevel++;
-                if (ShowAll)
+                if (ShowAll && Msg.Count > 0)
                 {
                     // The header has the form "And|n" or "Or|n". The part after '|' is the number
                     // of child rules, and it is printed as-is.

@@ -1383,7 +1383,7 @@ namespace FenlaFen
             {
                 //多层嵌套 显示展示
                 intLevel++;
-                if (ShowAll)
+                if (ShowAll && Msg.Count > 0)
                 {
                     // The header has the form "And|3" or "Or|3". The part after the bar is the
                     // number of child rules.
