@@ -194,7 +194,7 @@ namespace LorreLio
 
                         #region 获得考试文件信息
 
-                        object operObject = GetOperObjectByType(achieveFile);
+                        object operObject = GetOperObjectByType(achieveFile, tmp_spGroup.PassWord);
 
                         #endregion
 
@@ -975,16 +975,17 @@ namespace LorreLio
         /// </summary>
         /// <param name="fileFullName"></param>
         /// <returns></returns>
-        private object GetOperObjectByType(string fileFullName)
+        private object GetOperObjectByType(string fileFullName, string passWord)
         {
             //获得Office应用程序对象
             objAppExcel = GetApplication_Excel();
 
             // 可读写方式打开
             object Writable = true;
-            // The workbook is opened writable, so Ping must close it with SaveChanges false.
+            // The workbook is opened writable, so Ping must close it with SaveChanges false. The
+            // group's password opens a protected workbook.
             return objAppExcel.Workbooks.Open(fileFullName,
-    Type.Missing, Writable, Type.Missing, Type.Missing, Type.Missing,
+    Type.Missing, Writable, Type.Missing, passWord, Type.Missing,
     Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
     Type.Missing, Type.Missing, Type.Missing, Type.Missing);
         }

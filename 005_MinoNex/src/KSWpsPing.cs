@@ -185,7 +185,7 @@ namespace MinoNex
                         // This also starts a new Word application and stores it in objAppWps.
                         // CloseApp in the finally below must run for every group, including failed
                         // ones.
-                        object oOperObject = GetOperObjectByType(spgCompName);
+                        object oOperObject = GetOperObjectByType(spgCompName, spg.PassWord);
 
                         int scoreCount = 0;
                         foreach (ScorePointDefine spd in spg.ScorePointDefineLst)
@@ -899,17 +899,18 @@ namespace MinoNex
             {
             }
         }
-        private object GetOperObjectByType(string fileFullName)
+        private object GetOperObjectByType(string fileFullName, string passWord)
         {
             object filePathName = fileFullName;
+            object passwordDocument = passWord;
             object nullobj = System.Reflection.Missing.Value;
             object falseobj = (object)false;
             object trueobj = (object)true;
             objAppWps = GetApplication_Word();
             // Passed by ref because the COM signature takes object references. Missing.Value tells
-            // Word to use its default for every argument except the file name and the one false
-            // flag.
-            Word.Document myDoc = objAppWps.Documents.Open(ref filePathName, ref nullobj, ref nullobj, ref nullobj, ref nullobj, ref nullobj, ref nullobj,
+            // Word to use its default for every argument except the file name, the group's
+            // password and the one false flag.
+            Word.Document myDoc = objAppWps.Documents.Open(ref filePathName, ref nullobj, ref nullobj, ref nullobj, ref passwordDocument, ref nullobj, ref nullobj,
                                   ref nullobj, ref nullobj, ref nullobj, ref nullobj, ref falseobj, ref nullobj, ref nullobj, ref nullobj, ref nullobj);
             myDoc.Activate();
             return myDoc;
