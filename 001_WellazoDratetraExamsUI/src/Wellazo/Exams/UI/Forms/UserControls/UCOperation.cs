@@ -646,7 +646,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
                 var key = GetIEPath();
                 Process.Start(key);
             }
-            catch (Win32Exception)
+            catch (Exception)
             {
                 System.Windows.Forms.MessageBox.Show("无法启动IE浏览器，请确认是否已正确安装IE浏览器？", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -721,6 +721,7 @@ namespace Wellazo.Exams.UI.Forms.UserControls
             // when the control is disposed.
             if (TempPath == null)
                 TempPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(TempPath);
             IList<Wellazo.Dratetra.Exams.UI.Windows.FileDescription> fileList = new List<Wellazo.Dratetra.Exams.UI.Windows.FileDescription>();
             foreach (var q in QuestionNoMapping)
             {
