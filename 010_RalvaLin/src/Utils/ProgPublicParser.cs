@@ -779,9 +779,8 @@ namespace RalvaLin.Utils
         }//GetParentCtl
         public string FileCompare(string AnalyticalContent, string ComparefileContent, string MatchType)
         {
-            // Spaces are ignored. Only the comparison text is upper-cased, and the comparison is
-            // ordinal and case-sensitive.
-            AnalyticalContent = AnalyticalContent.Replace(" ", "");
+            // Spaces are ignored, and both texts are upper-cased, so case is ignored too.
+            AnalyticalContent = AnalyticalContent.ToUpper().Replace(" ", "");
             ComparefileContent = ComparefileContent.Replace(" ", "");
 
             if (MatchType != null && MatchType.Equals("97"))

@@ -52,6 +52,12 @@ namespace Enterprise.Tests.Prog
         }
 
         [Fact]
+        public void FileCompareIgnoresSpacesAndCase()
+        {
+            Assert.Equal("True", new RalvaLin.Utils.ProgPublicParser().FileCompare("int a = 1;", "int a=1;", null));
+        }
+
+        [Fact]
         public void JavaCompileFailsOnlyForBrokenSource()
         {
             var reader = new ProgCompileOutputScoringOfJava { CompilerExe = "javac", CompileOptions = "", JavaClassFileName = "Hello.class" };
