@@ -77,7 +77,7 @@ namespace RalvaLin.C
 
             // Each replacement keeps the length of the matched text, so the indexes used by the
             // later scans stay valid.
-            string ksAnswerTemp = inputString.Replace("'\n'", "\"\n\"");
+            string ksAnswerTemp = inputString.Replace("'\\n'", "\"\\n\"");
 
             ksAnswerTemp = ksAnswerTemp.Replace("std::endl", "endl     ");
             ksAnswerTemp = ksAnswerTemp.Replace("std::cout", "cout     ");
@@ -113,7 +113,7 @@ namespace RalvaLin.C
             }
 
             // "'\0'" is padded to four characters so it matches the "0   " used for NULL below.
-            ksAnswerTemp = ksAnswerTemp.Replace("'\0'", "0   ");
+            ksAnswerTemp = ksAnswerTemp.Replace("'\\0'", "0   ");
 
             intPos = 0;
             strFind = "NULL";
@@ -338,9 +338,7 @@ namespace RalvaLin.C
                     else
                     {
                         destStr += ".";
-                        // A leading dot consumes two characters, so the character right after it
-                        // is dropped; a one-character rest throws.
-                        copyOfsrc = copyOfsrc.Substring(2);
+                        copyOfsrc = copyOfsrc.Substring(1);
                     }
                 }
             }

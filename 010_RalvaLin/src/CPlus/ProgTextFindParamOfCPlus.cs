@@ -77,7 +77,7 @@ namespace RalvaLin.CPlus
 
             // The replacement keeps four characters in place of four, so the positions found later
             // in the string do not shift.
-            string ksAnswerTemp = inputString.Replace("'\n'", "\"\n\"");
+            string ksAnswerTemp = inputString.Replace("'\\n'", "\"\\n\"");
 
             // "endl" is padded with five spaces so the replacement keeps the nine-character length
             // of "std::endl".
@@ -118,7 +118,7 @@ namespace RalvaLin.CPlus
 
             // "'\0'" and a standalone NULL both become "0" padded to the old length, so a null
             // character and a null pointer compare equal.
-            ksAnswerTemp = ksAnswerTemp.Replace("'\0'", "0   ");
+            ksAnswerTemp = ksAnswerTemp.Replace("'\\0'", "0   ");
 
             intPos = 0;
             strFind = "NULL";
@@ -321,12 +321,10 @@ namespace RalvaLin.CPlus
                     }
                     else
                     {
-                        // A dot at position 0 is copied and two characters are skipped, which also
-                        // drops the character that follows the dot.
+                        // A dot at position 0 is copied alone; the text after it is read on the
+                        // next pass.
                         destStr += ".";
-                        // Needs at least two characters left; a lone trailing "." makes
-                        // Substring(2) throw.
-                        copyOfsrc = copyOfsrc.Substring(2);
+                        copyOfsrc = copyOfsrc.Substring(1);
                     }
                 }
             }

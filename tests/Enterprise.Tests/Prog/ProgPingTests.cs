@@ -79,6 +79,17 @@ namespace Enterprise.Tests.Prog
             Assert.Equal("3.14*r*r", new ProgTextFindParamOfC().FormatKsAnswerBySubject("3.14*r*r"));
             Assert.Equal("1.5+0.25", new ProgTextFindParamOfCPlus().FormatKsAnswerBySubject("1.5+.25"));
             Assert.Equal("cout<<\"%.1f\"<<'.'<<0.5;", new ProgTextFindParamOfCPlus().FormatKsAnswerBySubject("cout<<\"%.1f\"<<'.'<<00.500;"));
+            // A dot that starts the text keeps the digits after it, and a lone dot is kept.
+            Assert.Equal(".5", new ProgTextFindParamOfC().FormatKsAnswerBySubject(".5"));
+            Assert.Equal(".", new ProgTextFindParamOfCPlus().FormatKsAnswerBySubject("."));
+        }
+
+        [Fact]
+        public void NewlineAndNullCharacterLiteralsAreWrittenAsTheirEquivalents()
+        {
+            // '\n' becomes "\n" as endl does, and '\0' becomes 0 as NULL does, each in the same length.
+            Assert.Equal("putchar(\"\\n\");c=0   ;", new ProgTextFindParamOfC().ReplaceSpecialChar("putchar('\\n');c='\\0';"));
+            Assert.Equal("cout<<\"\\n\"<<\"\\n\"     ;", new ProgTextFindParamOfCPlus().ReplaceSpecialChar("cout<<'\\n'<<std::endl;"));
         }
     }
 }
