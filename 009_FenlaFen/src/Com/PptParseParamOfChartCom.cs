@@ -211,7 +211,7 @@ namespace FenlaFen.Com
                             // "false".
                             foreach (var item in aseries.XValues as Array)
                             {
-                                ScoringConst.JoinToString(sbValue, item.ToString());
+                                ScoringConst.JoinToString(sbValue, Convert.ToString(item));
                                 // Contains with an empty Find matches every category text.
                                 if (item != null && item.ToString().Contains(this.Find))
                                 {
@@ -751,17 +751,19 @@ namespace FenlaFen.Com
             if (propName.Contains("线条") && propName.Contains("短划线类型"))
             {
                 retTxt += "短划线类型:";
-                // Only values 1 to 8 get a name; any other DashStyle value is reported as "无".
+                // Only the MsoLineDashStyle values 1 to 9 get a name; any other DashStyle value is
+                // reported as "无".
                 switch (Convert.ToInt32(point.Format.Line.DashStyle))
                 {
                     case 1: retTxt += "实线"; break;//最为常用
-                    case 2: retTxt += "圆点"; break;
-                    case 3: retTxt += "方点"; break;
+                    case 3: retTxt += "圆点"; break;
+                    case 2: retTxt += "方点"; break;
                     case 4: retTxt += "短划线"; break;
                     case 5: retTxt += "划线-点"; break;
-                    case 6: retTxt += "长线划"; break;
-                    case 7: retTxt += "长线划-点"; break;
-                    case 8: retTxt += "长划线-点-点"; break;
+                    case 6: retTxt += "划线-点-点"; break;
+                    case 7: retTxt += "长线划"; break;
+                    case 8: retTxt += "长线划-点"; break;
+                    case 9: retTxt += "长划线-点-点"; break;
                     default: retTxt += "无"; break;
                 }
                 retTxt += "|";
@@ -841,7 +843,7 @@ namespace FenlaFen.Com
                         // leaves KsAnswerTxt unchanged and records no error.
                         switch (Convert.ToInt32(chart.SeriesCollection(seriesIndex).Points(seriesPoint).DataLabel.Position))
                         {
-                            case -4018:
+                            case -4108:
                                 ksResult.KsAnswerTxt = "居中";
                                 break;
                             case 2:
