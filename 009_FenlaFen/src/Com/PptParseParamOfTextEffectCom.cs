@@ -329,7 +329,7 @@ namespace FenlaFen.Com
                                 }
                                 else if (pptEnum == PptTextEffectEnum.PresetTextEffect)
                                 {
-                                    shNameSb.Append(sh.TextEffect.PresetTextEffect + ",");
+                                    shNameSb.Append((int)sh.TextEffect.PresetTextEffect + ",");
                                 }
                                 else if (pptEnum == PptTextEffectEnum.ShapeWidth)
                                 {
