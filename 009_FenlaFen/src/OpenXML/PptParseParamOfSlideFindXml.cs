@@ -766,10 +766,11 @@ namespace FenlaFen.OpenXML
                                                         res.KsAnswerTxt = "";
                                                         for (int i1 = 0; i1 < shapesHorizontalValue.Count; i1++)
                                                         {
-                                                            // A width of 0 counts as "true" and any other width
-                                                            // counts as "false". One entry per matched shape is
-                                                            // joined with "|", which leaves a trailing "|".
-                                                            if (shapesHWidthValue[i1] != 0)//宽度为0则判定为 外部区域设置值
+                                                            // An X offset of 0 (the slide's left edge) counts as
+                                                            // "true" and any other offset as "false". One entry per
+                                                            // matched shape is joined with "|", which leaves a
+                                                            // trailing "|".
+                                                            if (shapesHorizontalValue[i1] != 0)
                                                             {
                                                                 res.KsAnswerTxt += "false|";
                                                             }

@@ -33,7 +33,7 @@ namespace Enterprise.Tests.Ppt
                 var master = pres.AddNewPart<SlideMasterPart>();
                 master.SlideMaster = new SlideMaster(new CommonSlideData(new ShapeTree()));
                 master.AddNewPart<ThemePart>().Theme = new DocumentFormat.OpenXml.Drawing.Theme { Name = "t" };
-                pres.Presentation = new Presentation(new SlideIdList(new SlideId { Id = 256U, RelationshipId = pres.GetIdOfPart(slide) }));
+                pres.Presentation = new Presentation(new SlideIdList(new SlideId { Id = 256U, RelationshipId = pres.GetIdOfPart(slide) }), new SlideSize { Cx = 9144000, Cy = 6858000 });
             }
             return dir;
         }
@@ -81,6 +81,16 @@ namespace Enterprise.Tests.Ppt
                 Rule("SlideFind", "PropKey=\"FillSolidColor\" SlideNum=\"1\" TextFrame=\"1\"", "x") + "</OpenXMLQuestItem></QuestItem>";
             var ping = Ping(ansCont, out float score, slide);
             Assert.Contains("考生答案： 已访问的超链接颜色【", ping.ShowErr);
+        }
+
+        [Fact]
+        public void AShapeAtTheSlidesLeftEdgeIsLeftAligned()
+        {
+            string slide = SlideXml.Replace("<p:spPr/>", "<p:spPr><a:xfrm><a:off x=\"0\" y=\"100\"/><a:ext cx=\"500\" cy=\"200\"/></a:xfrm></p:spPr>");
+            string ansCont = "<QuestItem SubjectType=\"PPT\"><OpenXMLQuestItem FileName=\"test.pptx\" OfficeType=\"3\" ParseType=\"0\">" +
+                Rule("SlideFind", "PropKey=\"SlideAlignment\" SlideNum=\"1\" TextCharactor=\"左对齐\" Define1=\"你好\" Define2=\"\"", "true|") + "</OpenXMLQuestItem></QuestItem>";
+            var ping = Ping(ansCont, out float score, slide);
+            Assert.True(score == 10f, ping.ShowErr);
         }
 
         [Fact]
