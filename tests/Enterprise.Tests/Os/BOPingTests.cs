@@ -129,6 +129,15 @@ namespace Enterprise.Tests.Os
         }
 
         [Fact]
+        public void ThemeChangeIconReadsItsOwnSetting()
+        {
+            string dir = Folder("OsFile.data", "<WinOs><DesktopIcon ControlPanel='true' ThemeChange='false'/></WinOs>");
+            BOPing ping = new BOPing { TestPath = dir, GetTotalScore = 1, AnsCont = "<QuestItem><Group>"
+                + Point("WinOs", "PropKey='ThemeChangeIcon'", "false") + "</Group></QuestItem>" };
+            Assert.Equal(1f, ping.Ping());
+        }
+
+        [Fact]
         public void AnswerFolderFileAndFolderAttributes()
         {
             string dir = Folder("a.txt", "a");

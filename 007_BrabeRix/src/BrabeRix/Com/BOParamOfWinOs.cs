@@ -1385,7 +1385,7 @@ namespace BrabeRix.Com
                         retModel.KsAnswerDescription = "桌面上是否显示‘控制面板’图标";
                         break;
                     case BOWinOsEnum.ThemeChangeIcon:
-                        retModel.KsAnswerTxt = winOsUtils.GetAttributeVal(xeLst[0], "ControlPanel", "");
+                        retModel.KsAnswerTxt = winOsUtils.GetAttributeVal(xeLst[0], "ThemeChange", "");
                         retModel.KsAnswerDescription = "允许主题更改桌面图标";
                         break;
                 }
