@@ -329,7 +329,8 @@ namespace ZenvoVia.ParseParam
                                 int end = ksResult.ToUpper().IndexOf("FROM");
                                 string ksInsertField = ksResult.Substring(start, end - start);
 
-                                string[] strArray = ksInsertField.Split(new string[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);//多个字段
+                                // Define1 lists the expected source fields, joined by "@@".
+                                string[] strArray = Define1.Split(new string[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);//多个字段
                                 vKsAnswer.KsAnswerTxt = "true";
                                 vKsAnswer.KsAnswerDescription = ksInsertField;
                                 for (int i = 0; i < strArray.Count(); i++)
