@@ -180,6 +180,7 @@ namespace GalleRio.Com
             } else {
                 title = "未命名";
             }
+            chart.HasTitle = true;
             chart.ChartTitle.Text = title;
         }
 

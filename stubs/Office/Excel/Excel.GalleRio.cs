@@ -80,6 +80,7 @@ namespace Microsoft.Office.Interop.Excel
         Walls BackWall { get; }
         ChartArea ChartArea { get; }
         ChartTitle ChartTitle { get; }
+        bool HasTitle { get; set; }
         dynamic ChartGroups(object Index = null);
         void ApplyDataLabels(object Type = null);
     }
