@@ -48,6 +48,9 @@ namespace Enterprise.Tests.Ppt
             Rule("SlideFind", "PropKey=\"ParagraphColumnCount\" SlideNum=\"1\" TextCharactor=\"你好\"", columns) +
             "</OpenXMLQuestItem></QuestItem>";
 
+        private static string OneRule(string rule) =>
+            "<QuestItem SubjectType=\"PPT\"><OpenXMLQuestItem FileName=\"test.pptx\" OfficeType=\"3\" ParseType=\"0\">" + rule + "</OpenXMLQuestItem></QuestItem>";
+
         private static MSPptPing Ping(string ansCont, out float score, string slideXml = SlideXml)
         {
             var ping = new MSPptPing { TestPath = WritePptx("test.pptx", slideXml), AnsCont = ansCont, GetTotalScore = 10, AllGM = true };
@@ -77,8 +80,7 @@ namespace Enterprise.Tests.Ppt
         {
             // OpenXml gives the scheme colour's name as "FollowedHyperlink"; the reader lower-cases it.
             string slide = SlideXml.Replace("<a:r><a:t>", "<a:r><a:rPr><a:solidFill><a:schemeClr val=\"folHlink\"/></a:solidFill></a:rPr><a:t>");
-            string ansCont = "<QuestItem SubjectType=\"PPT\"><OpenXMLQuestItem FileName=\"test.pptx\" OfficeType=\"3\" ParseType=\"0\">" +
-                Rule("SlideFind", "PropKey=\"FillSolidColor\" SlideNum=\"1\" TextFrame=\"1\"", "x") + "</OpenXMLQuestItem></QuestItem>";
+            string ansCont = OneRule(Rule("SlideFind", "PropKey=\"FillSolidColor\" SlideNum=\"1\" TextFrame=\"1\"", "x"));
             var ping = Ping(ansCont, out float score, slide);
             Assert.Contains("考生答案： 已访问的超链接颜色【", ping.ShowErr);
         }
@@ -87,8 +89,7 @@ namespace Enterprise.Tests.Ppt
         public void AShapeAtTheSlidesLeftEdgeIsLeftAligned()
         {
             string slide = SlideXml.Replace("<p:spPr/>", "<p:spPr><a:xfrm><a:off x=\"0\" y=\"100\"/><a:ext cx=\"500\" cy=\"200\"/></a:xfrm></p:spPr>");
-            string ansCont = "<QuestItem SubjectType=\"PPT\"><OpenXMLQuestItem FileName=\"test.pptx\" OfficeType=\"3\" ParseType=\"0\">" +
-                Rule("SlideFind", "PropKey=\"SlideAlignment\" SlideNum=\"1\" TextCharactor=\"左对齐\" Define1=\"你好\" Define2=\"\"", "true|") + "</OpenXMLQuestItem></QuestItem>";
+            string ansCont = OneRule(Rule("SlideFind", "PropKey=\"SlideAlignment\" SlideNum=\"1\" TextCharactor=\"左对齐\" Define1=\"你好\" Define2=\"\"", "true|"));
             var ping = Ping(ansCont, out float score, slide);
             Assert.True(score == 10f, ping.ShowErr);
         }
